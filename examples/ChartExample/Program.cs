@@ -1,0 +1,22 @@
+using System;
+using System.Windows.Forms;
+
+namespace ChartExample
+{
+	// The chart library's example: one tab a part of the library.
+	static class Program
+	{
+		[STAThread]
+		static void Main()
+		{
+			Application.EnableVisualStyles();
+			TabControl tabs = new TabControl();
+			tabs.Dock = DockStyle.Fill;
+			Form form = new Form();
+			form.Text = "Xceed.Chart example";
+			form.Size = new System.Drawing.Size(900, 650);
+			form.Controls.Add(tabs);
+			Application.Run(form);
+		}
+	}
+}
