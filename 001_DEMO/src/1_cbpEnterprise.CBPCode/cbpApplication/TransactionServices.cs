@@ -32,13 +32,13 @@ namespace cbpApplication
 			
 			result = transactionServices.Delete(transaction);
 
-			if (transaction.Type == TransactionType.MCG_WIN)
+			if (transaction.Type == TransactionType.Game)
 			{
 				UserGameServices.DeleteTransaction(transaction);
 				VenueServices.DeleteTransaction(transaction);
 				GameServices.DeleteTransaction(transaction);
 			}
-			if (transaction.Type == TransactionType.HOUSE_EXPENSE)
+			if (transaction.Type == TransactionType.Expense)
 			{
 				ExpenseServices.DeleteTransaction(transaction);
 			}
@@ -61,11 +61,11 @@ namespace cbpApplication
 
 			VenueServices.UpdateActiveFlag(transaction.Venue);
 
-			if (transaction.Type == TransactionType.HOUSE_EXPENSE)
+			if (transaction.Type == TransactionType.Expense)
 			{
 				ExpenseServices.AddTransaction(transaction);
 			}
-			if (transaction.Type == TransactionType.MCG_WIN)
+			if (transaction.Type == TransactionType.Game)
 			{
 				UserGameServices.AddTransaction(transaction);
 				VenueServices.AddTransaction(transaction);

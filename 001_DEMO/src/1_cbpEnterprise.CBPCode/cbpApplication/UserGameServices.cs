@@ -25,23 +25,23 @@ namespace cbpApplication
 
 			userGameServices.UpdateStatistics(transaction.UserGame.Id);
 
-			if (transaction.UserGame.Type == GameType.BLACKJACK)
+			if (transaction.UserGame.Type == GameType.Ring)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.BLACKJACK);
+				StatisticsServices.UpdateStatistics(StatisticsType.Ring);
 			}
-			else if (transaction.UserGame.Type == GameType.OTHER)
+			else if (transaction.UserGame.Type == GameType.Tournament)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.OTHER);
+				StatisticsServices.UpdateStatistics(StatisticsType.Tournament);
 			}
-			else if (transaction.UserGame.Type == GameType.ROULETTE)
+			else if (transaction.UserGame.Type == GameType.Table)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.ROULETTE);
+				StatisticsServices.UpdateStatistics(StatisticsType.Table);
 			}
-			else if (transaction.UserGame.Type == GameType.SLOTS)
+			else if (transaction.UserGame.Type == GameType.SitAndGo)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.SLOTS);
+				StatisticsServices.UpdateStatistics(StatisticsType.SitAndGo);
 			}
-			StatisticsServices.UpdateStatistics(StatisticsType.GENERAL);
+			StatisticsServices.UpdateStatistics(StatisticsType.AllTypes);
 		}
 
 		public static void DeleteTransaction(Transaction transaction)
@@ -55,23 +55,23 @@ namespace cbpApplication
 
 			userGameServices.UpdateStatistics(transaction.UserGame.Id);
 
-			if (transaction.UserGame.Type == GameType.BLACKJACK)
+			if (transaction.UserGame.Type == GameType.Ring)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.BLACKJACK);
+				StatisticsServices.UpdateStatistics(StatisticsType.Ring);
 			}
-			else if (transaction.UserGame.Type == GameType.OTHER)
+			else if (transaction.UserGame.Type == GameType.Tournament)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.OTHER);
+				StatisticsServices.UpdateStatistics(StatisticsType.Tournament);
 			}
-			else if (transaction.UserGame.Type == GameType.ROULETTE)
+			else if (transaction.UserGame.Type == GameType.Table)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.ROULETTE);
+				StatisticsServices.UpdateStatistics(StatisticsType.Table);
 			}
-			else if (transaction.UserGame.Type == GameType.SLOTS)
+			else if (transaction.UserGame.Type == GameType.SitAndGo)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.SLOTS);
+				StatisticsServices.UpdateStatistics(StatisticsType.SitAndGo);
 			}
-			StatisticsServices.UpdateStatistics(StatisticsType.GENERAL);
+			StatisticsServices.UpdateStatistics(StatisticsType.AllTypes);
 		}
 
 		public static void UpdateTransaction(Transaction transaction)
@@ -85,23 +85,23 @@ namespace cbpApplication
 
 			userGameServices.UpdateStatistics(transaction.UserGame.Id);
 
-			if (transaction.UserGame.Type == GameType.BLACKJACK)
+			if (transaction.UserGame.Type == GameType.Ring)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.BLACKJACK);
+				StatisticsServices.UpdateStatistics(StatisticsType.Ring);
 			}
-			else if (transaction.UserGame.Type == GameType.OTHER)
+			else if (transaction.UserGame.Type == GameType.Tournament)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.OTHER);
+				StatisticsServices.UpdateStatistics(StatisticsType.Tournament);
 			}
-			else if (transaction.UserGame.Type == GameType.ROULETTE)
+			else if (transaction.UserGame.Type == GameType.Table)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.ROULETTE);
+				StatisticsServices.UpdateStatistics(StatisticsType.Table);
 			}
-			else if (transaction.UserGame.Type == GameType.SLOTS)
+			else if (transaction.UserGame.Type == GameType.SitAndGo)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.SLOTS);
+				StatisticsServices.UpdateStatistics(StatisticsType.SitAndGo);
 			}
-			StatisticsServices.UpdateStatistics(StatisticsType.GENERAL);
+			StatisticsServices.UpdateStatistics(StatisticsType.AllTypes);
 		}
 
 		public static string GetUserGameName(int userGameId)
@@ -151,23 +151,23 @@ namespace cbpApplication
 			GameServices.RebuildTotals(userGame.Game.Id);
 			VenueServices.RebuildTotals(userGame.Venue.Id);
 
-			if (userGame.Type == GameType.BLACKJACK)
+			if (userGame.Type == GameType.Ring)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.BLACKJACK);
+				StatisticsServices.UpdateStatistics(StatisticsType.Ring);
 			}
-			else if (userGame.Type == GameType.OTHER)
+			else if (userGame.Type == GameType.Tournament)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.OTHER);
+				StatisticsServices.UpdateStatistics(StatisticsType.Tournament);
 			}
-			else if (userGame.Type == GameType.ROULETTE)
+			else if (userGame.Type == GameType.Table)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.ROULETTE);
+				StatisticsServices.UpdateStatistics(StatisticsType.Table);
 			}
-			else if (userGame.Type == GameType.SLOTS)
+			else if (userGame.Type == GameType.SitAndGo)
 			{
-				StatisticsServices.UpdateStatistics(StatisticsType.SLOTS);
+				StatisticsServices.UpdateStatistics(StatisticsType.SitAndGo);
 			}
-			StatisticsServices.UpdateStatistics(StatisticsType.GENERAL);
+			StatisticsServices.UpdateStatistics(StatisticsType.AllTypes);
 
 			return result;
 		}

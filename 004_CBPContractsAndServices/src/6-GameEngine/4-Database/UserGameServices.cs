@@ -213,7 +213,7 @@ namespace lorbeLio
 			UserGames.Items = new List<UserGame>();
 
 			string strQuery = Settings.Database_UserGameServices__ReadAll2;
-			if (gameType == GameType.All)
+			if (gameType == GameType.Null)
 			{
 				strQuery = strQuery + Settings.Database_WHERE;
 			}

@@ -44,7 +44,7 @@ namespace cbpApplication
 		/// <summary>
 		/// license type if user is using a demo or a fully register version of the application
 		/// </summary>
-		public static LicenceKey.LicenceTypes LicenceType = LicenceKey.LicenceTypes.NONE;
+		public static LicenceKey.LicenceTypes LicenceType = LicenceKey.LicenceTypes.Null;
 		public static int DaysRemaining = 0;
 		public static string DaysRemainingText = string.Empty;
 		
@@ -60,11 +60,11 @@ namespace cbpApplication
 		public static DateTime GetInfo_LicenceDate()
 		{
 			DateTime retDate = DateTime.MinValue;
-			if (LicenceType == LicenceKey.LicenceTypes.DEMO)
+			if (LicenceType == LicenceKey.LicenceTypes.Demo)
 			{
 				retDate = DateOfDemo;
 			}
-			else if (LicenceType == LicenceKey.LicenceTypes.REGISTERED)
+			else if (LicenceType == LicenceKey.LicenceTypes.Registered)
 			{
 				retDate = DateOfRegister;
 			}
@@ -74,19 +74,19 @@ namespace cbpApplication
 		public static string GetInfo_LicenceType()
 		{
 			string retLicenseType = string.Empty;
-			if (LicenceType == LicenceKey.LicenceTypes.DEMO)
+			if (LicenceType == LicenceKey.LicenceTypes.Demo)
 			{
 				retLicenseType = LicenceKey.LICTYPE_DEMO_NAME;
 			}
-			else if (LicenceType == LicenceKey.LicenceTypes.REGISTERED)
+			else if (LicenceType == LicenceKey.LicenceTypes.Registered)
 			{
 				retLicenseType = LicenceKey.LICTYPE_REGISTERED_NAME;
 			}
-			else if (LicenceType == LicenceKey.LicenceTypes.EXPIRED)
+			else if (LicenceType == LicenceKey.LicenceTypes.Expired)
 			{
 				retLicenseType = LicenceKey.LICTYPE_EXPIRED_NAME;
 			}
-			else if (LicenceType == LicenceKey.LicenceTypes.INVALID_HOST)
+			else if (LicenceType == LicenceKey.LicenceTypes.InvalidHostName)
 			{
 				retLicenseType = LicenceKey.LICTYPE_INVALID_HOSTNAME;
 			}
@@ -166,15 +166,15 @@ namespace cbpApplication
 							strOptionResult = strOptionResult.Replace(AppDatabaseOptions.DELIMETER + @"TEST_CODE", string.Empty);
 							if (strOptionResult == LicenceKey.LICTYPE_DEMO_ID)
 							{
-								LicenceType = LicenceKey.LicenceTypes.DEMO;
+								LicenceType = LicenceKey.LicenceTypes.Demo;
 							}
 							else if (strOptionResult == LicenceKey.LICTYPE_REGISTERED_ID)
 							{
-								LicenceType = LicenceKey.LicenceTypes.REGISTERED;
+								LicenceType = LicenceKey.LicenceTypes.Registered;
 							}
 							else
 							{
-								LicenceType = LicenceKey.LicenceTypes.NONE;
+								LicenceType = LicenceKey.LicenceTypes.Null;
 							}
 							break;
 					}	//	switch
@@ -222,7 +222,7 @@ namespace cbpApplication
 			}
 			catch
 			{
-				LicenceType = LicenceKey.LicenceTypes.NONE;
+				LicenceType = LicenceKey.LicenceTypes.Null;
 				throw new Exception(AppDatabaseOptions.CONST_MSG_INVALID_LICENCE);
 			}
 			
@@ -239,14 +239,14 @@ namespace cbpApplication
 			{
 				if (LicenceKey.LicenceType == LicenceKey.LICTYPE_DEMO_ID)
 				{
-					if ((LicenceType == LicenceKey.LicenceTypes.DEMO) && (DateOfDemo.Year == DateTime.MinValue.Year))
+					if ((LicenceType == LicenceKey.LicenceTypes.Demo) && (DateOfDemo.Year == DateTime.MinValue.Year))
 					{
 						demoCount = TransactionServices.GetCount(AppSettings.App_CampaignCtx);
 						if (demoCount == 0)
 						{
 							DateOfDemo = DateTime.Now;
 							HostName = Environment.MachineName;
-							LicenceType = LicenceKey.LicenceTypes.DEMO;
+							LicenceType = LicenceKey.LicenceTypes.Demo;
 							DaysRemaining = 7;
 							DaysRemainingText = Options_FormatDaysRemainingText();
 							Options_Write(@"Key02", 2, HostName);
@@ -255,7 +255,7 @@ namespace cbpApplication
 						}
 						else
 						{
-							LicenceType = LicenceKey.LicenceTypes.NONE;
+							LicenceType = LicenceKey.LicenceTypes.Null;
 							throw new Exception(AppDatabaseOptions.CONST_MSG_INVALID_LICENCE);
 						}
 					}
@@ -277,7 +277,7 @@ namespace cbpApplication
 			{
 				if (LicenceKey.LicenceType == LicenceKey.LICTYPE_DEMO_ID)
 				{
-					if ((LicenceType == LicenceKey.LicenceTypes.DEMO) && (DateOfDemo.Year > DateTime.MinValue.Year))
+					if ((LicenceType == LicenceKey.LicenceTypes.Demo) && (DateOfDemo.Year > DateTime.MinValue.Year))
 					{
 						DateOfDemoDays = (int)mitaVio.DateFunctions.DateDiff("D", DateTime.Now, DateOfDemo);
 						DaysRemaining = 7 - DateOfDemoDays;
@@ -298,12 +298,12 @@ namespace cbpApplication
 			//
 			try
 			{
-				if (LicenceType == LicenceKey.LicenceTypes.REGISTERED)
+				if (LicenceType == LicenceKey.LicenceTypes.Registered)
 				{
 					string machine_name = Environment.MachineName;
 					if (machine_name != HostName)
 					{
-						LicenceType = LicenceKey.LicenceTypes.INVALID_HOST;
+						LicenceType = LicenceKey.LicenceTypes.InvalidHostName;
 						throw new Exception(AppDatabaseOptions.CONST_MSG_INVALID_LICENCE);
 					}
 				}
@@ -335,7 +335,7 @@ namespace cbpApplication
 					DateOfRegister = DateTime.Now;
 					HostName = Environment.MachineName;
 					
-					LicenceType = LicenceKey.LicenceTypes.REGISTERED;
+					LicenceType = LicenceKey.LicenceTypes.Registered;
 					DaysRemaining = 0;
 
 					Options_Write(@"Key01", 1, LicenceKey.EncryptedKey);
@@ -345,7 +345,7 @@ namespace cbpApplication
 				}
 				else
 				{
-					LicenceType = LicenceKey.LicenceTypes.NONE;
+					LicenceType = LicenceKey.LicenceTypes.Null;
 					throw new Exception(AppDatabaseOptions.CONST_MSG_INVALID_LICENCE);
 				}
 			}

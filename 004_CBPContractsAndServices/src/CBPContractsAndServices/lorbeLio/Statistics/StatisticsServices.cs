@@ -26,7 +26,7 @@ namespace lorbeLio
             // Save back all this in .
             Statistics item = new Statistics();
 
-            if (statisticsType == StatisticsType.Unknown)
+            if (statisticsType == StatisticsType.Null)
             {
                 return item;
             }
@@ -102,7 +102,7 @@ namespace lorbeLio
             string sqlStatement = StoreProcedures.STATISTICS_READ_ALL;
 
             // 1st is to override the gameType using hard-coded value if the searchGameId value is identified.
-            if (gameType != GameType.Unknown)
+            if (gameType != GameType.Null)
             {
                 sqlStatement = sqlStatement + " AND G.Name = " + Quote(Game.GetTypeString(gameType)) + " ";
             }
@@ -229,7 +229,7 @@ namespace lorbeLio
         {
             string statisticsTypeString = string.Empty;
 
-            if (statisticsType == StatisticsType.Unknown)
+            if (statisticsType == StatisticsType.Null)
             {
                 return;
             }
@@ -246,7 +246,7 @@ namespace lorbeLio
             statisticsTypeString = Statistics.GetTypeString(statisticsType);
 
             // Means is all, don't further replace it.
-            if (statisticsType != StatisticsType.All)
+            if (statisticsType != StatisticsType.AllTypes)
             {
                 sqlStatement = sqlStatement + " AND G.Name = " + Quote(statisticsTypeString);
             }
