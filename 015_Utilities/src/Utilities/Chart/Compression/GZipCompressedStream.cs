@@ -297,7 +297,7 @@ namespace Xceed.Compression.Formats
 
         if( m_gzipHeader.HasHeaderChecksum )
         {
-          ushort calculatedChecksum = (ushort)( (int)( (uint)calculatedHeaderChecksum >> 16 ) ^ ( calculatedHeaderChecksum & 0xffff ) );
+          ushort calculatedChecksum = (ushort)( calculatedHeaderChecksum & 0xffff );
           ushort actualChecksum = headerReader.ReadUInt16();
 
           if( actualChecksum != calculatedChecksum )
@@ -413,7 +413,7 @@ namespace Xceed.Compression.Formats
 
         if( m_gzipHeader.HasHeaderChecksum )
         {
-          ushort checksum = (ushort)( (int)( (uint)calculatedHeaderChecksum >> 16 ) ^ ( calculatedHeaderChecksum & 0xffff ) );
+          ushort checksum = (ushort)( calculatedHeaderChecksum & 0xffff );
           headerWriter.Write( checksum );
         }
       }
