@@ -41,12 +41,7 @@ namespace Xceed.SmartUI.Controls.MenuBar
 			{
 				m_ItemsImageList = value;
 				m_MenuStrip.ImageList = value;
-				foreach (ToolStripItem item in m_MenuStrip.Items)
-				{
-					ToolStripMenuItem menu = item as ToolStripMenuItem;
-					if (menu != null)
-						menu.DropDown.ImageList = value;
-				}
+				SetupMenus();
 			}
 		}
 
@@ -74,6 +69,7 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		{
 			base.OnFontChanged(e);
 			m_MenuStrip.Font = Font;
+			SetupMenus();
 		}
 
 		protected override void OnBackgroundImageChanged(EventArgs e)
@@ -82,11 +78,23 @@ namespace Xceed.SmartUI.Controls.MenuBar
 			m_MenuStrip.BackgroundImage = BackgroundImage;
 		}
 
+		// The drop-down menus take the bar's images and font.
+		private void SetupMenus()
+		{
+			foreach (ToolStripItem item in m_MenuStrip.Items)
+			{
+				ToolStripMenuItem menu = item as ToolStripMenuItem;
+				if (menu != null)
+				{
+					menu.DropDown.ImageList = m_ItemsImageList;
+					menu.DropDown.Font = Font;
+				}
+			}
+		}
+
 		private void MenuStrip_ItemAdded(object sender, ToolStripItemEventArgs e)
 		{
-			ToolStripMenuItem menu = e.Item as ToolStripMenuItem;
-			if (menu != null)
-				menu.DropDown.ImageList = m_ItemsImageList;
+			SetupMenus();
 		}
 	}
 
