@@ -77,19 +77,19 @@ namespace Xceed.Chart.GraphicsCore
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public bool IsSimpleText()
 		{
-			return this.m_nTextType == TextType.Simple && !this.m_Backplane.m_bVisible && this.m_FillEffect.m_nType == FillType.None && !this.m_FillEffect.HasImageFilters() && this.m_Shadow.m_nType == ShadowType.None && this.m_Border.m_nWidth == 0;
+			return this.m_nTextType == TextType.Simple && !this.m_Backplane.m_bVisible && this.m_FillEffect.m_nType == FillEffectType.Color && !this.m_FillEffect.HasImageFilters() && this.m_Shadow.m_nType == ShadowType.None && this.m_Border.m_nWidth == 0;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public bool IsSimpleTextForRectangleDrawing()
 		{
-			return this.m_nTextType == TextType.Simple && this.m_FillEffect.m_nType == FillType.None && !this.m_FillEffect.HasImageFilters() && this.m_Shadow.m_nType == ShadowType.None && this.m_Border.m_nWidth == 0;
+			return this.m_nTextType == TextType.Simple && this.m_FillEffect.m_nType == FillEffectType.Color && !this.m_FillEffect.HasImageFilters() && this.m_Shadow.m_nType == ShadowType.None && this.m_Border.m_nWidth == 0;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public bool IsOpenGLSimpleText()
 		{
-			return this.m_nTextType == TextType.Simple && this.m_FillEffect.m_nType == FillType.None && !this.m_FillEffect.HasImageFilters() && this.m_Shadow.m_nType == ShadowType.None && this.m_Border.m_nWidth == 0;
+			return this.m_nTextType == TextType.Simple && this.m_FillEffect.m_nType == FillEffectType.Color && !this.m_FillEffect.HasImageFilters() && this.m_Shadow.m_nType == ShadowType.None && this.m_Border.m_nWidth == 0;
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]

@@ -51,12 +51,47 @@ namespace Xceed.Chart.GraphicsCore
       DstBitmap.UnlockBits();
     }
 
+    /// <summary>
+    /// Makes both bitmaps size + extra, cleared, with the image area (OutputRect) centred in them
+    /// and the filters working on the whole of them (OperationalRect).
+    /// </summary>
+    public void Adapt( Size size, Size extra )
+    {
+      Size bitmapSize = new Size( size.Width + extra.Width, size.Height + extra.Height );
+
+      SrcBitmap = AdaptBitmap( SrcBitmap, bitmapSize );
+      DstBitmap = AdaptBitmap( DstBitmap, bitmapSize );
+
+      OutputRect = new Rectangle( extra.Width / 2, extra.Height / 2, size.Width, size.Height );
+      OperationalRect = new Rectangle( 0, 0, bitmapSize.Width, bitmapSize.Height );
+    }
+
     public void Swap()
     {
       BitmapFunctions bitmap;
       bitmap = SrcBitmap;
       SrcBitmap = DstBitmap;
       DstBitmap = bitmap;
+    }
+
+    #endregion
+
+    #region Implementation
+
+    private static BitmapFunctions AdaptBitmap( BitmapFunctions bitmap, Size size )
+    {
+      if( bitmap == null || bitmap.Bitmap == null )
+        bitmap = new BitmapFunctions( size, PixelFormat.Format32bppArgb );
+      else if( bitmap.Width != size.Width || bitmap.Height != size.Height )
+      {
+        bitmap.UnlockBits();
+        bitmap.ResizeNoCopy( size );
+      }
+
+      using( Graphics graphics = Graphics.FromImage( bitmap.Bitmap ) )
+        graphics.Clear( Color.FromArgb( 0, 0, 0, 0 ) );
+
+      return bitmap;
     }
 
     #endregion

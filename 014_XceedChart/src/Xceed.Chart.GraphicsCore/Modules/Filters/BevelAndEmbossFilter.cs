@@ -7,7 +7,7 @@ namespace Xceed.Chart.GraphicsCore
   using Xceed.Chart.Utilities;
   using Xceed.Chart.GraphicsCore.SVG;
 
-  [System.Runtime.InteropServices.ClassInterfaceType( System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch )]
+  [System.Runtime.InteropServices.ClassInterface( System.Runtime.InteropServices.ClassInterfaceType.AutoDispatch )]
   [Serializable]
   public class BevelAndEmbossFilter : Filter
   {

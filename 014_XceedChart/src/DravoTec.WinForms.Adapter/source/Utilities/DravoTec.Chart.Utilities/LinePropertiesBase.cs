@@ -163,6 +163,44 @@ using System.Drawing;
     }
 
 		/// <summary>
+		/// Turns a 16 bit line pattern (1 = drawn, read from the high bit down), each bit
+		/// repeated nFactor times, into a GDI+ dash pattern (dash, gap, dash ... in pen widths).
+		/// </summary>
+		/// <returns>System.Single[].</returns>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public static float[] CreateCustomLinePattern(int nWidth, int nFactor, int nPattern)
+    {
+      if (nWidth < 1)
+        nWidth = 1;
+      if (nFactor < 1)
+        nFactor = 1;
+      // start at a drawn bit, GDI+ patterns begin with a dash
+      int nStart = 15;
+      while (nStart >= 0 && ((nPattern >> nStart) & 1) == 0)
+        nStart--;
+      if (nStart < 0 || (nPattern & 0xFFFF) == 0xFFFF)
+        return new float[] { 16.0f * nFactor / nWidth, 0.001f };
+      System.Collections.ArrayList runs = new System.Collections.ArrayList();
+      int nBit = 1;
+      int nRun = 0;
+      for (int i = 0; i < 16; i++)
+      {
+        int nIndex = (nStart - i + 16) % 16;
+        int nCurrent = (nPattern >> nIndex) & 1;
+        if (nCurrent != nBit)
+        {
+          runs.Add((float)nRun * nFactor / nWidth);
+          nBit = nCurrent;
+          nRun = 0;
+        }
+        nRun++;
+      }
+      runs.Add((float)nRun * nFactor / nWidth);
+      if (runs.Count % 2 != 0)
+        runs.Add(0.001f);
+      return (float[])runs.ToArray(typeof(float));
+    }
+		/// <summary>
 		/// Computes the length a specified pattern in pixels
 		/// </summary>
 		/// <returns>System.Single.</returns>
