@@ -278,9 +278,9 @@ namespace Xceed.Chart.GraphicsCore
 
       pBits += m_nBytesPerScanline * nY + m_nBytesPerPixel * nX;
       color.A = *( pBits + 3 );
-      color.R = *( pBits + 0 );
+      color.R = *( pBits + 2 );
       color.G = *( pBits + 1 );
-      color.B = *( pBits + 2 );
+      color.B = *( pBits + 0 );
 
       return color;
     }
@@ -1303,7 +1303,7 @@ namespace Xceed.Chart.GraphicsCore
 
         for( int X = 0; X < nWidth; X++ )
         {
-          Average = (byte) ( ( *( p_Src + 1 ) + *( p_Src + 2 ) + *( p_Src + 3 ) ) / 3 );
+          Average = (byte) ( ( *p_Src + *( p_Src + 1 ) + *( p_Src + 2 ) ) / 3 );
 
           *p_Src = Average;
           *( p_Src + 1 ) = Average;
