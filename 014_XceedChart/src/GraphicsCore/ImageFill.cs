@@ -58,6 +58,7 @@ namespace Xceed.Chart.GraphicsCore
 				attributes.SetWrapMode( WrapMode.TileFlipXY );
 
 				graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
+				graphics.PixelOffsetMode = PixelOffsetMode.Half;
 				graphics.DrawImage( m_Image, new Rectangle( 0, 0, bitmap.Width, bitmap.Height ),
 					0, 0, m_Image.Width, m_Image.Height, GraphicsUnit.Pixel, attributes );
 			}

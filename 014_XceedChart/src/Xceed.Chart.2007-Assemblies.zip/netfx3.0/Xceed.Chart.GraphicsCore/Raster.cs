@@ -172,7 +172,7 @@ namespace Xceed.Chart.GraphicsCore
     #region Methods
     public override string GetMimeType()
     {
-      return ("image/Tiff");   
+      return ("image/tiff");   
     }
 
     public override string GetExtension()
