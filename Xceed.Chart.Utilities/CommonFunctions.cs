@@ -10,6 +10,9 @@ namespace Xceed.Chart.Utilities
 	/// </summary>
 	public class CommonFunctions
 	{
+		public const float MILLIMETER_PER_INCH = 25.4f;
+		public const float MILLIMETER_PER_CENTIMETER = 10f;
+
 		/// <summary>
 		/// Converts degrees to radians.
 		/// </summary>
@@ -143,6 +146,45 @@ namespace Xceed.Chart.Utilities
 			}
 
 			return sResult;
+		}
+
+		/// <summary>
+		/// Turns a name such as "DarkRed" into "Dark Red".
+		/// </summary>
+		public static string InsertSpacesBeforeUppers( string text )
+		{
+			if( text == null || text.Length == 0 )
+				return text;
+
+			StringBuilder sb = new StringBuilder( text.Length + 8 );
+			sb.Append( text[0] );
+
+			for( int i = 1; i < text.Length; i++ )
+			{
+				if( Char.IsUpper( text[i] ) && !Char.IsUpper( text[i - 1] ) && text[i - 1] != ' ' )
+					sb.Append( ' ' );
+
+				sb.Append( text[i] );
+			}
+
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Converts a stored value (number, date, numeric text) to a double; null and DBNull give 0.
+		/// </summary>
+		public static double ToDouble( object value )
+		{
+			if( value == null || value is DBNull )
+				return 0;
+
+			if( value is DateTime )
+				return ( ( DateTime )value ).ToOADate();
+
+			if( value is string )
+				return Double.Parse( ( string )value, NumberStyles.Float, CultureInfo.InvariantCulture );
+
+			return Convert.ToDouble( value, CultureInfo.InvariantCulture );
 		}
 	}
 }

@@ -200,9 +200,6 @@ namespace Xceed.Chart.UIControls
 						case Border.Flat:
 							c1 = ControlPaint.LightLight(BackColor);
 							break;
-						case Border.Raised95:
-							c1 = ControlPaint.LightLight(BackColor);
-							break;
 						default:
 							c1 = ControlPaint.LightLight(BackColor);
 							break;

@@ -64,7 +64,7 @@ namespace Xceed.Chart.UIControls
       SetStyle( ControlStyles.AllPaintingInWmPaint, true );
       m_iShadowOffset = 4;
       m_bHasShadow = false;
-      OperatingSystem o = Environment.OSVersion;
+      OperatingSystem o = System.Environment.OSVersion;
       Version v = o.Version;
       m_bCanHaveShadow = ( v.Major >= 5 )? true : false;
       if( m_bCanHaveShadow )

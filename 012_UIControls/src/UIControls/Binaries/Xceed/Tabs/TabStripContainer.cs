@@ -9,6 +9,18 @@ namespace Xceed.Chart.UIControls
    [ToolboxItem( false )]
    public class TabStripContainer : Panel
    {
+      #region Constructor
+
+      public TabStripContainer()
+      {
+         m_ButtonSize = new System.Drawing.Size( 14, 14 );
+         m_iScrollAmount = 20;
+         m_bHasArrows = true;
+         CreateStripCore();
+         CreateButtons();
+      }
+      #endregion
+
       #region EventHandlers
 
       protected override void OnParentChanged( EventArgs e )
