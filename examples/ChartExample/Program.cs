@@ -12,6 +12,7 @@ namespace ChartExample
 			Application.EnableVisualStyles();
 			TabControl tabs = new TabControl();
 			tabs.Dock = DockStyle.Fill;
+			tabs.TabPages.Add( new UIControlsPage() );
 			Form form = new Form();
 			form.Text = "Xceed.Chart example";
 			form.Size = new System.Drawing.Size(900, 650);

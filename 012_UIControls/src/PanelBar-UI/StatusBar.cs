@@ -107,7 +107,8 @@ namespace Xceed.Chart.UIControls
 			{
 				string[] szs = p.Text.Split( ' ' );
 				Size size = g.MeasureString( p.Text, Font ).ToSize();
-				p.MinWidth = size.Width + 10;
+				if( p.MinWidth != size.Width + 10 ) // Mono repaints on every MinWidth set
+					p.MinWidth = size.Width + 10;
 
 				int iStart = r.Left;
 				foreach( string sz in szs )

@@ -132,7 +132,9 @@ namespace Xceed.Chart.UIControls
                 Rectangle rArrow = new Rectangle(rImage.Right, r.Top, 11, r.Height);
                 if (hot && this.m_bEnabled)
                     g.DrawLine(SystemPens.Highlight, rArrow.Left, r.Top, rArrow.Left, r.Bottom - 1);
-                DrawHelper.DrawGlyph(g, "6", rArrow, this.m_bEnabled ? SystemColors.ControlText : SystemColors.GrayText, 8);
+                int x = rArrow.Left + 5, y = rArrow.Top + rArrow.Height / 2;
+                g.FillPolygon(this.m_bEnabled ? SystemBrushes.ControlText : SystemBrushes.GrayText,
+                    new Point[] { new Point(x - 3, y - 1), new Point(x + 4, y - 1), new Point(x, y + 3) });
             }
 
             Image image = this.GetImage();

@@ -63,9 +63,12 @@ namespace Xceed.Chart.UIControls
 
 			DrawText(g, rText, ForeColor, false);
 
-			// Marlett arrow: up when expanded, down when collapsed
-			Rectangle rGlyph = new Rectangle(Width - 18, 0, 16, Height);
-			DrawHelper.DrawGlyph(g, expanded ? "5" : "6", rGlyph, SystemColors.ControlText, 9);
+			// arrow: up when expanded, down when collapsed
+			int x = Width - 12, y = Height / 2;
+			Point[] arrow = expanded
+				? new Point[] { new Point(x - 4, y + 2), new Point(x + 4, y + 2), new Point(x, y - 2) }
+				: new Point[] { new Point(x - 4, y - 2), new Point(x + 4, y - 2), new Point(x, y + 2) };
+			g.FillPolygon(SystemBrushes.ControlText, arrow);
 		}
 
 		internal Image GetImage()

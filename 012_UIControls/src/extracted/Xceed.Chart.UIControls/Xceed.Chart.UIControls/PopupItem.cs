@@ -185,7 +185,9 @@ namespace Xceed.Chart.UIControls
 
       int iCheck = SystemInformation.MenuCheckSize.Width;
       Rectangle r = new Rectangle( m_Bounds.Left + 3, m_Bounds.Top + ( m_Bounds.Height - iCheck ) / 2, iCheck, iCheck );
-      DrawHelper.DrawGlyph( g, "a", r, m_bEnabled ? SystemColors.MenuText : SystemColors.GrayText, 9 );
+      Pen p = new Pen( m_bEnabled ? SystemColors.MenuText : SystemColors.GrayText, 2 );
+      g.DrawLines( p, new Point[] { new Point( r.Left + 2, r.Top + r.Height / 2 ), new Point( r.Left + r.Width / 2 - 1, r.Bottom - 3 ), new Point( r.Right - 2, r.Top + 2 ) } );
+      p.Dispose();
     }
     #endregion
   }

@@ -135,6 +135,7 @@ namespace Xceed.Chart.UIControls
       {
         CreateParams p = new CreateParams();
         p.Parent = IntPtr.Zero;
+        p.Caption = string.Empty; // Mono's X11 window needs a caption
         p.Style = WS_POPUP;
         p.ExStyle = WS_EX_TOPMOST | WS_EX_TOOLWINDOW;
         return p;

@@ -42,7 +42,11 @@ namespace Xceed.Chart.UIControls
          if( Parent == null )
             return;
 
+         // a TabControl's strip is laid out once its container is in the TabControl
          TabControl tabControl = Parent.Parent as TabControl;
+         if( tabControl == null && !( this is MdiTabStrip ) )
+            return;
+
          TabAlign layout = ( tabControl == null ) ? TabAlign.Top : tabControl.m_Layout;
          int iThickness = ( layout == TabAlign.Top || layout == TabAlign.Bottom ) ? Parent.Height : Parent.Width;
          int iPos = 2;
@@ -78,7 +82,7 @@ namespace Xceed.Chart.UIControls
             m_SelectedTab = null;
 
          TabStripContainer container = Parent as TabStripContainer;
-         if( container != null && container.m_ButtonsPanel != null && ( tabControl != null || container is MdiTabStripContainer ) )
+         if( container != null && container.m_ButtonsPanel != null )
          {
             if( m_SelectedTab == null && m_arrTabs.Count > 0 )
                SetSelected( m_arrTabs[0] );
