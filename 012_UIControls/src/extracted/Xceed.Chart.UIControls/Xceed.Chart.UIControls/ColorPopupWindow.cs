@@ -93,7 +93,7 @@ namespace Xceed.Chart.UIControls
         foreach ( PopupItem i in this.MenuItems )
         {
           if ( i is ColorPopupItem )
-            i.Checked = ( i as ColorPopupItem ).Color == color;
+            i.Checked = ( i as ColorPopupItem ).Color.ToArgb() == color.ToArgb();
         }
         break;
         case ColorSelectMode.ColorPicker:
