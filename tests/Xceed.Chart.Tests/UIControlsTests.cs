@@ -5,7 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
-using UI = Xceed.Chart.UIControls;
+using Ctl = Xceed.Chart.UIControls;
 
 namespace Xceed.Chart.Tests
 {
@@ -27,13 +27,13 @@ namespace Xceed.Chart.Tests
 			return form;
 		}
 
-		class CountCommand : UI.Command
+		class CountCommand : Ctl.Command
 		{
 			internal int m_iRuns;
 			internal bool m_bCheck, m_bChecked, m_bCanExecute = true;
 			internal object m_LastParam;
 
-			public CountCommand( int id, UI.Shortcut shortcut )
+			public CountCommand( int id, Ctl.Shortcut shortcut )
 			{
 				m_CommandID = id;
 				m_Shortcut = shortcut;
@@ -53,9 +53,9 @@ namespace Xceed.Chart.Tests
 			public override bool IsChecked() { return m_bChecked; }
 		}
 
-		class Manager : UI.CommandManager
+		class Manager : Ctl.CommandManager
 		{
-			public Manager( params UI.Command[] commands )
+			public Manager( params Ctl.Command[] commands )
 			{
 				m_arrCommands.AddRange( commands );
 				InitCommands();
@@ -65,20 +65,20 @@ namespace Xceed.Chart.Tests
 		[Fact]
 		public void PanelBar_CaptionClickExpandsItsBandAndCollapsesTheOther()
 		{
-			UI.PanelBar bar = new UI.PanelBar();
+			Ctl.PanelBar bar = new Ctl.PanelBar();
 			bar.Bounds = new Rectangle( 0, 0, 200, 400 );
-			UI.Band first = new UI.Band(), second = new UI.Band();
+			Ctl.Band first = new Ctl.Band(), second = new Ctl.Band();
 			bar.Bands.Add( first );
 			bar.Bands.Add( second );
-			first.State = UI.BandState.Expanded;
+			first.State = Ctl.BandState.Expanded;
 			using( Form form = Show( bar ) )
 			{
 				foreach( Control c in second.Controls )
 					if( c is System.Windows.Forms.Button )
 						Raise( c, "OnClick", EventArgs.Empty );
 
-				Assert.Equal( UI.BandState.Expanded, second.State );
-				Assert.Equal( UI.BandState.Collapsed, first.State );
+				Assert.Equal( Ctl.BandState.Expanded, second.State );
+				Assert.Equal( Ctl.BandState.Collapsed, first.State );
 				Assert.Same( second, bar.GetExpandedBand() );
 				Assert.True( second.Height > first.Height );
 				Assert.True( second.Top > first.Top );
@@ -89,12 +89,12 @@ namespace Xceed.Chart.Tests
 		public void CommandBar_SaveAndLoadStateRebuildsToolBarsFromTheManager()
 		{
 			CountCommand open = new CountCommand( 1, null ), save = new CountCommand( 2, null );
-			UI.CommandBar bar = new UI.CommandBar();
+			Ctl.CommandBar bar = new Ctl.CommandBar();
 			Manager manager = new Manager( open, save );
 			manager.SetCommandBar( bar );
-			UI.ToolBar toolBar = new UI.ToolBar( "Standard" );
-			toolBar.Buttons.Add( new UI.ToolBarButton( open, UI.ToolBarButtonStyle.Push ) );
-			toolBar.Buttons.Add( new UI.ToolBarButton( save, UI.ToolBarButtonStyle.Toggle ) );
+			Ctl.ToolBar toolBar = new Ctl.ToolBar( "Standard" );
+			toolBar.Buttons.Add( new Ctl.ToolBarButton( open, Ctl.ToolBarButtonStyle.Push ) );
+			toolBar.Buttons.Add( new Ctl.ToolBarButton( save, Ctl.ToolBarButtonStyle.Toggle ) );
 			bar.AddToolBar( toolBar, 0 );
 
 			MemoryStream stream = new MemoryStream();
@@ -104,22 +104,22 @@ namespace Xceed.Chart.Tests
 			stream.Position = 0;
 			Assert.True( bar.LoadState( stream ) );
 
-			UI.ToolBar loaded = bar.GetToolBar( "Standard" );
+			Ctl.ToolBar loaded = bar.GetToolBar( "Standard" );
 			Assert.Equal( 2, loaded.Buttons.Count );
 			Assert.Same( save, loaded.Buttons[1].Command );
-			Assert.Equal( UI.ToolBarButtonStyle.Toggle, loaded.Buttons[1].Style );
+			Assert.Equal( Ctl.ToolBarButtonStyle.Toggle, loaded.Buttons[1].Style );
 		}
 
 		[Fact]
 		public void CommandManager_ShortcutRunsTheCommandAndUpdatesItsButton()
 		{
-			CountCommand bold = new CountCommand( 7, new UI.Shortcut( Keys.B, Keys.Control ) );
+			CountCommand bold = new CountCommand( 7, new Ctl.Shortcut( Keys.B, Keys.Control ) );
 			bold.m_bCheck = true;
-			UI.CommandBar bar = new UI.CommandBar();
+			Ctl.CommandBar bar = new Ctl.CommandBar();
 			Manager manager = new Manager( bold );
 			manager.SetCommandBar( bar );
-			UI.ToolBar toolBar = new UI.ToolBar( "Format" );
-			UI.ToolBarButton button = new UI.ToolBarButton( bold, UI.ToolBarButtonStyle.Toggle );
+			Ctl.ToolBar toolBar = new Ctl.ToolBar( "Format" );
+			Ctl.ToolBarButton button = new Ctl.ToolBarButton( bold, Ctl.ToolBarButtonStyle.Toggle );
 			toolBar.Buttons.Add( button );
 			bar.AddToolBar( toolBar, 0 );
 
@@ -134,8 +134,8 @@ namespace Xceed.Chart.Tests
 		public void ToolBar_ButtonClickRunsItsCommandOnlyWhenItCanExecute()
 		{
 			CountCommand count = new CountCommand( 1, null );
-			UI.ToolBar toolBar = new UI.ToolBar( "Standard" );
-			UI.ToolBarButton button = new UI.ToolBarButton( count, UI.ToolBarButtonStyle.Push );
+			Ctl.ToolBar toolBar = new Ctl.ToolBar( "Standard" );
+			Ctl.ToolBarButton button = new Ctl.ToolBarButton( count, Ctl.ToolBarButtonStyle.Push );
 			toolBar.Buttons.Add( button );
 			Rectangle r = button.Rectangle;
 			MouseEventArgs click = new MouseEventArgs( MouseButtons.Left, 1, r.Left + r.Width / 2, r.Top + r.Height / 2, 0 );
@@ -152,9 +152,9 @@ namespace Xceed.Chart.Tests
 			Assert.Equal( 1, count.m_iRuns );
 		}
 
-		class ClickableColorPopup : UI.ColorPopupWindow
+		class ClickableColorPopup : Ctl.ColorPopupWindow
 		{
-			public void Click( UI.PopupItem item ) { OnItemClicked( item ); }
+			public void Click( Ctl.PopupItem item ) { OnItemClicked( item ); }
 		}
 
 		[Fact]
@@ -164,30 +164,30 @@ namespace Xceed.Chart.Tests
 			int changes = 0;
 			popup.ColorChanged += delegate { changes++; };
 
-			UI.ColorPopupItem red = null;
-			foreach( UI.PopupItem item in popup.MenuItems )
-				if( item is UI.ColorPopupItem && ( ( UI.ColorPopupItem )item ).Color == Color.Red )
-					red = ( UI.ColorPopupItem )item;
+			Ctl.ColorPopupItem red = null;
+			foreach( Ctl.PopupItem item in popup.MenuItems )
+				if( item is Ctl.ColorPopupItem && ( ( Ctl.ColorPopupItem )item ).Color == Color.Red )
+					red = ( Ctl.ColorPopupItem )item;
 			popup.Click( red );
 			Assert.Equal( Color.Red, popup.Color );
 			Assert.Equal( 1, changes );
 
 			popup.InitColor( Color.Red );
 			Assert.True( red.Checked );
-			Assert.False( ( ( UI.PopupItem )popup.MenuItems[0] ).Checked );
+			Assert.False( ( ( Ctl.PopupItem )popup.MenuItems[0] ).Checked );
 		}
 
 		[Fact]
 		public void PopupWindow_ShowsPenItemsInAColumnBelowTheCallerAndHides()
 		{
-			UI.StatusBar status = new UI.StatusBar();
+			Ctl.StatusBar status = new Ctl.StatusBar();
 			using( Form owner = Show( status ) )
 			{
-				UI.PopupWindow popup = new UI.PopupWindow();
+				Ctl.PopupWindow popup = new Ctl.PopupWindow();
 				popup.StatusBar = status;
 				foreach( DashStyle d in new DashStyle[] { DashStyle.Solid, DashStyle.Dash, DashStyle.Dot } )
 				{
-					UI.PenPopupItem item = new UI.PenPopupItem();
+					Ctl.PenPopupItem item = new Ctl.PenPopupItem();
 					item.Param = d;
 					popup.MenuItems.Add( item );
 				}
@@ -212,12 +212,12 @@ namespace Xceed.Chart.Tests
 		[Fact]
 		public void TabControl_SelectingATabShowsOnlyItsPage()
 		{
-			UI.TabControl tabs = new UI.TabControl();
+			Ctl.TabControl tabs = new Ctl.TabControl();
 			tabs.Bounds = new Rectangle( 0, 0, 400, 300 );
-			UI.TabPage[] pages = new UI.TabPage[3];
+			Ctl.TabPage[] pages = new Ctl.TabPage[3];
 			for( int i = 0; i < pages.Length; i++ )
 			{
-				pages[i] = new UI.TabPage();
+				pages[i] = new Ctl.TabPage();
 				pages[i].Caption = "Page " + i;
 				tabs.TabPages.Add( pages[i] );
 			}
@@ -231,7 +231,7 @@ namespace Xceed.Chart.Tests
 				Assert.True( pages[2].Visible );
 				Assert.False( pages[0].Visible );
 
-				tabs.TabAlign = UI.TabAlign.Left;
+				tabs.TabAlign = Ctl.TabAlign.Left;
 				tabs.SelectedTab = pages[1];
 				Assert.Equal( 1, tabs.SelectedIndex );
 				Assert.True( pages[1].Visible );
@@ -239,7 +239,7 @@ namespace Xceed.Chart.Tests
 			}
 		}
 
-		class DraggableRuler : UI.VerticalRuler
+		class DraggableRuler : Ctl.VerticalRuler
 		{
 			public void Drag( int fromY, int toY )
 			{
@@ -254,20 +254,20 @@ namespace Xceed.Chart.Tests
 		{
 			DraggableRuler ruler = new DraggableRuler();
 			ruler.Height = 600;
-			UI.RulerEventArgs dragged = null, changed = null;
-			ruler.RulerDrag += delegate( object s, UI.RulerEventArgs e ) { dragged = e; };
-			ruler.RulerChanged += delegate( object s, UI.RulerEventArgs e ) { changed = e; };
+			Ctl.RulerEventArgs dragged = null, changed = null;
+			ruler.RulerDrag += delegate( object s, Ctl.RulerEventArgs e ) { dragged = e; };
+			ruler.RulerChanged += delegate( object s, Ctl.RulerEventArgs e ) { changed = e; };
 
 			ruler.Drag( 12, 60 );
 			Assert.Equal( 60f, ruler.TopMargin );
-			Assert.Equal( UI.RulerChange.TopMargin, dragged.RulerChange );
+			Assert.Equal( Ctl.RulerChange.TopMargin, dragged.RulerChange );
 			Assert.Equal( 12f, changed.PreviousPosition );
 			Assert.Equal( 60f, changed.CurrentPosition );
 
 			ruler.Drag( 60, 900 );
 			Assert.Equal( ruler.BottomMargin - 10f, ruler.TopMargin );
 
-			ruler.EnableRuler( UI.RulerChange.BottomMargin, true );
+			ruler.EnableRuler( Ctl.RulerChange.BottomMargin, true );
 			float bottom = ruler.BottomMargin;
 			ruler.Drag( ( int )bottom - 1, ( int )bottom + 50 );
 			Assert.Equal( bottom, ruler.BottomMargin );
@@ -276,8 +276,8 @@ namespace Xceed.Chart.Tests
 		[Fact]
 		public void Button_RoundedStyleOutlinesARoundedRectangle()
 		{
-			UI.Button button = new UI.Button();
-			button.Style = UI.ButtonStyle.Rounded;
+			Ctl.Button button = new Ctl.Button();
+			button.Style = Ctl.ButtonStyle.Rounded;
 			button.LightBorder = Color.White;
 			button.DarkBorder = Color.Blue;
 			button.Bounds = new Rectangle( 10, 10, 80, 30 );
@@ -294,17 +294,17 @@ namespace Xceed.Chart.Tests
 		[Fact]
 		public void ListBox_HoldsAddedObjectsAsItems()
 		{
-			UI.ListBox list = new UI.ListBox();
+			Ctl.ListBox list = new Ctl.ListBox();
 			list.Items.Add( "Alpha" );
-			UI.ListBoxItem beta = new UI.ListBoxItem( "Beta" );
+			Ctl.ListBoxItem beta = new Ctl.ListBoxItem( "Beta" );
 			list.Items.Add( beta );
 
-			Assert.IsType<UI.ListBoxItem>( list.Items[0] );
+			Assert.IsType<Ctl.ListBoxItem>( list.Items[0] );
 			Assert.Equal( "Alpha", list.Items[0].ToString() );
 			Assert.Same( beta, list.Items[1] );
 		}
 
-		class CommittingComboBox : UI.ComboBox
+		class CommittingComboBox : Ctl.ComboBox
 		{
 			public void Commit() { OnSelectionChangeCommitted( EventArgs.Empty ); }
 		}
@@ -328,12 +328,25 @@ namespace Xceed.Chart.Tests
 		[Fact]
 		public void MeasurementNumericUpDown_ShowsTheValueInItsUnit()
 		{
-			UI.MeasurementNumericUpDown number = new UI.MeasurementNumericUpDown();
+			Ctl.MeasurementNumericUpDown number = new Ctl.MeasurementNumericUpDown();
 			number.MeasurementUnit = Xceed.Chart.Utilities.MeasurementUnit.Inches;
 			number.Value = 2.5m;
 
 			Assert.Equal( 0.10m, number.Increment );
 			Assert.Equal( 2.5f.ToString( "#########.00" ) + "''", number.Text );
+		}
+
+		[Fact]
+		public void Themes_NameTheirSchemeAndTheirOwnAssembly()
+		{
+			Xceed.UI.WindowsXPTheme silver = new Xceed.UI.WindowsXP.Silver.WindowsXPSilver();
+			Xceed.UI.WindowsXPTheme blue = new Xceed.UI.WindowsXP.Blue.WindowsXPBlue();
+
+			Assert.Equal( "WindowsXP.Silver", silver.ThemeName );
+			Assert.Equal( "Xceed.UI.WindowsXP.Silver", silver.ResourceAssembly.GetName().Name );
+			Assert.Equal( "1.0.5412.0", silver.ResourceAssembly.GetName().Version.ToString() );
+			Assert.Equal( "WindowsXP.Blue", blue.ThemeName );
+			Assert.Equal( "Xceed.UI.WindowsXP.Blue", blue.ResourceAssembly.GetName().Name );
 		}
 	}
 }
