@@ -13,6 +13,7 @@ namespace ChartExample
 			TabControl tabs = new TabControl();
 			tabs.Dock = DockStyle.Fill;
 			tabs.TabPages.Add( new UIControlsPage() );
+			tabs.TabPages.Add( new GraphicsCorePage() );
 			Form form = new Form();
 			form.Text = "Xceed.Chart example";
 			form.Size = new System.Drawing.Size(900, 650);
