@@ -38,6 +38,7 @@ namespace Xceed.Grid
 		private Row m_currentRow;
 		private Column m_currentColumn;
 		private int m_initCount;
+		private Xceed.UI.UIStyle m_uiStyle = Xceed.UI.UIStyle.WindowsClassic;
 
 		private VScrollBar m_vScroll;
 		private HScrollBar m_hScroll;
@@ -115,6 +116,13 @@ namespace Xceed.Grid
 		{
 			get { return m_scrollBars; }
 			set { m_scrollBars = value; ModelChanged(); }
+		}
+
+		/// <summary>The look of the column headers: flat for WindowsClassic, a gradient for the XP and Office looks.</summary>
+		public Xceed.UI.UIStyle UIStyle
+		{
+			get { return m_uiStyle; }
+			set { m_uiStyle = value; Invalidate(); }
 		}
 
 		public Color GridLineColor
@@ -737,9 +745,19 @@ namespace Xceed.Grid
 			{
 				Rectangle r = new Rectangle(x, top, col.Width, line.Height);
 				x += col.Width;
-				using (Brush b = new SolidBrush(back))
+				if (m_uiStyle == Xceed.UI.UIStyle.WindowsClassic || m_uiStyle == Xceed.UI.UIStyle.System || r.Width <= 0 || r.Height <= 0)
 				{
-					g.FillRectangle(b, r);
+					using (Brush b = new SolidBrush(back))
+					{
+						g.FillRectangle(b, r);
+					}
+				}
+				else
+				{
+					using (LinearGradientBrush b = new LinearGradientBrush(r, Color.White, back, LinearGradientMode.Vertical))
+					{
+						g.FillRectangle(b, r);
+					}
 				}
 				Rectangle text = r;
 				if (line.Model.SortColumn == col && r.Width > 20)
