@@ -54,6 +54,30 @@ namespace Xceed.Chart.Tests
 		}
 
 		[Fact]
+		public void FillEffectCloneIsDeepAndEqual()
+		{
+			FillEffectBase fill = new FillEffectBase();
+			fill.SetGradientNH(GradientStyle.DiagonalUp, GradientVariant.Variant4, Color.Red, Color.Yellow);
+			fill.m_ImageFiltersCollection = new ImageFiltersCollection();
+			fill.m_ImageFiltersCollection.Add(new BlurFilter(BlurType.Radial, new Size(3, 3), true, true, true, true, true));
+
+			FillEffectBase clone = (FillEffectBase)fill.Clone();
+			Assert.True(clone.Equals(fill));
+			Assert.Equal(fill.GetKey(true), clone.GetKey(true));
+			Assert.NotSame(fill.m_ImageFiltersCollection, clone.m_ImageFiltersCollection);
+			Assert.NotSame(fill.m_Mapping, clone.m_Mapping);
+
+			((BlurFilter)clone.m_ImageFiltersCollection[0]).Size = new Size(5, 5);
+			clone.m_Material.SetAmbientDiffuse(0, 0, 0, 0.5f);
+			Assert.False(clone.Equals(fill));
+			Assert.Equal(new Size(3, 3), ((BlurFilter)fill.m_ImageFiltersCollection[0]).Size);
+			Assert.Equal(1f, fill.m_Material.Diffuse.A);
+
+			// the filters collection takes filters only
+			Assert.Throws<ArgumentException>(() => fill.m_ImageFiltersCollection.Add("blur"));
+		}
+
+		[Fact]
 		public void ImageFillStretchesTheImageWithItsOpacity()
 		{
 			Bitmap image = new Bitmap(20, 10, PixelFormat.Format32bppArgb);
