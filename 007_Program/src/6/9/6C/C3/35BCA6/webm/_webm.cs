@@ -610,7 +610,7 @@ namespace mitaVio
 		{
 
 			System.Collections.ArrayList list = new System.Collections.ArrayList();
-			list.Add(new System.Collections.DictionaryEntry("Cash Game Report", garreBex.ReportType.GameReport));
+			list.Add(new System.Collections.DictionaryEntry("Cash Game Report", garreBex.ReportType.Game));
 			
 			ctl.DisplayMember="Key"; 
 			ctl.ValueMember="Value"; 
@@ -630,10 +630,10 @@ namespace mitaVio
 		{
 
 			System.Collections.ArrayList list = new System.Collections.ArrayList();
-			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.NoLimitHoldEm), garreBex.GameType.NoLimitHoldEm));
-			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.PotLimitOmaha), garreBex.GameType.PotLimitOmaha));
-			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.OmahaHiLo), garreBex.GameType.OmahaHiLo));
-			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.STTournament), garreBex.GameType.STTournament));
+			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.Ring), garreBex.GameType.Ring));
+			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.Tournament), garreBex.GameType.Tournament));
+			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.Table), garreBex.GameType.Table));
+			list.Add(new System.Collections.DictionaryEntry(garreBex.Game.GetTypeNameString(garreBex.GameType.SitAndGo), garreBex.GameType.SitAndGo));
 			ctl.DisplayMember="Key"; 
 			ctl.ValueMember="Value"; 
 			ctl.DataSource=list;
