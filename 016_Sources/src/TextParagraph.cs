@@ -5,7 +5,7 @@ namespace Xceed.Chart.Graphics2D.Shapes {
     using System.ComponentModel;
 
     [EditorBrowsable( EditorBrowsableState.Never )]
-    public class TextParagraph: TextElementCollection {
+    public partial class TextParagraph: TextElementCollection {
 
         public TextParagraph() {
         }

@@ -5,7 +5,7 @@ using Xceed.Chart.GraphicsCore;
 namespace Xceed.Chart.Graphics2D.Shapes
 {
   [System.ComponentModel.EditorBrowsableAttribute( System.ComponentModel.EditorBrowsableState.Never )]
-  public class ImageFrameEdge : ImageFrameComponent
+  public partial class ImageFrameEdge : ImageFrameComponent
   {
     public bool m_bDrawLightEffect;
 

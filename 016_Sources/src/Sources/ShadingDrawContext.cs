@@ -1,7 +1,7 @@
 namespace Xceed.Chart.Graphics2D.Shapes
 {
   [System.ComponentModel.EditorBrowsableAttribute( System.ComponentModel.EditorBrowsableState.Never )]
-  public struct ShadingDrawContext
+  public partial struct ShadingDrawContext
   {
     public System.Drawing.RectangleF m_rcLeftTopCornerDrawRect;
     public System.Drawing.RectangleF m_rcRightTopCornerDrawRect;

@@ -6,7 +6,7 @@ namespace Xceed.Chart.Graphics2D.Shapes
 	using Xceed.Chart.GraphicsCore;
 
 	[EditorBrowsable( EditorBrowsableState.Never )]
-	public class TextLineElement : TextElement
+	public partial class TextLineElement : TextElement
 	{
 		// accumulated y position of this word, 
 		// useful for super and subscript

@@ -14,7 +14,7 @@ using Xceed.Chart.GraphicsCore.SVG;
 namespace Xceed.Chart.Graphics2D
 {
 	[EditorBrowsable( EditorBrowsableState.Never )]
-	public class GraphicsDeviceGDI: GraphicsDeviceBase
+	public partial class GraphicsDeviceGDI: GraphicsDeviceBase
 	{
 		#region Constants
 
