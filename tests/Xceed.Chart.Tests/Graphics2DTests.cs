@@ -53,12 +53,30 @@ namespace Xceed.Chart.Tests
 				Draw(d, d.Ellipse, new RectangleF(10, 100, 60, 60), Color.Yellow, null);
 				d.Pie.SetAngles(0, 90);
 				Draw(d, d.Pie, new RectangleF(100, 100, 60, 60), Color.Magenta, null);
+				// a lit square, and a blurred shadow under a cross
+				FillEffectBase lit = new FillEffectBase(Color.SteelBlue);
+				lit.m_ImageFiltersCollection = new ImageFiltersCollection();
+				LightingFilter lighting = new LightingFilter();
+				lighting.Position = new Vector(1, 1, 1);
+				lighting.DiffuseColor = Color.White;
+				lighting.BevelDepth = 4;
+				lit.m_ImageFiltersCollection.Add(lighting);
+				d.ActivateFillEffect(lit);
+				d.ActivateLineProperties(null, 0);
+				d.Rectangle.m_Rect = new RectangleF(10, 180, 60, 60);
+				d.Rectangle.Render();
+				shadow.m_nType = ShadowType.GaussianBlur;
+				shadow.m_ShadowArea = new SizeF(4, 4);
+				d.Cross.m_Rect = new RectangleF(100, 180, 60, 60);
+				d.ActivateShadow(shadow);
+				d.Cross.RenderShadow();
+				d.ActivateShadow(null);
+				Draw(d, d.Cross, new RectangleF(100, 180, 60, 60), Color.Orange, null);
 			};
 
-			using (Bitmap bitmap = new Bitmap(200, 200, PixelFormat.Format32bppArgb))
+			using (Bitmap bitmap = new Bitmap(200, 260, PixelFormat.Format32bppArgb))
 			{
 				device.RenderToBitmap(bitmap);
-				bitmap.Save("/tmp/g2d/scene.png");
 				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(40, 30).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), bitmap.GetPixel(10, 30).ToArgb());
 				Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(73, 53).ToArgb());
@@ -68,6 +86,9 @@ namespace Xceed.Chart.Tests
 				Assert.Equal(Color.Yellow.ToArgb(), bitmap.GetPixel(40, 130).ToArgb());
 				Assert.Equal(Color.Magenta.ToArgb(), bitmap.GetPixel(140, 140).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(115, 115).ToArgb());
+				Assert.NotEqual(bitmap.GetPixel(14, 184).ToArgb(), bitmap.GetPixel(66, 236).ToArgb());
+				Color blurred = bitmap.GetPixel(166, 210);
+				Assert.True(blurred.R > 0 && blurred.R < 255, blurred.ToString());
 			}
 			device.Dispose();
 		}
