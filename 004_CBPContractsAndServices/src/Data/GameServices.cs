@@ -27,7 +27,7 @@ namespace lorbeLio
         public int CheckUniqueShortName(int id, string shortName)
         {
             int row = 0;
-            string cmdText = @"Select COUNT(*) As count2 FROM GamesTable Where ShortName=@shortName And id<>@id";
+            string cmdText = @"Select COUNT(*) As count2 FROM GamesTable Where id<>@id And ShortName=@shortName";
             try
             {
                 List<OleDbParameter> paramList = new List<OleDbParameter>();
@@ -44,7 +44,7 @@ namespace lorbeLio
         public int CheckUniqueName(int id, string name)
         {
             int row = 0;
-            string cmdText = @"Select COUNT(*) As count2 FROM GamesTable Where Name=@name And id<>@id";
+            string cmdText = @"Select COUNT(*) As count2 FROM GamesTable Where id<>@id And Name=@name";
             try
             {
                 List<OleDbParameter> paramList = new List<OleDbParameter>();
@@ -61,7 +61,7 @@ namespace lorbeLio
         public int CheckUniqueCode(int id, string code)
         {
             int row = 0;
-            string cmdText = @"Select COUNT(*) As count2 FROM GamesTable Where Code=@code And id<>@id";
+            string cmdText = @"Select COUNT(*) As count2 FROM GamesTable Where id<>@id And Code=@code";
             try
             {
                 List<OleDbParameter> paramList = new List<OleDbParameter>();
@@ -79,8 +79,8 @@ namespace lorbeLio
         {
             int iconId = 0;
             OleDbDataReader dr = null;
-            string cmdText = @"SELECT IconId FROM GamesTable WHERE Id = @id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", gameId);
+            string cmdText = @"SELECT IconId FROM GamesTable WHERE Id = &id";
+            cmdText = this.ReplaceParameter(cmdText, "id", gameId);
             try
             {
                 dr = this.ExecuteReader(cmdText);
@@ -110,8 +110,8 @@ namespace lorbeLio
         {
             Game game = null;
             OleDbDataReader dr = null;
-            string cmdText = @"Select * FROM GamesTable WHERE Id = @id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", gameId);
+            string cmdText = @"Select * FROM GamesTable WHERE Id = &id";
+            cmdText = this.ReplaceParameter(cmdText, "id", gameId);
             try
             {
                 game = new Game();
@@ -207,8 +207,8 @@ namespace lorbeLio
             Games games = new Games();
             games.Items = new List<Game>();
             string flag = GetBooleanFlag(activeFlag);
-            string cmdText = @"Select * FROM GamesTable Where ActiveFlag = @activeFlag Order By Name";
-            cmdText = this.ReplaceParameter(cmdText, "@activeFlag", flag);
+            string cmdText = @"Select * FROM GamesTable Where ActiveFlag = '&activeFlag Order By Name";
+            cmdText = this.ReplaceParameter(cmdText, "activeFlag", flag);
             try
             {
                 dr = this.ExecuteReader(cmdText);
@@ -257,8 +257,8 @@ namespace lorbeLio
             Games games = new Games();
             games.Items = new List<Game>();
             string typeStr = Game.GetTypeString(gameType);
-            string cmdText = @"Select Id, Code, Abbreviation, ShortName, Name FROM GamesTable Where Type = @type Order By Name";
-            cmdText = this.ReplaceParameter(cmdText, "@type", typeStr);
+            string cmdText = @"Select Id, Code, Abbreviation, ShortName, Name FROM GamesTable Where Type = '&type Order By Name";
+            cmdText = this.ReplaceParameter(cmdText, "type", typeStr);
             try
             {
                 dr = this.ExecuteReader(cmdText);
@@ -332,8 +332,8 @@ namespace lorbeLio
         public int Update(Game game)
         {
             int row = 0;
-            string cmdText = @"Update GamesTable Set Code=@code, Abbreviation=@abbreviation, ShortName=@shortName, Name=@name, Variety=@variety, [Type]=@type, IconId=@iconId, Notes=@notes WHERE Id=@id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", game.Id);
+            string cmdText = @"Update GamesTable Set Code=@code, Abbreviation=@abbreviation, ShortName=@shortName, Name=@name, Variety=@variety, [Type]=@type, IconId=@iconId, Notes=@notes WHERE Id=&id";
+            cmdText = this.ReplaceParameter(cmdText, "id", game.Id);
             try
             {
                 List<OleDbParameter> paramList = new List<OleDbParameter>();
@@ -356,8 +356,8 @@ namespace lorbeLio
         public int UpdateTotals(Game game)
         {
             int row = 0;
-            string cmdText = @"Update GamesTable Set ActiveFlag=@activeFlag, Total_CashIn=@total_CashIn, Total_CashOut=@total_CashOut, Total_WinLoss=@total_WinLoss, Total_Trans=@total_Trans WHERE Id=@id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", game.Id);
+            string cmdText = @"Update GamesTable Set ActiveFlag=@activeFlag, Total_CashIn=@total_CashIn, Total_CashOut=@total_CashOut, Total_WinLoss=@total_WinLoss, Total_Trans=@total_Trans WHERE Id=&id";
+            cmdText = this.ReplaceParameter(cmdText, "id", game.Id);
             try
             {
                 List<OleDbParameter> paramList = new List<OleDbParameter>();
@@ -377,8 +377,8 @@ namespace lorbeLio
         public void RequeryTotals(Game game)
         {
             OleDbDataReader dr = null;
-            string cmdText = @"Select * FROM GamesTable WHERE Id = @id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", game.Id);
+            string cmdText = @"Select SUM(CashIn) As Total_CashIn, SUM(CashOut) As Total_CashOut, SUM(WinLoss) As Total_WinLoss, COUNT(*) As Total_Trans FROM TransactionTable WHERE GameId = &id And TransactionType = 'Game'";
+            cmdText = this.ReplaceParameter(cmdText, "id", game.Id);
             try
             {
                 dr = this.ExecuteReader(cmdText);
@@ -409,8 +409,8 @@ namespace lorbeLio
         public int UpdateActiveFlag(Game game)
         {
             int row = 0;
-            string cmdText = @"Update GamesTable Set ActiveFlag=@activeFlag WHERE Id=@id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", game.Id);
+            string cmdText = @"Update GamesTable Set ActiveFlag=@activeFlag WHERE Id=&id";
+            cmdText = this.ReplaceParameter(cmdText, "id", game.Id);
             try
             {
                 List<OleDbParameter> paramList = new List<OleDbParameter>();
@@ -426,8 +426,8 @@ namespace lorbeLio
         public int Delete(Game game)
         {
             int row = 0;
-            string cmdText = @"DELETE FROM GamesTable WHERE Id = @id";
-            cmdText = this.ReplaceParameter(cmdText, "@id", game.Id);
+            string cmdText = @"DELETE FROM GamesTable WHERE Id = &id";
+            cmdText = this.ReplaceParameter(cmdText, "id", game.Id);
             try
             {
                 row = this.ExecuteNonQuery(cmdText);

@@ -139,7 +139,7 @@ namespace lorbeLio {
 			try {
 				CampaignServices camSrv = new CampaignServices();
 				Campaign campaign = camSrv.Read(campaignId);
-				string k = ReplaceParameter("{CALL cbpUpdateBRStatistics (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)}", 
+				string k = ReplaceParameter("{CALL cbpUpdateBRStatistics (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)}", 
 				                            "bankroll_id", bankRollId);
 				List<OleDbParameter> par = new List<OleDbParameter>();
 				par.Add(CreateParameter("total_deposit", OleDbType.Double, campaign.Total_Deposit));
@@ -162,6 +162,7 @@ namespace lorbeLio {
 				par.Add(CreateParameter("winloss_hourrate", OleDbType.Double, campaign.WinLoss_HourRate));
 				par.Add(CreateParameter("winloss_hourstddev", OleDbType.Double, 
 				                        campaign.WinLoss_HourStdDev));
+				par.Add(CreateParameter("bankroll_id", OleDbType.BigInt, bankRollId));
 				ExecuteNonQuery(k, par);
 			} catch (Exception err) {
 				throw new Exception("BankRoll::UpdateStatistics(db) -> " + 

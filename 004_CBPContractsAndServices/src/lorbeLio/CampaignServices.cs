@@ -65,6 +65,8 @@ namespace lorbeLio {
 						odr, "total_cashin", 0);
 					thisItem.Total_CashOut = ReadDoubleByName(
 						odr, "total_cashout", 0);
+					thisItem.Total_Commission = ReadDoubleByName(
+						odr, "total_commission", 0);
 					thisItem.Total_TimesPlayed = ReadInt32ByName(
 						odr, "total_timesplayed", 0);
 					thisItem.Total_TimesPlayedWon = ReadInt32ByName(
@@ -109,7 +111,9 @@ namespace lorbeLio {
 			string k = "{CALL cbpReadCampaign (?)}";
 			k = ReplaceParameter(k, "campaign_id", campaignId);
 			try {
-				odr = ExecuteReader(k);
+				List<OleDbParameter> par = new List<OleDbParameter>();
+				par.Add(CreateParameter("campaign_id", OleDbType.BigInt, campaignId));
+				odr = ExecuteReader(k, par);
 				if (odr.Read()) {
 					campaign = new Campaign();
 					campaign.Id = ReadInt32ByName(odr, "campaign_id", 0);
@@ -184,7 +188,7 @@ namespace lorbeLio {
 		#region Save/Create/Delete
 
 		public int Create(Campaign campaign) {
-			string k = "{CALL cbpCreateCampaign (?,?,?,?,?,?,?,?)}";
+			string k = "{CALL cbpCreateCampaign (?,?,?,?,?,?,?,?,?)}";
 			try {
 				IdControlServices idControlServices = new IdControlServices();
 				campaign.Id = idControlServices.GetNextId("CAMPAIGNS");
@@ -194,7 +198,7 @@ namespace lorbeLio {
 			}
 			try {
 				List<OleDbParameter> par = new List<OleDbParameter>();
-				par.Add(CreateParameter("bankroll_id", OleDbType.BigInt, campaign.Id));
+				par.Add(CreateParameter("campaign_id", OleDbType.BigInt, campaign.Id));
 				par.Add(CreateParameter("cam_code", OleDbType.VarChar, campaign.Code));
 				par.Add(CreateParameter("name", OleDbType.VarChar, campaign.Name));
 				par.Add(CreateParameter("active_flag", OleDbType.VarChar, 
@@ -203,6 +207,7 @@ namespace lorbeLio {
 				par.Add(CreateParameter("end_date", OleDbType.Date, campaign.EndDate));
                 par.Add(CreateParameter("start_balance", OleDbType.Double, campaign.Start_Balance));
 				par.Add(CreateParameter("notes", OleDbType.LongVarChar, campaign.Notes));
+				par.Add(CreateParameter("bankroll_id", OleDbType.BigInt, campaign.BankRoll.Id));
 				ExecuteNonQuery(k, par);
 			} catch (Exception err) {
 				throw new Exception("Campaign::Create(db) -> " + 
@@ -238,7 +243,9 @@ namespace lorbeLio {
 			try {
 				string k = "{CALL cbpReadCampaignStatistics (?)}";
 				k = ReplaceParameter(k, "campaign_id", campaignId);
-				odr = ExecuteReader(k);
+				List<OleDbParameter> par = new List<OleDbParameter>();
+				par.Add(CreateParameter("campaign_id", OleDbType.BigInt, campaignId));
+				odr = ExecuteReader(k, par);
 				while (odr.Read()) {
 					TransactionType tType = Transaction.GetTypeEnum(ReadStringByName(
 						odr, "trans_type", String.Empty));
@@ -299,7 +306,7 @@ namespace lorbeLio {
 				k = ReplaceParameter(k, "campaign_id", campaignId);
 				List<OleDbParameter> par = new List<OleDbParameter>();
 				par.Add(CreateParameter("active_flag", OleDbType.VarChar, 
-				                        "OPEN"));
+				                        GetBooleanFlag(true)));
 				par.Add(CreateParameter("total_deposit", OleDbType.Double, 
 				                        total_deposit));
 				par.Add(CreateParameter("total_withdraw", OleDbType.Double, 
@@ -334,6 +341,7 @@ namespace lorbeLio {
 				                        winloss_hourrate));
 				par.Add(CreateParameter("winloss_hourstddev", OleDbType.Double, 
 				                        winloss_hourstddev));
+				par.Add(CreateParameter("campaign_id", OleDbType.BigInt, campaignId));
 				ExecuteNonQuery(k, par);
 			} catch (Exception err) {
 				throw new Exception("Campaign::UpdateStatistics(db) -> " + 

@@ -72,7 +72,9 @@ namespace garreBex
 		TransWithdraw,
 		TransDeposit,
 		TransGameSession,
-		TransExpense
+		TransExpense,
+		BankRoll,
+		Euro
 	}
 
 	public enum StatisticsType

@@ -59,6 +59,7 @@ namespace cbpApplication
 
 			int result = transactionServices.Create(transaction);
 
+			if (transaction.Venue != null) { transaction.Venue.ActiveFlag = true; }
 			VenueServices.UpdateActiveFlag(transaction.Venue);
 
 			if (transaction.Type == TransactionType.Expense)

@@ -116,6 +116,26 @@ namespace lorbeLio
 			return defaultValue;
 		}
 
+    protected string ReadStringByName(OleDbDataReader reader, string columnName)
+    {
+      return ReadStringByName(reader, columnName, string.Empty);
+    }
+
+    protected int ReadInt32ByName(OleDbDataReader reader, string columnName)
+    {
+      return ReadInt32ByName(reader, columnName, 0);
+    }
+
+    protected double ReadDoubleByName(OleDbDataReader reader, string columnName)
+    {
+      return ReadDoubleByName(reader, columnName, 0);
+    }
+
+    protected DateTime ReadDateTimeByName(OleDbDataReader reader, string columnName)
+    {
+      return ReadDateTimeByName(reader, columnName, DateTime.MinValue);
+    }
+
     protected char ReadCharByName(OleDbDataReader reader, string columnName, char defaultValue)
     {
       int columnIndex = reader.GetOrdinal(columnName);
@@ -355,13 +375,13 @@ namespace lorbeLio
     protected string FormatDateForWhere(DateTime datetime)
     {
       if (datetime == DateTime.MinValue) { return "null"; }
-      return "'" + datetime.ToString("MM/dd/yyyy") + "'";
+      return "'" + datetime.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'";
     }
 
     protected string FormatDateTimeForWhere(DateTime datetime)
     {
       if (datetime == DateTime.MinValue) { return "null"; }
-      return "'" + datetime.ToString("MM/dd/yyyy hh:mm:ss") + "'";
+      return "'" + datetime.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
     }
     #endregion
 
@@ -375,7 +395,7 @@ namespace lorbeLio
       string find = "'&" + parameter;
 
       if (value == DateTime.MinValue) { text = query.Replace(find, "Null"); }
-      else { text = query.Replace(find, "'" + value.ToString("MM/dd/yyyy hh:mm:ss") + "'"); }
+      else { text = query.Replace(find, "'" + value.ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'"); }
 
       return text;
     }

@@ -29,7 +29,7 @@ namespace lorbeLio
         public int CheckUniqueName(int id, string name)
         {
             int exists = 0;
-            string sql = "Select count(*) from tblExpense where expenseId<>&expenseId AND expenseName=&expenseName";
+            string sql = "Select count(*) from tblExpense where expenseId<>@expenseId AND expenseName=@expenseName";
             try
             {
                 List<OleDbParameter> p = new List<OleDbParameter>();
@@ -49,7 +49,7 @@ namespace lorbeLio
         public int CheckUniqueCode(int id, string code)
         {
             int exists = 0;
-            string sql = "Select count(*) from tblExpense where expenseId<>&expenseId AND expenseCode=&expenseCode";
+            string sql = "Select count(*) from tblExpense where expenseId<>@expenseId AND expenseCode=@expenseCode";
             try
             {
                 List<OleDbParameter> p = new List<OleDbParameter>();

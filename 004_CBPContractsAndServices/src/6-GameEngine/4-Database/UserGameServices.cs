@@ -236,7 +236,7 @@ namespace lorbeLio
 			if ((searchDateTo != System.DateTime.MinValue))
 			{
 				strQuery = strQuery 
-					+ "(" + Settings.Database_Play_PlayDateTime +"<"+ strV2 +")"
+					+ "(DateValue(" + Settings.Database_Play_PlayDateTime +")<="+ strV2 +")"
 					+ " AND ";
 
 				p.Add(this.CreateParameter(strV2, OleDbType.DBDate, searchDateTo));
@@ -244,7 +244,7 @@ namespace lorbeLio
 
 			if(searchVenueId>0)
 			{
-				strQuery = strQuery + "(" + Settings.Database_Venue_Id + "=" + Settings.Database_UserGame_VenueId + ")" + " AND ";
+				strQuery = strQuery + "(" + Settings.Database_Venue_Id + "=@" + Settings.Database_UserGame_VenueId + ")" + " AND ";
 				p.Add(this.CreateParameter(Settings.Database_UserGame_VenueId, OleDbType.BigInt, searchVenueId));
 			}
 

@@ -40,8 +40,8 @@ namespace cbpApplication
 
 		public static void UpdateTransaction(Transaction transaction)
 		{
-			if (transaction.Venue == null) { return; }
-			if (transaction.Venue.Id <= 0) { return; }
+			if (transaction.Game == null) { return; }
+			if (transaction.Game.Id <= 0) { return; }
 
 			lorbeLio.GameServices gameService = new lorbeLio.GameServices();
 

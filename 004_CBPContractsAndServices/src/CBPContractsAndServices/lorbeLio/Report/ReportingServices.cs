@@ -52,7 +52,7 @@ namespace lorbeLio
             // Third is to override the value if the 'searchDateTo' is specified and is different from the default value.
             if (searchDateTo != DateTime.MinValue)
             {
-                sqlStatement = sqlStatement + " AND LeftBank.CreatedDate <= @" + searchDateToName + " ";
+                sqlStatement = sqlStatement + " AND DateValue(LeftBank.CreatedDate) <= @" + searchDateToName + " ";
                 parameters.Add(CreateParameter(searchDateToName, OleDbType.DBDate, searchDateTo));
             }
 
@@ -129,7 +129,7 @@ namespace lorbeLio
 
             // For getting total deposit, withdraw and expense given a campaign id and date range only, with the possibility or absibility of searching for venue too.
             // Retrieve the prepared query at the first place. For commit purpose, use this.
-            string sqlStatement = ReplaceParameter(DataConnection.StoreProcedures.REPORT_READ_BANKROLL, DataParameter.CampaignId, campaignId);
+            string sqlStatement = ReplaceParameter(StoreProcedures.REPORT_READ_BANKROLL, DataParameter.CampaignId, campaignId);
 
             // 1st is to override the value if the 'searchDateFrom' is specified and is different from the default value.
             if (searchDateFrom != DateTime.MinValue)
@@ -141,7 +141,7 @@ namespace lorbeLio
             // 2nd is to override the value if the 'searchDateTo' is specified and is different from the default value.
             if (searchDateTo != DateTime.MinValue)
             {
-                sqlStatement = sqlStatement + " AND LeftBank.CreatedDate <= @" + searchDateToName + " ";
+                sqlStatement = sqlStatement + " AND DateValue(LeftBank.CreatedDate) <= @" + searchDateToName + " ";
                 parameters.Add(CreateParameter(searchDateToName, OleDbType.DBDate, searchDateTo));
             }
 
@@ -152,7 +152,6 @@ namespace lorbeLio
                 parameters.Add(CreateParameter(DataParameter.VenueId, OleDbType.BigInt, searchVenueId));
             }
 
-            sqlStatement += " GROUP BY C.Id "; // Actually, no need for this though
             sqlStatement += " GROUP BY BR.Id "; // This is required for group by here so that multiple results is returned if there are two bankrolls for the same campaign
 
             try
@@ -235,7 +234,7 @@ namespace lorbeLio
             // 2nd is to override the value if the 'searchDateTo' is specified and is different from the default value.
             if (searchDateTo != DateTime.MinValue)
             {
-                sqlStatement = sqlStatement + " AND LeftBank.CreatedDate <= @" + searchDateToName + " ";
+                sqlStatement = sqlStatement + " AND DateValue(LeftBank.CreatedDate) <= @" + searchDateToName + " ";
                 parameters.Add(CreateParameter(searchDateToName, OleDbType.DBDate, searchDateTo));
             }
 
@@ -327,7 +326,7 @@ namespace lorbeLio
             // 2nd is to override the value if the 'searchDateTo' is specified and is different from the default value.
             if (searchDateTo != DateTime.MinValue)
             {
-                sqlStatement = sqlStatement + " AND LeftBank.CreatedDate <= @" + searchDateToName + " ";
+                sqlStatement = sqlStatement + " AND DateValue(LeftBank.CreatedDate) <= @" + searchDateToName + " ";
                 parameters.Add(CreateParameter(searchDateToName, OleDbType.DBDate, searchDateTo));
             }
 
@@ -414,7 +413,7 @@ namespace lorbeLio
             // 2nd is to override the value if the 'searchDateTo' is specified and is different from the default value.
             if (searchDateTo != DateTime.MinValue)
             {
-                sqlStatement = sqlStatement + " AND LeftBank.CreatedDate <= @" + searchDateToName + " ";
+                sqlStatement = sqlStatement + " AND DateValue(LeftBank.CreatedDate) <= @" + searchDateToName + " ";
                 parameters.Add(CreateParameter(searchDateToName, OleDbType.DBDate, searchDateTo));
             }
 

@@ -104,7 +104,7 @@ namespace lorbeLio
             // 1st is to override the gameType using hard-coded value if the searchGameId value is identified.
             if (gameType != GameType.Null)
             {
-                sqlStatement = sqlStatement + " AND G.Name = " + Quote(Game.GetTypeString(gameType)) + " ";
+                sqlStatement = sqlStatement + " AND UG.GameType = " + Quote(Game.GetTypeString(gameType)) + " ";
             }
 
             // 2nd is to override the value if the 'searchDateFrom' is specified and is different from the default value.
@@ -117,7 +117,7 @@ namespace lorbeLio
             // 3rd is to override the value if the 'searchDateTo' is specified and is different from the default value.
             if (searchDateTo != DateTime.MinValue)
             {
-                sqlStatement = sqlStatement + " AND LeftBank.CreatedDate <= @" + searchDateToName + " ";
+                sqlStatement = sqlStatement + " AND DateValue(LeftBank.CreatedDate) <= @" + searchDateToName + " ";
                 parameters.Add(CreateParameter(searchDateToName, OleDbType.DBDate, searchDateTo));
             }
 
@@ -248,7 +248,7 @@ namespace lorbeLio
             // Means is all, don't further replace it.
             if (statisticsType != StatisticsType.AllTypes)
             {
-                sqlStatement = sqlStatement + " AND G.Name = " + Quote(statisticsTypeString);
+                sqlStatement = sqlStatement + " AND UG.GameType = " + Quote(statisticsTypeString);
             }
 
 

@@ -116,8 +116,8 @@ namespace lorbeLio
         {
             OleDbDataReader dr = null;
 
-            string sDateFrom = ":" + SQLParameter.Col_TransactionDatetime + "@1";
-            string sDateTo = ":" + SQLParameter.Col_TransactionDatetime + "@2";
+            string sDateFrom = "@" + SQLParameter.Col_TransactionDatetime + "1";
+            string sDateTo = "@" + SQLParameter.Col_TransactionDatetime + "2";
 
             string sSql = ReplaceParameter(SQLParameter.STransaction_ReadByCampaignId,
                 SQLParameter.Col_CampaignId, campaignId);
@@ -197,6 +197,13 @@ namespace lorbeLio
                     }
 
                     int iGameId = ReadInt32ByName(dr, SQLParameter.Col_GameId, 0);
+                    if (iGameId > 0)
+                    {
+                        tran.Game = new Game();
+                        tran.Game.Id = iGameId;
+                        tran.Game.Code = ReadStringByName(dr, SQLParameter.Col_GameCode, String.Empty);
+                        tran.Game.Name = ReadStringByName(dr, SQLParameter.Col_GameName, String.Empty);
+                    }
 
                     int iExpenseId = ReadInt32ByName(dr, SQLParameter.Col_ExpenseId, 0);
                     if (iExpenseId > 0)
