@@ -199,6 +199,7 @@ namespace cbpApplication
 
 			if (userGame.Game != null && userGame.Game.Id > 0)
 			{
+				userGame.Game.ActiveFlag = true;
 				GameServices.UpdateActiveFlag(userGame.Game);
 			}
 

@@ -81,6 +81,5 @@ namespace ralbeMex
 		public const string Database_UserGame_WinLoss_StdDev = "WinLoss_StdDev";
 		public const string Database_Venue_Id = "V.Id";
 		public const string Database_WHERE = " WHERE ";
-		public const string General_FALSE = "N";
 	}
 }

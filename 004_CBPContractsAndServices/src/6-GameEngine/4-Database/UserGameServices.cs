@@ -587,7 +587,7 @@ namespace lorbeLio
 				string strQuery = ReplaceParameter(Settings.Database_UserGameService__Update_Statistics, Settings.Database_UserGame_Id, userGameId);
 				
 				List<OleDbParameter> p = new List<OleDbParameter>();
-				p.Add(this.CreateParameter(Settings.Database_Game_ActiveFlag, OleDbType.VarChar, ralbeMex.Settings.General_FALSE));
+				p.Add(this.CreateParameter(Settings.Database_Game_ActiveFlag, OleDbType.VarChar, GetBooleanFlag(totalTimesPlayed > 0)));
 				p.Add(this.CreateParameter(Settings.Database_UserGame_LastPlayedDate, OleDbType.Date, System.DateTime.Now));
 
 				p.Add(this.CreateParameter(Settings.Database_UserGame_Total_WinLoss, OleDbType.Double, totalCashWinLoss));
