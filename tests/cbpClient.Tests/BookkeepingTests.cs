@@ -7,14 +7,14 @@ using Xunit;
 namespace cbpClient.Tests
 {
 	/// <summary>
-	/// User games, game sessions, deposits, withdrawals and expenses through the cbpApplication facades,
-	/// on a new database, in campaign 1 of bankroll 1 as a new database holds them.
+	/// A new database with two venues, a game, an expense category and a user game, in campaign 1 of bankroll 1
+	/// as a new database holds them; and the transactions the tests enter.
 	/// </summary>
-	public class BookkeepingTests
+	public abstract class LedgerTests
 	{
-		int _venueId, _otherVenueId, _gameId, _expenseId, _userGameId;
+		protected int _venueId, _otherVenueId, _gameId, _expenseId, _userGameId;
 
-		void Setup()
+		protected void Setup()
 		{
 			AppSettings.App_CampaignCtx = 1;
 			AppSettings.App_BankRollCtx = 1;
@@ -50,7 +50,7 @@ namespace cbpClient.Tests
 			_userGameId = UserGameServices.Create(userGame);
 		}
 
-		Transaction NewTransaction(TransactionType type, DateTime date)
+		protected Transaction NewTransaction(TransactionType type, DateTime date)
 		{
 			Transaction transaction = new Transaction();
 			transaction.Type = type;
@@ -60,7 +60,7 @@ namespace cbpClient.Tests
 			return transaction;
 		}
 
-		Transaction NewSession(DateTime date, double cashIn, double cashOut, int minutes)
+		protected Transaction NewSession(DateTime date, double cashIn, double cashOut, int minutes)
 		{
 			Transaction session = NewTransaction(TransactionType.Game, date);
 			session.UserGame = UserGameServices.Read(_userGameId);
@@ -74,7 +74,13 @@ namespace cbpClient.Tests
 			session.MinutesPlayed = minutes;
 			return session;
 		}
+	}
 
+	/// <summary>
+	/// User games, game sessions, deposits, withdrawals and expenses through the cbpApplication facades.
+	/// </summary>
+	public class BookkeepingTests : LedgerTests
+	{
 		[Fact]
 		public void UserGame_CreateUpdateDetailsAndDeleteWithItsSessions()
 		{
