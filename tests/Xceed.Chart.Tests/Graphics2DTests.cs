@@ -1,9 +1,13 @@
 using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Xceed.Chart.Graphics2D;
 using Xceed.Chart.Graphics2D.Shapes;
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.GraphicsCore.SVG;
 using Xunit;
 
 namespace Xceed.Chart.Tests
@@ -91,6 +95,81 @@ namespace Xceed.Chart.Tests
 				Assert.True(blurred.R > 0 && blurred.R < 255, blurred.ToString());
 			}
 			device.Dispose();
+		}
+	
+		// A chart element answering for the areas it renders, the way the chart's objects do.
+		private class Sink : IObjectEventSink
+		{
+			public int Number;
+			public Sink(int number) { Number = number; }
+			public bool GetChangeCursor(int nID) { return false; }
+			public ChartElement GetChartElement() { return ChartElement.DataPoint; }
+			public Cursor GetCursor(int nID) { return Cursors.Default; }
+			public CursorType GetCursorType(int nID) { return CursorType.Hand; }
+			public string GetCustomMapAreaAttributes(int nID) { return ""; }
+			public void GetObjectDescription(int nID, ref ObjectDescription objectDescription) { }
+			public bool GetOpenInNewWindow(int nID) { return false; }
+			public string GetTooltipText(int nID) { return "point " + Number + "/" + nID; }
+			public string GetURL(int nID) { return nID == 2 ? "http://localhost/detail?id=2" : ""; }
+			public int GetUniqueNumber() { return Number; }
+		}
+
+		// Two overlapping shapes and a line, each with its own event sink id.
+		private static void MapScene(GraphicsDeviceGDI d, Sink sink)
+		{
+			d.SetEventSink(sink, 1);
+			Draw(d, d.Rectangle, new RectangleF(10, 10, 100, 60), Color.Red, null);
+			d.SetEventSink(sink, 2);
+			d.Ellipse.m_nOrientation = ShapeOrientation.Deg0;
+			Draw(d, d.Ellipse, new RectangleF(80, 40, 60, 60), Color.Blue, new LinePropertiesBase(1, Color.Black));
+			d.SetEventSink(sink, 3);
+			d.ActivateLineProperties(new LinePropertiesBase(1, Color.Green), 0);
+			d.Line.v1 = new PointF(10, 150);
+			d.Line.v2 = new PointF(190, 150);
+			d.Line.Render();
+		}
+
+		[Fact]
+		public void Scene_ExportsAsSVGDocument()
+		{
+			SceneDevice device = new SceneDevice();
+			Sink sink = new Sink(7);
+			device.Scene = delegate(GraphicsDeviceGDI d) { MapScene(d, sink); };
+
+			string svg = device.RenderSVGDocument(new Size(200, 200), new SVGRenderSettings());
+
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.LoadXml(svg.Substring(svg.IndexOf("<svg")));
+			Assert.Equal("0 0 200 200", doc.DocumentElement.GetAttribute("viewBox"));
+			Assert.Single(doc.GetElementsByTagName("rect"));
+			Assert.Single(doc.GetElementsByTagName("ellipse"));
+			Assert.Single(doc.GetElementsByTagName("line"));
+			Assert.Contains("#FF0000", svg.ToUpperInvariant());
+			Assert.Contains("#0000FF", svg.ToUpperInvariant());
+		}
+
+		[Fact]
+		public void ImageMap_HitTestsAndWritesHTMLMap()
+		{
+			SceneDevice device = new SceneDevice();
+			Sink sink = new Sink(7);
+			device.Scene = delegate(GraphicsDeviceGDI d) { MapScene(d, sink); };
+			device.CreateImageMap();
+			device.UpdateImageMap(new Size(200, 200));
+
+			Assert.Equal(1, device.GetSelectedObject(30, 30).ID);
+			Assert.Equal(2, device.GetSelectedObject(100, 60).ID);	// the ellipse lies over the rectangle
+			Assert.Equal(3, device.GetSelectedObject(100, 151).ID);
+			Assert.Null(device.GetSelectedObject(180, 20).ObjectEventSink);
+
+			StringWriter html = new StringWriter();
+			device.m_ImageMap.GenerateImageMap(new HTMLMapContext("chartMap", "chartImage", new Size(200, 200), 10, html, ChartElement.None, "", false));
+			string map = html.ToString();
+			Assert.Contains("<MAP NAME=\"chartMap\">", map);
+			Assert.Equal(3, map.Split(new string[] { "<AREA SHAPE=\"POLY\"" }, StringSplitOptions.None).Length - 1);
+			Assert.Contains("title=\"point 7/1\"", map);
+			Assert.Contains("window.navigate(\"http://localhost/detail?id=2\")", map);
 		}
 	}
 }
