@@ -171,5 +171,147 @@ namespace Xceed.Chart.Tests
 			Assert.Contains("title=\"point 7/1\"", map);
 			Assert.Contains("window.navigate(\"http://localhost/detail?id=2\")", map);
 		}
+	
+		private static TextBase Text(string face, float size, TextType type, Color color)
+		{
+			TextBase text = new TextBase();
+			text.m_Font = new Font(face, size);
+			text.m_nTextType = type;
+			text.m_FillEffect = new FillEffectBase(color);
+			text.m_Border = new LinePropertiesBase(0, Color.Black);
+			text.m_Shadow = new ShadowBase();
+			text.m_StringFormat.Alignment = StringAlignment.Near;
+			text.m_StringFormat.LineAlignment = StringAlignment.Near;
+			return text;
+		}
+
+		private static Rectangle InkBounds(Bitmap bitmap)
+		{
+			int left = bitmap.Width, top = bitmap.Height, right = -1, bottom = -1;
+			for (int y = 0; y < bitmap.Height; y++)
+				for (int x = 0; x < bitmap.Width; x++)
+					if (bitmap.GetPixel(x, y).ToArgb() != Color.White.ToArgb())
+					{
+						left = Math.Min(left, x); top = Math.Min(top, y);
+						right = Math.Max(right, x); bottom = Math.Max(bottom, y);
+					}
+			return right < 0 ? Rectangle.Empty : Rectangle.FromLTRB(left, top, right + 1, bottom + 1);
+		}
+
+		[Fact]
+		public void Text_PlainAtPointAndHTMLWrappedInRectangle()
+		{
+			SceneDevice device = new SceneDevice();
+			SizeF plainSize = SizeF.Empty, wrappedSize = SizeF.Empty;
+			device.Scene = delegate(GraphicsDeviceGDI d)
+			{
+				d.m_Graphics.Clear(Color.White);
+				d.TextDrawer.m_TextProps = Text("DejaVu Sans", 12, TextType.Plain, Color.Black);
+				d.TextDrawer.m_sText = "Bankroll";
+				d.TextDrawer.m_Position = new PointF(10, 10);
+				plainSize = d.TextDrawer.ParseAndMeasure();
+				d.TextDrawer.Render();
+
+				d.FrameTextDrawer.m_TextProps = Text("DejaVu Sans", 10, TextType.HTML, Color.Black);
+				d.FrameTextDrawer.m_sText = "<b>Sessions</b> won this month<br/><ul><li>ring games</li><li>tournaments</li></ul>";
+				d.FrameTextDrawer.m_rcPosition = new RectangleF(10, 60, 120, 130);
+				wrappedSize = d.FrameTextDrawer.ParseAndMeasure();
+				d.FrameTextDrawer.Render();
+			};
+
+			using (Bitmap bitmap = new Bitmap(220, 220, PixelFormat.Format32bppArgb))
+			{
+				device.RenderToBitmap(bitmap);
+				bitmap.Save("/tmp/g2d/text.png");
+				Rectangle plain = InkBounds(bitmap.Clone(new Rectangle(0, 0, 220, 50), bitmap.PixelFormat));
+				Assert.True(plain.Left >= 10 && plain.Width > 40 && plain.Width <= plainSize.Width + 2, plain + " " + plainSize);
+
+				Rectangle wrapped = InkBounds(bitmap.Clone(new Rectangle(0, 50, 220, 170), bitmap.PixelFormat));
+				Assert.True(wrapped.Right <= 131 && wrapped.Left >= 10, wrapped.ToString());
+				// the first line breaks, then a line a list item: at least four lines
+				Assert.True(wrapped.Height > 4 * 10, wrapped + " " + wrappedSize);
+				Assert.True(wrappedSize.Width <= 120 && wrappedSize.Height > 40, wrappedSize.ToString());
+			}
+		}
+	
+		[Fact]
+		public void Frames_StandardBevelAndImageFrameAroundBackground()
+		{
+			BackgroundBase standard = new BackgroundBase();
+			standard.m_FillEffect = new FillEffectBase(Color.White);
+			standard.m_StandardFrame = new StandardFrameBase();
+			standard.m_StandardFrame.m_nOuterStyle = FrameBevelStyle.Raised;
+			standard.m_StandardFrame.m_nBevelWidth = 4;
+			standard.m_StandardFrame.m_OuterLight = Color.Yellow;
+			standard.m_StandardFrame.m_OuterDark = Color.Navy;
+			standard.m_StandardFrame.m_Border = new LinePropertiesBase(0, Color.Black);
+
+			BackgroundBase image = new BackgroundBase();
+			image.m_FrameType = FrameType.Image;
+			image.m_FillEffect = new FillEffectBase(Color.White);
+			image.m_ImageFrame = new ImageFrameBase();
+			image.m_ImageFrame.m_nType = ImageFrameType.Tube;
+			image.m_ImageFrame.m_FillEffect = new FillEffectBase(Color.Gray);
+			image.m_ImageFrame.m_Border = new LinePropertiesBase(0, Color.Black);
+
+			SceneDevice device = new SceneDevice();
+			BackgroundBase background = standard;
+			device.Scene = delegate(GraphicsDeviceGDI d)
+			{
+				background.Render(d);
+				background.RenderFrameForeground(d);
+			};
+
+			using (Bitmap bitmap = new Bitmap(200, 150, PixelFormat.Format32bppArgb))
+			{
+				device.RenderToBitmap(bitmap);
+				Assert.Equal(Color.Yellow.ToArgb(), bitmap.GetPixel(1, 70).ToArgb());
+				Assert.Equal(Color.Yellow.ToArgb(), bitmap.GetPixel(100, 2).ToArgb());
+				Assert.Equal(Color.Navy.ToArgb(), bitmap.GetPixel(198, 70).ToArgb());
+				Assert.Equal(Color.Navy.ToArgb(), bitmap.GetPixel(100, 147).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(100, 70).ToArgb());
+
+				background = image;
+				device.RenderToBitmap(bitmap);
+				bitmap.Save("/tmp/g2d/frame.png");
+				Assert.Equal(Color.Gray.ToArgb(), bitmap.GetPixel(6, 70).ToArgb());
+				Assert.Equal(Color.Gray.ToArgb(), bitmap.GetPixel(100, 143).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(100, 70).ToArgb());
+				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(20, 70).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void Camera_ProjectsWhereItDrawsAndUnprojectsBack()
+		{
+			ViewBase view = new ViewBase();
+			view.m_fViewerRotation = 90;
+			Vector model = new Vector(30, 0, 0), device2D = new Vector(), back = new Vector();
+			bool unprojected = false;
+
+			SceneDevice device = new SceneDevice();
+			device.Scene = delegate(GraphicsDeviceGDI d)
+			{
+				d.m_Graphics.Clear(Color.White);
+				d.Camera.m_vecSceneDimensions = new Vector(100, 100, 0);
+				d.Camera.Activate(view, false);
+				float scale = d.Camera.m_fModelScaleX;
+				Draw(d, d.Rectangle, new RectangleF(model.x * scale - 3, model.y * scale - 3, 6, 6), Color.Red, null);
+				d.Project(view, ref model, ref device2D);
+				unprojected = d.UnProject(view, ref device2D, ref back);
+			};
+
+			using (Bitmap bitmap = new Bitmap(200, 200, PixelFormat.Format32bppArgb))
+			{
+				device.RenderToBitmap(bitmap);
+				// turned a quarter, the point right of the center lies above it
+				Assert.Equal(100, device2D.x, 1);
+				Assert.Equal(100 - 30 * 2, device2D.y, 1);
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel((int)device2D.x, (int)device2D.y).ToArgb());
+				Assert.True(unprojected);
+				Assert.Equal(30, back.x, 3);
+				Assert.Equal(0, back.y, 3);
+			}
+		}
 	}
 }
