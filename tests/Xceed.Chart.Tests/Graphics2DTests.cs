@@ -222,7 +222,6 @@ namespace Xceed.Chart.Tests
 			using (Bitmap bitmap = new Bitmap(220, 220, PixelFormat.Format32bppArgb))
 			{
 				device.RenderToBitmap(bitmap);
-				bitmap.Save("/tmp/g2d/text.png");
 				Rectangle plain = InkBounds(bitmap.Clone(new Rectangle(0, 0, 220, 50), bitmap.PixelFormat));
 				Assert.True(plain.Left >= 10 && plain.Width > 40 && plain.Width <= plainSize.Width + 2, plain + " " + plainSize);
 
@@ -273,7 +272,6 @@ namespace Xceed.Chart.Tests
 
 				background = image;
 				device.RenderToBitmap(bitmap);
-				bitmap.Save("/tmp/g2d/frame.png");
 				Assert.Equal(Color.Gray.ToArgb(), bitmap.GetPixel(6, 70).ToArgb());
 				Assert.Equal(Color.Gray.ToArgb(), bitmap.GetPixel(100, 143).ToArgb());
 				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(100, 70).ToArgb());
@@ -311,6 +309,107 @@ namespace Xceed.Chart.Tests
 				Assert.True(unprojected);
 				Assert.Equal(30, back.x, 3);
 				Assert.Equal(0, back.y, 3);
+			}
+		}
+	
+		// The control a chart shows in: it hands its styles to the render surface and its view to the operations.
+		private class ChartHost : Control, IFormControlCallback
+		{
+			public void SetControlStyles(ControlStyles styles, bool bValue) { SetStyle(styles, bValue); }
+		}
+
+		private class ViewCallback : FormControlCallbackBase
+		{
+			public ViewBase View = new ViewBase();
+			public int Changes;
+			public override ViewBase GetView() { return View; }
+			public override void OnViewChange() { Changes++; }
+		}
+
+		[Fact]
+		public void Device_RendersIntoControl_BufferedAndDirect()
+		{
+			foreach (bool buffered in new bool[] { true, false })
+			{
+				using (Form form = new Form())
+				{
+					ChartHost host = new ChartHost();
+					host.Size = new Size(120, 90);
+					form.Controls.Add(host);
+					SceneDevice device = new SceneDevice();
+					device.Scene = delegate(GraphicsDeviceGDI d)
+					{
+						d.m_Graphics.Clear(Color.White);
+						Draw(d, d.Diamond, new RectangleF(20, 10, 80, 70), Color.Teal, null);
+					};
+					device.Init(buffered, host, host.Size, 32, false);
+					form.Show();
+
+					using (Bitmap bitmap = new Bitmap(120, 90))
+					{
+						host.DrawToBitmap(bitmap, new Rectangle(0, 0, 120, 90));
+						Assert.Equal(Color.Teal.ToArgb(), bitmap.GetPixel(60, 45).ToArgb());
+						Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(25, 15).ToArgb());
+					}
+					device.Dispose();
+				}
+			}
+		}
+
+		[Fact]
+		public void MouseOperations_PanTrackballZoomAndTooltipOnControl()
+		{
+			using (Form form = new Form())
+			{
+				ChartHost host = new ChartHost();
+				host.Size = new Size(200, 100);
+				form.Controls.Add(host);
+				Sink sink = new Sink(7);
+				SceneDevice device = new SceneDevice();
+				device.Scene = delegate(GraphicsDeviceGDI d) { MapScene(d, sink); };
+				device.Init(true, host, host.Size, 32, false);
+				ViewCallback callback = new ViewCallback();
+				device.m_pFormControlCallback = callback;
+				form.Show();
+
+				InteractivityOperationsCollectionBase operations = new InteractivityOperationsCollectionBase();
+				operations.m_Device = device;
+				OffsetDragOperation pan = new OffsetDragOperation();
+				TrackballDragOperation trackball = new TrackballDragOperation();
+				trackball.MouseDragButton = MouseButtons.Middle;
+				ZoomDragOperation zoom = new ZoomDragOperation();
+				zoom.MouseDragButton = MouseButtons.Right;
+				TooltipInteractivityOperation tooltip = new TooltipInteractivityOperation();
+				operations.Add(pan);
+				operations.Add(trackball);
+				operations.Add(zoom);
+				operations.Add(tooltip);
+
+				Action<MouseButtons, int, int, int, int> drag = delegate(MouseButtons button, int x0, int y0, int x1, int y1)
+				{
+					bool relay = false;
+					operations.ProcessMouseAction(MouseAction.MouseDown, new MouseEventArgs(button, 1, x0, y0, 0), ref relay);
+					operations.ProcessMouseAction(MouseAction.MouseMove, new MouseEventArgs(button, 0, x1, y1, 0), ref relay);
+					operations.ProcessMouseAction(MouseAction.MouseUp, new MouseEventArgs(button, 1, x1, y1, 0), ref relay);
+				};
+
+				drag(MouseButtons.Left, 50, 50, 70, 60);
+				Assert.Equal(10, callback.View.m_fLeftMargin, 3);	// 20 of 200 pixels
+				Assert.Equal(110, callback.View.m_fRightMargin, 3);
+				Assert.Equal(10, callback.View.m_fTopMargin, 3);	// 10 of 100 pixels
+
+				drag(MouseButtons.Middle, 100, 50, 130, 50);
+				Assert.NotEqual(0, callback.View.m_fRotation);
+
+				drag(MouseButtons.Right, 100, 50, 100, 75);
+				Assert.True(callback.View.m_fZoom > 100, callback.View.m_fZoom.ToString());
+				Assert.True(callback.Changes >= 3);
+
+				bool relayMove = false;
+				operations.ProcessMouseAction(MouseAction.MouseMove, new MouseEventArgs(MouseButtons.None, 0, 30, 30, 0), ref relayMove);
+				ToolTip tip = (ToolTip)typeof(TooltipInteractivityOperation).GetField("m_Tooltip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tooltip);
+				Assert.Equal("point 7/1", tip.GetToolTip(host));
+				device.Dispose();
 			}
 		}
 	}
