@@ -70,10 +70,16 @@ namespace Xceed.Chart.UIControls
 				return;
 			}
 
+			Color back = item.m_BackColor; // Mono draws items from its paint: repaint only on a change
 			if ((e.State & DrawItemState.Selected) != 0)
 				item.m_BackColor = m_Highlight;
 			else
 				item.m_BackColor = SystemColors.Window;
+			if (item.m_BackColor == back)
+			{
+				DrawListItem(e.Graphics, e.Index);
+				return;
+			}
 			
 			m_arrFromDrawItem.Add(item);
 			Invalidate(e.Bounds);

@@ -45,6 +45,7 @@ namespace Xceed.Chart.UIControls
 
 			bool wasVisible = control.Visible;
 			control.Visible = nCmdShow != 0;
+			control.CreateControl();
 			return wasVisible;
 		}
 	}

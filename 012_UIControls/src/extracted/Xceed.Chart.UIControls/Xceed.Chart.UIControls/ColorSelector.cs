@@ -44,7 +44,7 @@ namespace Xceed.Chart.UIControls
             c = Color.FromArgb( v, v, v );
           }
           else
-            c = FromHsb( col * 360f / Columns, 0.15f + 0.85f * row / ( Rows - 2 ) );
+            c = FromHsb( col * 360f / Columns, 0.15f + 0.7f * row / ( Rows - 2 ) );
           m_arrItems.Add( new ColorBandItem( c, new Rectangle( 2 + col * Cell, 2 + row * Cell, Cell - 1, Cell - 1 ) ) );
         }
       }
