@@ -91,7 +91,12 @@ namespace Xceed.Grid
 		public new bool CanSelect
 		{
 			get { return m_canSelect; }
-			set { m_canSelect = value; }
+			set
+			{
+				m_canSelect = value;
+				SetStyle(ControlStyles.Selectable, value);
+				TabStop = value;
+			}
 		}
 
 		public bool ReadOnly
@@ -578,6 +583,10 @@ namespace Xceed.Grid
 		{
 			EnsureLayout();
 			int bodyArea = m_content.Height - m_headerHeight - m_footerHeight;
+			if (bodyArea <= 0)
+			{
+				return;
+			}
 			foreach (GridLine l in m_bodyLines)
 			{
 				if (l.Row == row)
@@ -1123,6 +1132,7 @@ namespace Xceed.Grid
 				case Keys.PageDown:
 				case Keys.Home:
 				case Keys.End:
+				case Keys.Enter:
 					return true;
 			}
 			return base.IsInputKey(keyData);
