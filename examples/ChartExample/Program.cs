@@ -14,6 +14,7 @@ namespace ChartExample
 			tabs.Dock = DockStyle.Fill;
 			tabs.TabPages.Add( new UIControlsPage() );
 			tabs.TabPages.Add( new GraphicsCorePage() );
+			tabs.TabPages.Add( new Graphics2DPage() );
 			Form form = new Form();
 			form.Text = "Xceed.Chart example";
 			form.Size = new System.Drawing.Size(900, 650);

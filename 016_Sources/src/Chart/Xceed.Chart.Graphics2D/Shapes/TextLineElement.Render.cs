@@ -44,6 +44,18 @@ namespace Xceed.Chart.Graphics2D.Shapes
 			drawer.m_nOrientation = ShapeOrientation.Deg0;
 			drawer.m_Rect = new RectangleF( ptPosition.X + m_fLeadSpace, ptPosition.Y, m_Size.Width + 2, m_Size.Height + 2 );
 
+			// in an image map a word is the rectangle it takes, not the outlines of its glyphs
+			if( device.m_nRenderMode == DeviceRenderMode.ImageMap )
+			{
+				if( renderPass == TextRenderPass.PassPaintFill )
+				{
+					RectangleF rc = drawer.m_Rect;
+					device.m_ImageMapGDI.AddShape( new Xceed.Chart.Geometry.GPolygon( new PointF[] {
+						new PointF( rc.Left, rc.Top ), new PointF( rc.Right, rc.Top ), new PointF( rc.Right, rc.Bottom ), new PointF( rc.Left, rc.Bottom ) } ) );
+				}
+				return;
+			}
+
 			// a border is drawn along the glyph outlines, so the filling then follows the same outlines
 			bool bNeedsPath = ( m_LineProperties != null && m_LineProperties.m_nWidth != 0 && m_LineProperties.m_nPattern != 0 );
 
