@@ -337,6 +337,38 @@ namespace Xceed.Chart.Tests
 		}
 
 		[Fact]
+		public void MdiTabStripContainer_ClickingATabReportsItsForm()
+		{
+			Ctl.MdiTabStripContainer container = new Ctl.MdiTabStripContainer();
+			container.Bounds = new Rectangle( 0, 0, 500, 24 );
+			Form alpha = new Form(), beta = new Form();
+			alpha.Text = "Alpha";
+			beta.Text = "Beta";
+			using( Form host = Show( container ) )
+			{
+				container.AddTab( alpha );
+				container.AddTab( beta );
+				object selected = null;
+				container.SelectedTabChanged += delegate( object sender, EventArgs e ) { selected = sender; };
+
+				Control strip = null;
+				foreach( Control c in container.Controls )
+					if( c.GetType().Name == "MdiTabStrip" )
+						strip = c;
+				MouseEventArgs click = new MouseEventArgs( MouseButtons.Left, 1, strip.Width - 8, strip.Height / 2, 0 );
+				Raise( strip, "OnMouseDown", click );
+				Raise( strip, "OnMouseUp", click );
+				Assert.Same( beta, selected );
+
+				container.RemoveTab( beta );
+				click = new MouseEventArgs( MouseButtons.Left, 1, 8, strip.Height / 2, 0 );
+				Raise( strip, "OnMouseDown", click );
+				Raise( strip, "OnMouseUp", click );
+				Assert.Same( alpha, selected );
+			}
+		}
+
+		[Fact]
 		public void Themes_NameTheirSchemeAndTheirOwnAssembly()
 		{
 			Xceed.UI.WindowsXPTheme silver = new Xceed.UI.WindowsXP.Silver.WindowsXPSilver();

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.UIControls
 {
@@ -23,7 +24,9 @@ namespace Xceed.Chart.UIControls
           continue;
         if( ( type == ColorListBoxType.Web && c.IsSystemColor ) || ( type == ColorListBoxType.System && !c.IsSystemColor ) )
           continue;
-        Items.Add( c );
+        ListBoxItem item = new ListBoxItem( CommonFunctions.InsertSpacesBeforeUppers( c.Name ) );
+        item.m_Param = c;
+        Items.Add( item );
       }
     }
     #endregion
