@@ -57,6 +57,10 @@ namespace Xceed.Grid
 		private int m_resizeStartX;
 		private int m_resizeStartWidth;
 		private Row m_mouseDownRow;
+		private GridLine m_headerDown;
+		private Column m_headerColumn;
+		private int m_headerStartX;
+		private bool m_reordering;
 		#endregion
 
 		public event InitializingDetailGridEventHandler InitializingDetailGrid;
@@ -666,6 +670,12 @@ namespace Xceed.Grid
 				{
 					g.FillRectangle(b, left, top, SelectorWidth, line.Height);
 				}
+				if (row == m_currentRow && SelectorWidth >= 8)
+				{
+					int cy = top + line.Height / 2;
+					int cx = left + SelectorWidth / 2 - 1;
+					g.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(cx - 2, cy - 4), new Point(cx + 2, cy), new Point(cx - 2, cy + 4) });
+				}
 			}
 			int x = LineLeft(line, left);
 			if (row is TextRow)
@@ -1009,9 +1019,12 @@ namespace Xceed.Grid
 					m_resizeStartX = e.X;
 					m_resizeStartWidth = edge.Width;
 				}
-				else if (column != null && cmr.AllowSort)
+				else if (column != null)
 				{
-					hit.Model.SortBy(column);
+					m_headerDown = hit;
+					m_headerColumn = column;
+					m_headerStartX = e.X;
+					m_reordering = false;
 				}
 			}
 			if (dr == null || m_footerLines.Contains(hit))
@@ -1070,6 +1083,11 @@ namespace Xceed.Grid
 			{
 				m_resizeColumn.Width = Math.Max(4, m_resizeStartWidth + e.X - m_resizeStartX);
 			}
+			else if (m_headerColumn != null)
+			{
+				m_reordering = m_reordering || (((ColumnManagerRow)m_headerDown.Row).AllowColumnReorder && Math.Abs(e.X - m_headerStartX) > 5);
+				Cursor = m_reordering ? Cursors.SizeWE : Cursors.Default;
+			}
 			else
 			{
 				Column column;
@@ -1084,6 +1102,10 @@ namespace Xceed.Grid
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			m_resizeColumn = null;
+			if (m_headerColumn != null)
+			{
+				HeaderMouseUp(e);
+			}
 			Row down = m_mouseDownRow;
 			m_mouseDownRow = null;
 			if (down != null && e.Button == MouseButtons.Left)
@@ -1097,6 +1119,40 @@ namespace Xceed.Grid
 				}
 			}
 			base.OnMouseUp(e);
+		}
+
+		/// <summary>A click on a title sorts on its column; a drag of a title moves its column where it is dropped.</summary>
+		private void HeaderMouseUp(MouseEventArgs e)
+		{
+			GridLine line = m_headerDown;
+			Column dragged = m_headerColumn;
+			m_headerDown = null;
+			m_headerColumn = null;
+			Cursor = Cursors.Default;
+			ColumnManagerRow cmr = (ColumnManagerRow)line.Row;
+			if (!m_reordering)
+			{
+				if (cmr.AllowSort)
+				{
+					line.Model.SortBy(dragged);
+				}
+				return;
+			}
+			Column column;
+			Column edge;
+			GridLine hit = HitTest(new Point(e.X, e.Y), out column, out edge);
+			if (hit == null || hit.Model != line.Model || column == null || column == dragged)
+			{
+				return;
+			}
+			List<Column> cols = line.Model.VisibleColumns();
+			int target = cols.IndexOf(column);
+			cols.Remove(dragged);
+			cols.Insert(target, dragged);
+			for (int i = 0; i < cols.Count; i++)
+			{
+				cols[i].VisibleIndex = i;
+			}
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
