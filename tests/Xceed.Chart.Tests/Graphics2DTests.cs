@@ -134,7 +134,20 @@ namespace Xceed.Chart.Tests
 		{
 			SceneDevice device = new SceneDevice();
 			Sink sink = new Sink(7);
-			device.Scene = delegate(GraphicsDeviceGDI d) { MapScene(d, sink); };
+			device.Scene = delegate(GraphicsDeviceGDI d)
+			{
+				MapScene(d, sink);
+				// a lit fill becomes an SVG lighting filter
+				FillEffectBase lit = new FillEffectBase(Color.SteelBlue);
+				lit.m_ImageFiltersCollection = new ImageFiltersCollection();
+				LightingFilter lighting = new LightingFilter();
+				lighting.BevelDepth = 4;
+				lit.m_ImageFiltersCollection.Add(lighting);
+				d.ActivateFillEffect(lit);
+				d.ActivateLineProperties(null, 0);
+				d.Diamond.m_Rect = new RectangleF(150, 150, 40, 40);
+				d.Diamond.Render();
+			};
 
 			string svg = device.RenderSVGDocument(new Size(200, 200), new SVGRenderSettings());
 
@@ -145,6 +158,8 @@ namespace Xceed.Chart.Tests
 			Assert.Single(doc.GetElementsByTagName("rect"));
 			Assert.Single(doc.GetElementsByTagName("ellipse"));
 			Assert.Single(doc.GetElementsByTagName("line"));
+			Assert.Single(doc.GetElementsByTagName("polygon"));
+			Assert.NotEmpty(doc.GetElementsByTagName("feDiffuseLighting"));
 			Assert.Contains("#FF0000", svg.ToUpperInvariant());
 			Assert.Contains("#0000FF", svg.ToUpperInvariant());
 		}

@@ -87,7 +87,7 @@ namespace Xceed.Chart.GraphicsCore.SVG
 
 		public static void AddAttribute( ref string sSVG, string sName, string sValue )
 		{
-			sSVG += " " + sName + " = '" + sValue + "'";
+			sSVG += " " + sName + " = '" + sValue + "' ";
 		}
 	}
 
