@@ -87,7 +87,7 @@ namespace Xceed.Chart.GraphicsCore.SVG
 
 		public static void AddAttribute( ref string sSVG, string sName, string sValue )
 		{
-			sSVG += " " + sName + " = '" + sValue + "' ";
+			sSVG += " " + sName + " = '" + sValue + "'";
 		}
 	}
 
@@ -246,7 +246,9 @@ namespace Xceed.Chart.GraphicsCore.SVG
 
 		public static void AddOperatorAttribute( ref string sSVG, string sOperator )
 		{
+			// the arithmetic filters append their k1..k4 right after the operator
 			SVGFormat.AddAttribute( ref sSVG, "operator", sOperator );
+			sSVG += " ";
 		}
 	}
 
