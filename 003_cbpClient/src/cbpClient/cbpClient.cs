@@ -230,7 +230,7 @@ public sealed class MainForm3 : Form
         Cursor = Cursors.WaitCursor;
 
         zp_Loading = true;
-        KeyPreview = false;
+        KeyPreview = true;
 
         try
         {
@@ -381,7 +381,7 @@ public sealed class MainForm3 : Form
         }
 
         // Display licensing information
-        if ((AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Trial) || (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Demo))
+        if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Demo)
         {
             if (zfm_Splash != null)
             {
@@ -560,11 +560,11 @@ public sealed class MainForm3 : Form
 
                 if (AppSettings.App_Search_Enabled)
                 {
-                    vc_Stats = StatisticsServices.Read(GameType.All, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    vc_Stats = StatisticsServices.Read(GameType.Null, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                 }
                 else
                 {
-                    vc_Stats = StatisticsServices.Read(StatisticsType.All);
+                    vc_Stats = StatisticsServices.Read(StatisticsType.AllTypes);
                 }
 
                 string ls_Text = string.Empty;
@@ -632,7 +632,7 @@ public sealed class MainForm3 : Form
 
     private void ctlOutlookTab_Setup()
     {
-        this.ctlOutlookTab.Form_Initialise(tellaNo.OutlookTab_Size.Large);
+        this.ctlOutlookTab.Form_Initialise(tellaNo.OutlookTab_Size.Normal);
     }
 
     private void ctlToolBar_Setup()
@@ -847,7 +847,7 @@ public sealed class MainForm3 : Form
     {
         System.Windows.Forms.Button vc_Button = (System.Windows.Forms.Button)sender;
 
-        if (AppSettings.OutlookBar_ViewState == OutlookViewState.Main)
+        if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
         {
             if (vc_Button.Name == "btnDeposit")
             {
@@ -995,7 +995,7 @@ public sealed class MainForm3 : Form
         this.mnuExit_Exit = new MenuItem();
         this.mnuExit_Exit.Text = "Exit";
         this.mnuExit_Exit.ImageIndex = 3;
-        this.mnuExit_Exit.Click += new SmartItemClickEventHandler(this.HandlePrintItemClick);
+        this.mnuExit_Exit.Click += new SmartItemClickEventHandler(this.HandleExitItemClick);
         this.mnuExit_Exit.Tag = "Exit";
 
         this.mnuExit_WinLogoff = new MenuItem();
@@ -1015,19 +1015,19 @@ public sealed class MainForm3 : Form
         this.mnuEdit.Text = "Ed&it";
 
         this.mnuEdit_New = new MenuItem();
-        this.mnuEdit_New.Text = "New";
+        this.mnuEdit_New.Text = "Games";
         this.mnuEdit_New.ImageIndex = 1;
         this.mnuEdit_New.Click += new SmartItemClickEventHandler(this.HandleConfigItemClick);
         this.mnuEdit_New.Tag = "New";
 
         this.mnuEdit_Edit = new MenuItem();
-        this.mnuEdit_Edit.Text = "Edit";
+        this.mnuEdit_Edit.Text = "Expenses";
         this.mnuEdit_Edit.ImageIndex = 2;
         this.mnuEdit_Edit.Click += new SmartItemClickEventHandler(this.HandleConfigItemClick);
         this.mnuEdit_Edit.Tag = "Edit";
 
         this.mnuEdit_Delete = new MenuItem();
-        this.mnuEdit_Delete.Text = "Delete";
+        this.mnuEdit_Delete.Text = "Venues";
         this.mnuEdit_Delete.ImageIndex = 0;
         this.mnuEdit_Delete.Click += new SmartItemClickEventHandler(this.HandleConfigItemClick);
         this.mnuEdit_Delete.Tag = "Delete";
@@ -1045,7 +1045,7 @@ public sealed class MainForm3 : Form
         this.mnuFileReport.Text = "&Reports";
 
         this.mnuFileReport_PrintReport = new MenuItem();
-        this.mnuFileReport_PrintReport.Text = "Print Report";
+        this.mnuFileReport_PrintReport.Text = "Settings";
         this.mnuFileReport_PrintReport.ImageIndex = 4;
         this.mnuFileReport_PrintReport.Click += new SmartItemClickEventHandler(this.HandleToolsItemClick);
         this.mnuFileReport_PrintReport.Tag = "Print Report";
@@ -1092,9 +1092,8 @@ public sealed class MainForm3 : Form
         this.mnuPrint_Print = new MenuItem();
         this.mnuPrint_Print.Text = "Print";
         this.mnuPrint_Print.ImageIndex = 7;
-        this.mnuPrint_Print.Click += new SmartItemClickEventHandler(this.HandleReportItemClick);
+        this.mnuPrint_Print.Click += new SmartItemClickEventHandler(this.HandlePrintItemClick);
         this.mnuPrint_Print.Tag = "Print";
-        this.mnuPrint_Print.Enabled = false;
 
         this.mnuPrint_PrintSetup = new MenuItem();
         this.mnuPrint_PrintSetup.Text = "Print Setup";
@@ -1141,19 +1140,19 @@ public sealed class MainForm3 : Form
         this.mnuHelpManual.Text = "Help";
 
         this.mnuHelpManual_Options = new MenuItem();
-        this.mnuHelpManual_Options.Text = "Options";
+        this.mnuHelpManual_Options.Text = "Help Manual";
         this.mnuHelpManual_Options.ImageIndex = 9;
         this.mnuHelpManual_Options.Click += new SmartItemClickEventHandler(this.HandleHelpItemClick);
         this.mnuHelpManual_Options.Tag = "Options";
 
         this.mnuHelpManual_ContactUs = new MenuItem();
-        this.mnuHelpManual_ContactUs.Text = "Contact Us";
+        this.mnuHelpManual_ContactUs.Text = "Show Wizard";
         this.mnuHelpManual_ContactUs.Image = null;
         this.mnuHelpManual_ContactUs.Click += new SmartItemClickEventHandler(this.HandleHelpItemClick);
         this.mnuHelpManual_ContactUs.Tag = "Contact Us";
 
         this.mnuHelpManual_Wizard = new MenuItem();
-        this.mnuHelpManual_Wizard.Text = "Show Wizard";
+        this.mnuHelpManual_Wizard.Text = "Licence";
         this.mnuHelpManual_Wizard.ImageIndex = 5;
         this.mnuHelpManual_Wizard.Click += new SmartItemClickEventHandler(this.HandleHelpItemClick);
         this.mnuHelpManual_Wizard.Tag = "Show Wizard";
@@ -1171,13 +1170,13 @@ public sealed class MainForm3 : Form
         this.mnuHelpManual_Support_Log.Tag = "Visit us online";
 
         this.mnuHelpManual_Support_Request = new MenuItem();
-        this.mnuHelpManual_Support_Request.Text = "Support Request (Email)";
+        this.mnuHelpManual_Support_Request.Text = "Visit the forum";
         this.mnuHelpManual_Support_Request.ImageIndex = 11;
         this.mnuHelpManual_Support_Request.Click += new SmartItemClickEventHandler(this.HandleHelpItemClick);
         this.mnuHelpManual_Support_Request.Tag = "Support Request (Email)";
 
         this.mnuHelpManual_Support_ForumBradaVikOnline = new MenuItem();
-        this.mnuHelpManual_Support_ForumBradaVikOnline.Text = "Visit the forum";
+        this.mnuHelpManual_Support_ForumBradaVikOnline.Text = "Licence Information";
         this.mnuHelpManual_Support_ForumBradaVikOnline.ImageIndex = 9;
         this.mnuHelpManual_Support_ForumBradaVikOnline.Click += new SmartItemClickEventHandler(this.HandleHelpItemClick);
         this.mnuHelpManual_Support_ForumBradaVikOnline.Tag = "Visit the forum";
@@ -1201,6 +1200,7 @@ public sealed class MainForm3 : Form
         switch (vc_MenuItem.Tag.ToString())
         {
             case "Exit":
+                Close();
                 break;
 
             case "Release Bet":
@@ -1214,7 +1214,7 @@ public sealed class MainForm3 : Form
 
     protected void HandlePrintItemClick(object sender, SmartItemClickEventArgs e)
     {
-        if (AppSettings.OutlookTab_ViewState == OutlookTabState.Report)
+        if (AppSettings.OutlookTab_ViewState == OutlookTabState.Details)
         {
             Xceed.Grid.GridControl vc_ReportGrid = null;
 
@@ -1308,7 +1308,7 @@ public sealed class MainForm3 : Form
         switch (vc_MenuItem.Tag.ToString())
         {
             case "Print Preview":
-                ctlPrint_Report(ReportType.Summary);
+                ctlPrint_Report(ReportType.BankRoll);
                 break;
 
             default:
@@ -1372,13 +1372,13 @@ public sealed class MainForm3 : Form
 
     protected void OnOutlookTabButtonClick(int vi_Selected_Item)
     {
-        if (AppSettings.OutlookBar_ViewState == OutlookViewState.Main)
+        if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
         {
             // Set OutlookTab ViewState
             switch (vi_Selected_Item)
             {
                 case 0:
-                    AppSettings.OutlookTab_ViewState = OutlookTabState.Report;
+                    AppSettings.OutlookTab_ViewState = OutlookTabState.Details;
                     break;
 
                 case 1:
@@ -1386,7 +1386,7 @@ public sealed class MainForm3 : Form
                     break;
 
                 default:
-                    AppSettings.OutlookTab_ViewState = OutlookTabState.Report;
+                    AppSettings.OutlookTab_ViewState = OutlookTabState.Details;
                     break;
             }
         }
@@ -1414,49 +1414,49 @@ public sealed class MainForm3 : Form
         TreeView_ViewState or_CurrentView;
         or_CurrentView = AppSettings.OutlookBar_TreeView_BankRollCtx;
 
-        if (or_CurrentView == TreeView_ViewState.Games)
+        if (or_CurrentView == TreeView_ViewState.Transaction_Game)
         {
             ctlSmartMenuBar_Event_Edit_GameTransaction_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Deposits)
+        if (or_CurrentView == TreeView_ViewState.Transaction_Deposit)
         {
             ctlSmartMenuBar_Event_Edit_Deposit_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Payments)
+        if (or_CurrentView == TreeView_ViewState.Transaction_Withdraw)
         {
             ctlSmartMenuBar_Event_Edit_Withdrawal_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Expenses)
+        if (or_CurrentView == TreeView_ViewState.Transaction_Expense)
         {
             ctlSmartMenuBar_Event_Edit_Expense_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Filter_Game)
+        if (or_CurrentView == TreeView_ViewState.UserGame_Ring)
         {
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Filter_Slots)
+        if (or_CurrentView == TreeView_ViewState.UserGame_Tournament)
         {
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Filter_Keno)
+        if (or_CurrentView == TreeView_ViewState.UserGame_Table)
         {
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
             return;
         }
 
-        if (or_CurrentView == TreeView_ViewState.Filter_BlackJack)
+        if (or_CurrentView == TreeView_ViewState.UserGame_SitNGo)
         {
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
         }
@@ -1515,31 +1515,31 @@ public sealed class MainForm3 : Form
         {
             TreeView_ViewState or_CurrentView = AppSettings.OutlookBar_TreeView_BankRollCtx;
 
-            if (or_CurrentView != TreeView_ViewState.Filter_Game && or_CurrentView != TreeView_ViewState.Filter_Slots && or_CurrentView != TreeView_ViewState.Filter_Keno && or_CurrentView != TreeView_ViewState.Filter_BlackJack)
+            if (or_CurrentView != TreeView_ViewState.UserGame_Ring && or_CurrentView != TreeView_ViewState.UserGame_Tournament && or_CurrentView != TreeView_ViewState.UserGame_Table && or_CurrentView != TreeView_ViewState.UserGame_SitNGo)
             {
-                if (AppSettings.Last_GameType == GameType.Table)
+                if (AppSettings.Last_GameType == GameType.Ring)
                 {
-                    or_CurrentView = TreeView_ViewState.Filter_Game;
+                    or_CurrentView = TreeView_ViewState.UserGame_Ring;
                 }
-                else if (AppSettings.Last_GameType == GameType.Slots)
+                else if (AppSettings.Last_GameType == GameType.Tournament)
                 {
-                    or_CurrentView = TreeView_ViewState.Filter_Slots;
+                    or_CurrentView = TreeView_ViewState.UserGame_Tournament;
                 }
-                else if (AppSettings.Last_GameType == GameType.Keno)
+                else if (AppSettings.Last_GameType == GameType.Table)
                 {
-                    or_CurrentView = TreeView_ViewState.Filter_Keno;
+                    or_CurrentView = TreeView_ViewState.UserGame_Table;
                 }
-                else if (AppSettings.Last_GameType == GameType.BlackJack)
+                else if (AppSettings.Last_GameType == GameType.SitAndGo)
                 {
-                    or_CurrentView = TreeView_ViewState.Filter_BlackJack;
+                    or_CurrentView = TreeView_ViewState.UserGame_SitNGo;
                 }
                 else
                 {
-                    or_CurrentView = TreeView_ViewState.Filter_Game;
+                    or_CurrentView = TreeView_ViewState.UserGame_Ring;
                 }
             }
 
-            if (or_CurrentView == TreeView_ViewState.Filter_Game)
+            if (or_CurrentView == TreeView_ViewState.UserGame_Ring)
             {
                 CashGameRecord vc_Form = new CashGameRecord();
                 vc_Form.ShowEditor(0);
@@ -1548,7 +1548,7 @@ public sealed class MainForm3 : Form
                 vc_Form = null;
             }
 
-            if (or_CurrentView == TreeView_ViewState.Filter_Slots)
+            if (or_CurrentView == TreeView_ViewState.UserGame_Tournament)
             {
                 UserGameForm2 vc_Form = new UserGameForm2();
                 vc_Form.ShowEditor(0);
@@ -1557,7 +1557,7 @@ public sealed class MainForm3 : Form
                 vc_Form = null;
             }
 
-            if (or_CurrentView == TreeView_ViewState.Filter_Keno)
+            if (or_CurrentView == TreeView_ViewState.UserGame_Table)
             {
                 GameEditorForm vc_Form = new GameEditorForm();
                 vc_Form.ShowEditor(0);
@@ -1566,7 +1566,7 @@ public sealed class MainForm3 : Form
                 vc_Form = null;
             }
 
-            if (or_CurrentView == TreeView_ViewState.Filter_BlackJack)
+            if (or_CurrentView == TreeView_ViewState.UserGame_SitNGo)
             {
                 UserGameForm vc_Form = new UserGameForm();
                 vc_Form.ShowEditor(0);
@@ -1597,11 +1597,11 @@ public sealed class MainForm3 : Form
 
         try
         {
-            if (AppSettings.App_UserGameCtx > 0)
+            if (vi_UserGameCtx > 0)
             {
                 UserGame vc_Record = UserGameServices.Read(vi_UserGameCtx);
 
-                if (vc_Record.Type == GameType.Table)
+                if (vc_Record.Type == GameType.Ring)
                 {
                     CashGameRecord vc_Form = new CashGameRecord();
                     vc_Form.SetStartTab(vi_TabIndex);
@@ -1611,7 +1611,7 @@ public sealed class MainForm3 : Form
                     vc_Form = null;
                 }
 
-                if (vc_Record.Type == GameType.Slots)
+                if (vc_Record.Type == GameType.Tournament)
                 {
                     UserGameForm2 vc_Form = new UserGameForm2();
                     vc_Form.SetStartTab(vi_TabIndex);
@@ -1621,7 +1621,7 @@ public sealed class MainForm3 : Form
                     vc_Form = null;
                 }
 
-                if (vc_Record.Type == GameType.Keno)
+                if (vc_Record.Type == GameType.Table)
                 {
                     GameEditorForm vc_Form = new GameEditorForm();
                     vc_Form.SetStartTabIndex(vi_TabIndex);
@@ -1631,7 +1631,7 @@ public sealed class MainForm3 : Form
                     vc_Form = null;
                 }
 
-                if (vc_Record.Type == GameType.BlackJack)
+                if (vc_Record.Type == GameType.SitAndGo)
                 {
                     UserGameForm vc_Form = new UserGameForm();
                     vc_Form.SetStartTab(vi_TabIndex);
@@ -1768,7 +1768,7 @@ public sealed class MainForm3 : Form
             return;
         }
 
-        if (!lb_Confirmed)
+        if (lb_Confirmed)
         {
             ctlLabel3_Text_Update(ls_Message);
             zp_RefreshStats = true;
@@ -1796,7 +1796,7 @@ public sealed class MainForm3 : Form
             return;
         }
 
-        if (!lb_Confirmed)
+        if (lb_Confirmed)
         {
             ctlLabel3_Text_Update(ls_Message);
             zp_RefreshStats = true;
@@ -1806,8 +1806,8 @@ public sealed class MainForm3 : Form
 
     private void ctlShow_LicenceInfo()
     {
-        LicenceDialog2 vc_Form = new LicenceDialog2();
-        vc_Form.ShowLicence();
+        LicenceInfoForm vc_Form = new LicenceInfoForm();
+        vc_Form.ShowLicenceDialog();
         vc_Form = null;
     }
 
@@ -1856,7 +1856,7 @@ public sealed class MainForm3 : Form
         try
         {
             ConfigurationForm vc_Form = new ConfigurationForm();
-            vc_Form.ShowConfiguration(ConfigurationType.Games);
+            vc_Form.ShowConfiguration(ConfigurationType.Game);
             if (!vc_Form.IsClosing())
             {
                 lb_Updated = true;
@@ -1883,7 +1883,7 @@ public sealed class MainForm3 : Form
         try
         {
             ConfigurationForm vc_Form = new ConfigurationForm();
-            vc_Form.ShowConfiguration(ConfigurationType.Venues);
+            vc_Form.ShowConfiguration(ConfigurationType.Venue);
             if (!vc_Form.IsClosing())
             {
                 lb_Updated = true;
@@ -1910,7 +1910,7 @@ public sealed class MainForm3 : Form
         try
         {
             ConfigurationForm vc_Form = new ConfigurationForm();
-            vc_Form.ShowConfiguration(ConfigurationType.Expenses);
+            vc_Form.ShowConfiguration(ConfigurationType.Expense);
             if (!vc_Form.IsClosing())
             {
                 lb_Updated = true;
@@ -1945,7 +1945,7 @@ public sealed class MainForm3 : Form
             return;
         }
 
-        if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.None)
+        if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Null)
         {
             Close();
             Application.Exit();
@@ -1975,7 +1975,7 @@ public sealed class MainForm3 : Form
         if (!lb_Cancelled && AppSettings.App_Search_Text.Length > 0)
         {
             ctlLabel3_Text_Update(ls_Message);
-            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Search;
+            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Search_Results;
             ctlOutlookBar_Refresh();
         }
     }
@@ -2274,7 +2274,7 @@ public sealed class MainForm3 : Form
         bool lb_Cancelled = false;
         string ls_Message = string.Empty;
 
-        if (AppSettings.App_TransactionCtx > 0)
+        if (vi_TransactionCtx > 0)
         {
             try
             {
@@ -2282,7 +2282,7 @@ public sealed class MainForm3 : Form
 
                 if (vc_Record.UserGame != null)
                 {
-                    if (vc_Record.UserGame.Type == GameType.Table)
+                    if (vc_Record.UserGame.Type == GameType.Ring)
                     {
                         TypeOneGameEditor vc_Form = new TypeOneGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
@@ -2292,7 +2292,7 @@ public sealed class MainForm3 : Form
                         vc_Form = null;
                     }
 
-                    if (vc_Record.UserGame.Type == GameType.Slots)
+                    if (vc_Record.UserGame.Type == GameType.Tournament)
                     {
                         TypeFourGameEditor vc_Form = new TypeFourGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
@@ -2302,7 +2302,7 @@ public sealed class MainForm3 : Form
                         vc_Form = null;
                     }
 
-                    if (vc_Record.UserGame.Type == GameType.BlackJack)
+                    if (vc_Record.UserGame.Type == GameType.SitAndGo)
                     {
                         UserGameTransactionForm vc_Form = new UserGameTransactionForm();
                         vc_Form.SetStartTab(vi_TabIndex);
@@ -2312,7 +2312,7 @@ public sealed class MainForm3 : Form
                         vc_Form = null;
                     }
 
-                    if (vc_Record.UserGame.Type == GameType.Keno)
+                    if (vc_Record.UserGame.Type == GameType.Table)
                     {
                         TypeThreeGameEditor vc_Form = new TypeThreeGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
@@ -2352,7 +2352,7 @@ public sealed class MainForm3 : Form
 
                 if (vc_Record != null)
                 {
-                    if (vc_Record.Type == GameType.Table)
+                    if (vc_Record.Type == GameType.Ring)
                     {
                         TypeOneGameEditor vc_Form = new TypeOneGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
@@ -2361,7 +2361,7 @@ public sealed class MainForm3 : Form
                         vc_Form = null;
                     }
 
-                    if (vc_Record.Type == GameType.Slots)
+                    if (vc_Record.Type == GameType.Tournament)
                     {
                         TypeFourGameEditor vc_Form = new TypeFourGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
@@ -2370,7 +2370,7 @@ public sealed class MainForm3 : Form
                         vc_Form = null;
                     }
 
-                    if (vc_Record.Type == GameType.BlackJack)
+                    if (vc_Record.Type == GameType.SitAndGo)
                     {
                         UserGameTransactionForm vc_Form = new UserGameTransactionForm();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
@@ -2379,7 +2379,7 @@ public sealed class MainForm3 : Form
                         vc_Form = null;
                     }
 
-                    if (vc_Record.Type == GameType.Keno)
+                    if (vc_Record.Type == GameType.Table)
                     {
                         TypeThreeGameEditor vc_Form = new TypeThreeGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
@@ -2441,64 +2441,64 @@ public sealed class MainForm3 : Form
 
     private void ctlOutlookTab_Refresh()
     {
-        if (AppSettings.OutlookBar_ViewState == OutlookViewState.Main)
+        if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
         {
             TreeView_ViewState or_CurrentView = AppSettings.OutlookBar_TreeView_BankRollCtx;
-            AppSettings.OutlookTab_ViewState = OutlookTabState.Report;
+            AppSettings.OutlookTab_ViewState = OutlookTabState.Details;
 
             this.ctlOutlookTab.Form_Clear();
 
-            if (or_CurrentView == TreeView_ViewState.Bank)
+            if (or_CurrentView == TreeView_ViewState.Transaction_All)
             {
                 this.ctlOutlookTab.Form_AddButton("Bank", true);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Deposits)
+            if (or_CurrentView == TreeView_ViewState.Transaction_Deposit)
             {
                 this.ctlOutlookTab.Form_AddButton2("Deposits", "Chart", 0);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Expenses)
+            if (or_CurrentView == TreeView_ViewState.Transaction_Expense)
             {
                 this.ctlOutlookTab.Form_AddButton2("Expenses", "Chart", 0);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Games)
+            if (or_CurrentView == TreeView_ViewState.Transaction_Game)
             {
                 this.ctlOutlookTab.Form_AddButton2("Games", "Chart", 0);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Payments)
+            if (or_CurrentView == TreeView_ViewState.Transaction_Withdraw)
             {
                 this.ctlOutlookTab.Form_AddButton2("Withdrawals", "Chart", 0);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Allocations)
+            if (or_CurrentView == TreeView_ViewState.UserGame_All)
             {
                 this.ctlOutlookTab.Form_AddButton("Allocations", true);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Filter_Game)
+            if (or_CurrentView == TreeView_ViewState.UserGame_Ring)
+            {
+                this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.Ring) + " Games", "Chart", 0);
+                return;
+            }
+            if (or_CurrentView == TreeView_ViewState.UserGame_Tournament)
+            {
+                this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.Tournament) + " Games", "Chart", 0);
+                return;
+            }
+            if (or_CurrentView == TreeView_ViewState.UserGame_Table)
             {
                 this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.Table) + " Games", "Chart", 0);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Filter_Slots)
+            if (or_CurrentView == TreeView_ViewState.UserGame_SitNGo)
             {
-                this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.Slots) + " Games", "Chart", 0);
+                this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.SitAndGo) + " Games", "Chart", 0);
                 return;
             }
-            if (or_CurrentView == TreeView_ViewState.Filter_Keno)
-            {
-                this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.Keno) + " Games", "Chart", 0);
-                return;
-            }
-            if (or_CurrentView == TreeView_ViewState.Filter_BlackJack)
-            {
-                this.ctlOutlookTab.Form_AddButton2(Game.GetTypeNameString(GameType.BlackJack) + " Games", "Chart", 0);
-                return;
-            }
-            if (or_CurrentView == TreeView_ViewState.Search)
+            if (or_CurrentView == TreeView_ViewState.Search_Results)
             {
                 this.ctlOutlookTab.Form_AddButton("Search Results", true);
             }
@@ -2507,9 +2507,9 @@ public sealed class MainForm3 : Form
 
     protected void ShowActiveView()
     {
-        if (AppSettings.OutlookBar_ViewState == OutlookViewState.Main)
+        if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
         {
-            if (AppSettings.OutlookTab_ViewState == OutlookTabState.Report)
+            if (AppSettings.OutlookTab_ViewState == OutlookTabState.Details)
             {
                 this.ctlDataGrid.Visible = true;
                 this.ctlDataGrid.Focus();
@@ -2526,7 +2526,7 @@ public sealed class MainForm3 : Form
 
     protected void ShowOutlookPanel()
     {
-        if (AppSettings.OutlookBar_ViewState == OutlookViewState.Main)
+        if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
         {
             this.ctlPanelToolBar.Visible = true;
         }
@@ -2564,25 +2564,25 @@ public sealed class MainForm3 : Form
 
     protected void OnDataGridTransactionDelete()
     {
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.DEPOSIT)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Deposit)
         {
             ctlSmartMenuBar_Event_Edit_Deposit_Method_Delete();
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.WITHDRAW)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Withdraw)
         {
             ctlSmartMenuBar_Event_Edit_Withdrawal_Method_Delete();
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.EXPENSE)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Expense)
         {
             ctlSmartMenuBar_Event_Edit_Expense_Method_Delete();
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.GAME)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Game)
         {
             ctlSmartMenuBar_Event_Edit_GameTransaction_Method_Delete();
         }
@@ -2590,25 +2590,25 @@ public sealed class MainForm3 : Form
 
     protected void OnDataGridTransactionEdit()
     {
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.DEPOSIT)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Deposit)
         {
             ctlSmartMenuBar_Event_Edit_Deposit_Method_Edit(AppSettings.App_TransactionCtx, 0);
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.WITHDRAW)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Withdraw)
         {
             ctlSmartMenuBar_Event_Edit_Withdrawal_Method_Edit(AppSettings.App_TransactionCtx, 0);
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.EXPENSE)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Expense)
         {
             ctlSmartMenuBar_Event_Edit_Expense_Method_Edit(AppSettings.App_TransactionCtx, 0);
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.GAME)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Game)
         {
             ctlSmartMenuBar_Event_Edit_GameTransaction_Method_Edit(AppSettings.App_TransactionCtx, 0);
         }
@@ -2616,25 +2616,25 @@ public sealed class MainForm3 : Form
 
     protected void OnDataGridTransactionNew()
     {
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.DEPOSIT)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Deposit)
         {
             ctlSmartMenuBar_Event_Edit_Deposit_Method_New();
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.WITHDRAW)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Withdraw)
         {
             ctlSmartMenuBar_Event_Edit_Withdrawal_Method_New();
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.EXPENSE)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Expense)
         {
             ctlSmartMenuBar_Event_Edit_Expense_Method_New();
             return;
         }
 
-        if (AppSettings.App_TransactionTypeCtx == TransactionType.GAME)
+        if (AppSettings.App_TransactionTypeCtx == TransactionType.Game)
         {
             ctlSmartMenuBar_Event_Edit_GameTransaction_Method_New();
         }
@@ -2662,28 +2662,28 @@ public sealed class MainForm3 : Form
 
         if (vi_Action == OutlookBarAction.Filter_Game)
         {
-            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Filter_Game;
+            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_Ring;
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
             return;
         }
 
         if (vi_Action == OutlookBarAction.Filter_Slots)
         {
-            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Filter_Slots;
+            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_Tournament;
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
             return;
         }
 
         if (vi_Action == OutlookBarAction.Filter_Keno)
         {
-            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Filter_Keno;
+            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_Table;
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
             return;
         }
 
         if (vi_Action == OutlookBarAction.Filter_BlackJack)
         {
-            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Filter_BlackJack;
+            AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_SitNGo;
             ctlSmartMenuBar_Event_Edit_Record_Method_New();
         }
     }
@@ -2695,31 +2695,31 @@ public sealed class MainForm3 : Form
 
     protected void OnSearchResultEdit()
     {
-        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.Expenses)
+        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.TransExpense)
         {
             ctlSmartMenuBar_Event_Edit_Expense_Method_Edit(AppSettings.App_SearchResultCtx, 1);
             return;
         }
 
-        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.Withdrawals)
+        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.TransWithdraw)
         {
             ctlSmartMenuBar_Event_Edit_Withdrawal_Method_Edit(AppSettings.App_SearchResultCtx, 1);
             return;
         }
 
-        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.GameTransactions)
+        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.TransGameSession)
         {
             ctlSmartMenuBar_Event_Edit_GameTransaction_Method_Edit(AppSettings.App_SearchResultCtx, 1);
             return;
         }
 
-        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.Deposits)
+        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.TransDeposit)
         {
             ctlSmartMenuBar_Event_Edit_Deposit_Method_Edit(AppSettings.App_SearchResultCtx, 1);
             return;
         }
 
-        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.UserGames)
+        if (AppSettings.App_SearchResult_ObjectTypeCtx == ObjectTypes.UserGame)
         {
             ctlSmartMenuBar_Event_Edit_Record_Method_Edit(AppSettings.App_SearchResultCtx, 1);
         }

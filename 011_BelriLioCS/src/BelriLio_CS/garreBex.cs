@@ -52,7 +52,9 @@ namespace garreBex
 		UserGame_SitNGo,
 		UserGame_Table,
 		UserGame_Tournament,
-		Search_Results
+		Search_Results,
+		BankRoll_Group,
+		BankRoll_Group_Datagrid_Memory_Limits
 	}
 
 	public enum OutlookViewState

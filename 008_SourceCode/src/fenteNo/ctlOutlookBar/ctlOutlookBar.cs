@@ -202,7 +202,7 @@ namespace lorviLin
 						retVal = true;
 					break;
 					
-                case OutlookViewState.Reports:
+                case OutlookViewState.Report:
                     if (ralbeMex.AppSettings.App_ReportCtx > 0)
                         retVal = true;
                     break;
@@ -271,7 +271,7 @@ namespace lorviLin
 					mybtnReports.Image = imageList1.Images[1];
 					break;
 					
-				case OutlookViewState.Reports:
+				case OutlookViewState.Report:
 					mybtnBankRoll.Image = imageList1.Images[0];
 					mybtnReports.Image = imageList1.Images[3];
 					break;
@@ -294,14 +294,14 @@ namespace lorviLin
 			try
 			{
 				// Game
-				rgame_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.RingGame);
-				stg_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.SnG);
+				rgame_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.Ring);
+				stg_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.SitAndGo);
 				table_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.Table);
 				tnmt_cnt  = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.Tournament);
 				cnt_GameTransactions = rgame_cnt + stg_cnt + table_cnt + tnmt_cnt;
 				
 				// BankRoll
-                cnt_Session = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Session);
+                cnt_Session = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Game);
 				cnt_Deposit = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Deposit);
 				cnt_Withdraw = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Withdraw);
 				cnt_Expense = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Expense);
@@ -328,7 +328,7 @@ namespace lorviLin
 			// All Transactions (cnt)
 			TreeNode tn1 = new TreeNode();
 			tn1.Text = "All Transactions." + "  (" + cnt_Transactions.ToString() + ")";
-			tn1.Tag = TreeView_ViewState.BankRoll_Account_Transactions;
+			tn1.Tag = TreeView_ViewState.Transaction_All;
 			tn1.ToolTipText = "View grid of all transactions in all BankRoll Accounts.";
 			tn1.ImageIndex = 0;
 			tn1.SelectedImageIndex = 1;
@@ -337,7 +337,7 @@ namespace lorviLin
 			// Deposits (cnt)
 			TreeNode tn2= new TreeNode();
 			tn2.Text = "Deposits. " + "  (" + cnt_Deposit.ToString()+ ")";
-			tn2.Tag = TreeView_ViewState.BankRoll_Account_Deposit;
+			tn2.Tag = TreeView_ViewState.Transaction_Deposit;
 			tn2.ToolTipText = "View grid of all deposits in all BankRoll Accounts.";
 			tn2.ImageIndex = 2;
 			tn2.SelectedImageIndex = 3;
@@ -346,7 +346,7 @@ namespace lorviLin
 			// Expenses (cnt)
 			TreeNode tn3 = new TreeNode();
 			tn3.Text = "Expenses. " + "  (" + cnt_Expense.ToString()+ ")";
-			tn3.Tag = TreeView_ViewState.BankRoll_Account_Expense;
+			tn3.Tag = TreeView_ViewState.Transaction_Expense;
 			tn3.ToolTipText = "View grid of all expenses in all BankRoll Accounts.";
 			tn3.ImageIndex = 6;
 			tn3.SelectedImageIndex = 7;
@@ -355,7 +355,7 @@ namespace lorviLin
 			// Sessions (cnt)
 			TreeNode tn4 = new TreeNode();
 			tn4.Text = "Sessions. " + "  (" + cnt_Session.ToString() + ")";
-			tn4.Tag = TreeView_ViewState.BankRoll_Account_Session;
+			tn4.Tag = TreeView_ViewState.Transaction_Game;
 			tn4.ToolTipText = "View grid of sessions in all BankRoll Accounts.";
 			tn4.ImageIndex = 12;
 			tn4.SelectedImageIndex = 13;
@@ -364,7 +364,7 @@ namespace lorviLin
 			// Withdrawals (cnt)
 			TreeNode tn5 = new TreeNode();
 			tn5.Text = "Withdrawals. " + "  (" + cnt_Withdraw.ToString() + ")";
-			tn5.Tag = TreeView_ViewState.BankRoll_Account_Widthdraw;
+			tn5.Tag = TreeView_ViewState.Transaction_Withdraw;
 			tn5.ToolTipText = "View grid of withdrawals in all BankRoll Accounts.";
 			tn5.ImageIndex = 4;
 			tn5.SelectedImageIndex = 5;
@@ -381,7 +381,7 @@ namespace lorviLin
 			// Amount Won
 			TreeNode tn6 = new TreeNode();
 			tn6.Text = "Game Earnings." + "  (" + cnt_GameTransactions.ToString()+ ")";
-			tn6.Tag = TreeView_ViewState.BankRoll_Group_GameTransactions;
+			tn6.Tag = TreeView_ViewState.UserGame_All;
 			tn6.ToolTipText = "View grid of Game Transactions";
 			tn6.ImageIndex = 0;
 			tn6.SelectedImageIndex = 1;
@@ -389,18 +389,18 @@ namespace lorviLin
 
 			// RingGame
 			TreeNode tn7 = new TreeNode();
-			tn7.Text = Game.GetTypeNameString(GameType.RingGame) + ". " + "  (" + rgame_cnt.ToString()+ ")";
-			tn7.Tag = TreeView_ViewState.BankRoll_Group_GameTransactions_RingGame;
-			tn7.ToolTipText = Game.GetTypeNameString(GameType.RingGame) + " GameTransactions";
+			tn7.Text = Game.GetTypeNameString(GameType.Ring) + ". " + "  (" + rgame_cnt.ToString()+ ")";
+			tn7.Tag = TreeView_ViewState.UserGame_Ring;
+			tn7.ToolTipText = Game.GetTypeNameString(GameType.Ring) + " GameTransactions";
 			tn7.ImageIndex = 10;
 			tn7.SelectedImageIndex = 11;
 			node_Sessions.Nodes.Add(tn7);
 			
 			// SnG
 			TreeNode tn8 = new TreeNode();
-			tn8.Text = Game.GetTypeNameString(GameType.SnG) + ". " + "  (" + stg_cnt.ToString()+ ")";
-			tn8.Tag = TreeView_ViewState.BankRoll_Group_GameTransactions_SnG;
-			tn8.ToolTipText = Game.GetTypeNameString(GameType.SnG) + " GameTransactions";
+			tn8.Text = Game.GetTypeNameString(GameType.SitAndGo) + ". " + "  (" + stg_cnt.ToString()+ ")";
+			tn8.Tag = TreeView_ViewState.UserGame_SitNGo;
+			tn8.ToolTipText = Game.GetTypeNameString(GameType.SitAndGo) + " GameTransactions";
 			tn8.ImageIndex = 10;
 			tn8.SelectedImageIndex = 11;
 			node_Sessions.Nodes.Add(tn8);
@@ -408,7 +408,7 @@ namespace lorviLin
 			// Table
 			TreeNode tn9 = new TreeNode();
 			tn9.Text = Game.GetTypeNameString(GameType.Table) + ". " + "  (" + table_cnt.ToString()+ ")";
-			tn9.Tag = TreeView_ViewState.BankRoll_Group_GameTransactions_Table;
+			tn9.Tag = TreeView_ViewState.UserGame_Table;
 			tn9.ToolTipText = Game.GetTypeNameString(GameType.Table) + " GameTransactions";
 			tn9.ImageIndex = 10;
 			tn9.SelectedImageIndex = 11;
@@ -417,7 +417,7 @@ namespace lorviLin
 			// Tournament
 			TreeNode tn10 = new TreeNode();
 			tn10.Text = Game.GetTypeNameString(GameType.Tournament) + ". " + "  (" + tnmt_cnt.ToString()+ ")";
-			tn10.Tag = TreeView_ViewState.BankRoll_Group_GameTransactions_Tournament;
+			tn10.Tag = TreeView_ViewState.UserGame_Tournament;
 			tn10.ToolTipText = Game.GetTypeNameString(GameType.Tournament) + " GameTransactions";
 			tn10.ImageIndex = 10;
 			tn10.SelectedImageIndex = 11;
@@ -440,43 +440,43 @@ namespace lorviLin
 			tn11.SelectedImageIndex = 15;
 			node_Settings.Nodes.Add(tn11);
 			
-			if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Account_Transactions)
+			if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Transaction_All)
 			{
 				tnsel = tn1;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Account_Deposit)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Transaction_Deposit)
 			{
 				tnsel = tn2;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Account_Expense)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Transaction_Expense)
 			{
 				tnsel = tn3;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Account_Session)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Transaction_Game)
 			{
 				tnsel = tn4;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Account_Widthdraw)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Transaction_Withdraw)
 			{
 				tnsel = tn5;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Group_GameTransactions)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_All)
 			{
 				tnsel = tn6;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Group_GameTransactions_RingGame)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_Ring)
 			{
 				tnsel = tn7;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Group_GameTransactions_SnG)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_SitNGo)
 			{
 				tnsel = tn8;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Group_GameTransactions_Table)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_Table)
 			{
 				tnsel = tn9;
 			}
-			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.BankRoll_Group_GameTransactions_Tournament)
+			else if (ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_Tournament)
 			{
 				tnsel = tn10;
 			}
@@ -489,7 +489,7 @@ namespace lorviLin
 			if (tnsel == null)
 			{
 				tnsel = tn1;
-				ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Account_Transactions;
+				ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Transaction_All;
 			}
 
 			node_BankRoll.Expand();
@@ -515,14 +515,14 @@ namespace lorviLin
 			try
 			{
 				// Game Sessions
-				rgame_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.RingGame);
-				stg_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.SnG);
+				rgame_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.Ring);
+				stg_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.SitAndGo);
 				table_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.Table);
 				tnmt_cnt = UserGameServices.GetCount(AppSettings.App_CampaignCtx, GameType.Tournament);
 				cnt_GameTransactions = rgame_cnt + stg_cnt + table_cnt + tnmt_cnt;
 				
 				// BankRoll Accounts
-                cnt_Session = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Session);
+                cnt_Session = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Game);
 				cnt_Deposit = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Deposit);
 				cnt_Withdraw = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Withdraw);
 				cnt_Expense = TransactionServices.GetCount(AppSettings.App_CampaignCtx, TransactionType.Expense);
@@ -539,23 +539,23 @@ namespace lorviLin
 			foreach (TreeNode tnc in node_BankRoll.Nodes)
 			{
 				tnmode = (TreeView_ViewState)tnc.Tag;
-				if (tnmode == TreeView_ViewState.BankRoll_Account_Transactions)
+				if (tnmode == TreeView_ViewState.Transaction_All)
 				{
 					tnc.Text = "All Transactions." + "  (" + cnt_Transactions.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Account_Deposit)
+				else if (tnmode == TreeView_ViewState.Transaction_Deposit)
 				{
 					tnc.Text = "Deposits. " + "  (" + cnt_Deposit.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Account_Expense)
+				else if (tnmode == TreeView_ViewState.Transaction_Expense)
 				{
 					tnc.Text = "Expenses. " + "  (" + cnt_Expense.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Account_Session)
+				else if (tnmode == TreeView_ViewState.Transaction_Game)
 				{
 					tnc.Text = "Sessions. " + "  (" + cnt_Session.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Account_Widthdraw)
+				else if (tnmode == TreeView_ViewState.Transaction_Withdraw)
 				{
 					tnc.Text = "Withdrawals. " + "  (" + cnt_Withdraw.ToString() + ")";
 				}
@@ -565,23 +565,23 @@ namespace lorviLin
 			foreach (TreeNode tnc in node_Sessions.Nodes)
 			{
 				tnmode = (TreeView_ViewState)tnc.Tag;
-				if (tnmode == TreeView_ViewState.BankRoll_Group_GameTransactions)
+				if (tnmode == TreeView_ViewState.UserGame_All)
 				{
 					tnc.Text = "Game Earnings." + "  (" + cnt_GameTransactions.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Group_GameTransactions_RingGame)
+				else if (tnmode == TreeView_ViewState.UserGame_Ring)
 				{
-					tnc.Text = Game.GetTypeNameString(GameType.RingGame) + ". " + "  (" + rgame_cnt.ToString() + ")";
+					tnc.Text = Game.GetTypeNameString(GameType.Ring) + ". " + "  (" + rgame_cnt.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Group_GameTransactions_SnG)
+				else if (tnmode == TreeView_ViewState.UserGame_SitNGo)
 				{
-					tnc.Text = Game.GetTypeNameString(GameType.SnG) + ". " + "  (" + stg_cnt.ToString() + ")";
+					tnc.Text = Game.GetTypeNameString(GameType.SitAndGo) + ". " + "  (" + stg_cnt.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Group_GameTransactions_Table)
+				else if (tnmode == TreeView_ViewState.UserGame_Table)
 				{
 					tnc.Text = Game.GetTypeNameString(GameType.Table) + ". " + "  (" + table_cnt.ToString() + ")";
 				}
-				else if (tnmode == TreeView_ViewState.BankRoll_Group_GameTransactions_Tournament)
+				else if (tnmode == TreeView_ViewState.UserGame_Tournament)
 				{
 					tnc.Text = Game.GetTypeNameString(GameType.Tournament) + ". " + "  (" + tnmt_cnt.ToString() + ")";
 				}
@@ -639,14 +639,14 @@ namespace lorviLin
 			menuStrip_TreeView = new ContextMenuStrip();
 			
 			// Menu-Session_New_RingGame
-			menuStrip_TreeView.Items.Add("New/Add Trew [" + Game.GetTypeNameString(GameType.RingGame)  + "]" + " Session.", null, 
+			menuStrip_TreeView.Items.Add("New/Add Trew [" + Game.GetTypeNameString(GameType.Ring)  + "]" + " Session.", null, 
 				(sender, e) => _onTreeView_Menu_NewRingGame_Click(sender, e));
 			
 			// -
 			menuStrip_TreeView.Items.Add("-");
 				
 			// Menu-Session_New_SnG
-			menuStrip_TreeView.Items.Add("New/Add Trew [" + Game.GetTypeNameString(GameType.SnG)  + "]" + " Session.", null, 
+			menuStrip_TreeView.Items.Add("New/Add Trew [" + Game.GetTypeNameString(GameType.SitAndGo)  + "]" + " Session.", null, 
 				(sender, e) => _onTreeView_Menu_NewSitAndGoGame_Click(sender, e));
 			
 			// -
@@ -677,11 +677,11 @@ namespace lorviLin
 			try
 			{
 				TreeView_ViewState smd = (TreeView_ViewState)ntre.Tag;
-				if (smd == TreeView_ViewState.BankRoll_Account_Transactions || smd == TreeView_ViewState.BankRoll_Account_Deposit || smd == TreeView_ViewState.BankRoll_Account_Expense || smd == TreeView_ViewState.BankRoll_Account_Session || smd == TreeView_ViewState.BankRoll_Account_Widthdraw)
+				if (smd == TreeView_ViewState.Transaction_All || smd == TreeView_ViewState.Transaction_Deposit || smd == TreeView_ViewState.Transaction_Expense || smd == TreeView_ViewState.Transaction_Game || smd == TreeView_ViewState.Transaction_Withdraw)
 				{
 					OutlookBar_TreeView.ContextMenuStrip = menuStrip_TreeView_BankRollView_Menu;
 				}
-				else if (smd == TreeView_ViewState.BankRoll_Group_GameTransactions || smd == TreeView_ViewState.BankRoll_Group_GameTransactions_RingGame || smd == TreeView_ViewState.BankRoll_Group_GameTransactions_SnG || smd == TreeView_ViewState.BankRoll_Group_GameTransactions_Table || smd == TreeView_ViewState.BankRoll_Group_GameTransactions_Tournament)
+				else if (smd == TreeView_ViewState.UserGame_All || smd == TreeView_ViewState.UserGame_Ring || smd == TreeView_ViewState.UserGame_SitNGo || smd == TreeView_ViewState.UserGame_Table || smd == TreeView_ViewState.UserGame_Tournament)
 				{
 					OutlookBar_TreeView.ContextMenuStrip = menuStrip_TreeView;
 				}
@@ -706,6 +706,7 @@ namespace lorviLin
 
         protected void _onTreeView_Menu_NewClick(object sender, EventArgs e)
 		{
+			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 
         protected void _onTreeView_Menu_EditClick(object sender, EventArgs e)
@@ -718,49 +719,49 @@ namespace lorviLin
 		
         protected void _onTreeView_Menu_NewSession_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Account_Session;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Transaction_Game;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 
         protected void _onTreeView_Menu_NewDeposit_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Account_Deposit;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Transaction_Deposit;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 
         protected void _onTreeView_Menu_NewExpense_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Account_Expense;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Transaction_Expense;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 
         protected void _onTreeView_Menu_NewWithdraw_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Account_Widthdraw;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Transaction_Withdraw;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 		
         protected void _onTreeView_Menu_NewRingGame_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Group_GameTransactions_RingGame;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_Ring;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 
         protected void _onTreeView_Menu_NewSitAndGoGame_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Group_GameTransactions_SnG;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_SitNGo;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 		
         protected void _onTreeView_Menu_NewTableGame_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Group_GameTransactions_Table;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_Table;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 
         protected void _onTreeView_Menu_NewTournamentGame_Click(object sender, EventArgs e)
 		{
-			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.BankRoll_Group_GameTransactions_Tournament;
+			ralbeMex.AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.UserGame_Tournament;
 			Event_OutlookBar_NewClickEvent.Invoke();
 		}
 

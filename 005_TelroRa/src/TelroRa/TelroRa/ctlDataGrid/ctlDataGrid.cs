@@ -299,25 +299,25 @@ namespace norteTec
             {
                 switch (AppSettings.OutlookBar_TreeView_BankRollCtx)
                 {
-                    case TreeView_ViewState.CashFlow:
+                    case TreeView_ViewState.Transaction_All:
                         return GridReports.GetReport_Transactions();
-                    case TreeView_ViewState.Deposits:
+                    case TreeView_ViewState.Transaction_Deposit:
                         return GridReports.GetReport_Transactions();
-                    case TreeView_ViewState.Campaigns:
+                    case TreeView_ViewState.Transaction_Game:
                         return GridReports.GetReport_Transactions();
-                    case TreeView_ViewState.Sessions:
+                    case TreeView_ViewState.Transaction_Expense:
                         return GridReports.GetReport_Transactions();
-                    case TreeView_ViewState.Withdrawals:
+                    case TreeView_ViewState.Transaction_Withdraw:
                         return GridReports.GetReport_Transactions();
-                    case TreeView_ViewState.UserGames:
+                    case TreeView_ViewState.UserGame_All:
                         return GridReports.GetReport_Games();
-                    case TreeView_ViewState.Poker:
+                    case TreeView_ViewState.UserGame_SitNGo:
                         return GridReports.GetReport_Games();
-                    case TreeView_ViewState.Footy:
+                    case TreeView_ViewState.UserGame_Ring:
                         return GridReports.GetReport_Games();
-                    case TreeView_ViewState.TicTacs:
+                    case TreeView_ViewState.UserGame_Table:
                         return GridReports.GetReport_Games();
-                    case TreeView_ViewState.Slots:
+                    case TreeView_ViewState.UserGame_Tournament:
                         return GridReports.GetReport_Games();
                 }
             }
@@ -332,11 +332,11 @@ namespace norteTec
             {
                 switch (AppSettings.OutlookBar_TreeView_BankRollCtx)
                 {
-                    case TreeView_ViewState.UserGames:
-                    case TreeView_ViewState.Poker:
-                    case TreeView_ViewState.Footy:
-                    case TreeView_ViewState.TicTacs:
-                    case TreeView_ViewState.Slots:
+                    case TreeView_ViewState.UserGame_All:
+                    case TreeView_ViewState.UserGame_SitNGo:
+                    case TreeView_ViewState.UserGame_Ring:
+                    case TreeView_ViewState.UserGame_Table:
+                    case TreeView_ViewState.UserGame_Tournament:
                         this.gridUserGames.Visible = true;
                         this.gridUserGames.Focus();
                         this.gridGames.Visible = false;
@@ -349,11 +349,11 @@ namespace norteTec
 
                 switch (AppSettings.OutlookBar_TreeView_BankRollCtx)
                 {
-                    case TreeView_ViewState.CashFlow:
-                    case TreeView_ViewState.Deposits:
-                    case TreeView_ViewState.Campaigns:
-                    case TreeView_ViewState.Sessions:
-                    case TreeView_ViewState.Withdrawals:
+                    case TreeView_ViewState.Transaction_All:
+                    case TreeView_ViewState.Transaction_Deposit:
+                    case TreeView_ViewState.Transaction_Game:
+                    case TreeView_ViewState.Transaction_Expense:
+                    case TreeView_ViewState.Transaction_Withdraw:
                         this.gridTransactions.Visible = true;
                         this.gridTransactions.Focus();
                         this.gridGames.Visible = false;
@@ -365,7 +365,7 @@ namespace norteTec
 
                 switch (AppSettings.OutlookBar_TreeView_BankRollCtx)
                 {
-                    case TreeView_ViewState.Search:
+                    case TreeView_ViewState.Search_Results:
                         this.gridSearch.Visible = true;
                         this.gridSearch.Focus();
                         this.gridGames.Visible = false;
@@ -641,69 +641,69 @@ namespace norteTec
             //-------------------------------
             try
             {
-                if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Slots)
+                if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_Tournament)
                 {
                     this.gridUserGames.Columns["FTotal_Commission"].Visible = true;
-                    userGames = UserGameServices.ReadAll2(GameType.Slots, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    userGames = UserGameServices.ReadAll2(GameType.Tournament, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        statistics = StatisticsServices.Read(GameType.Slots, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
+                        statistics = StatisticsServices.Read(GameType.Tournament, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
                     }
                     else
                     {
-                        statistics = StatisticsServices.Read(StatisticsType.Slots);
+                        statistics = StatisticsServices.Read(StatisticsType.Tournament);
                     }
                 }
-                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Footy)
+                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_Ring)
                 {
                     this.gridUserGames.Columns["FTotal_Commission"].Visible = false;
-                    userGames = UserGameServices.ReadAll2(GameType.Footy, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    userGames = UserGameServices.ReadAll2(GameType.Ring, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        statistics = StatisticsServices.Read(GameType.Footy, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
+                        statistics = StatisticsServices.Read(GameType.Ring, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
                     }
                     else
                     {
-                        statistics = StatisticsServices.Read(StatisticsType.Footy);
+                        statistics = StatisticsServices.Read(StatisticsType.Ring);
                     }
                 }
-                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.TicTacs)
+                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_Table)
                 {
                     this.gridUserGames.Columns["FTotal_Commission"].Visible = false;
-                    userGames = UserGameServices.ReadAll2(GameType.TT, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    userGames = UserGameServices.ReadAll2(GameType.Table, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        statistics = StatisticsServices.Read(GameType.TT, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
+                        statistics = StatisticsServices.Read(GameType.Table, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
                     }
                     else
                     {
-                        statistics = StatisticsServices.Read(StatisticsType.TT);
+                        statistics = StatisticsServices.Read(StatisticsType.Table);
                     }
                 }
-                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.Poker)
+                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_SitNGo)
                 {
                     this.gridUserGames.Columns["FTotal_Commission"].Visible = true;
-                    userGames = UserGameServices.ReadAll2(GameType.Poker, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    userGames = UserGameServices.ReadAll2(GameType.SitAndGo, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        statistics = StatisticsServices.Read(GameType.Poker, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
+                        statistics = StatisticsServices.Read(GameType.SitAndGo, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
                     }
                     else
                     {
-                        statistics = StatisticsServices.Read(StatisticsType.Poker);
+                        statistics = StatisticsServices.Read(StatisticsType.SitAndGo);
                     }
                 }
-                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGames)
+                else if (AppSettings.OutlookBar_TreeView_BankRollCtx == TreeView_ViewState.UserGame_All)
                 {
                     this.gridUserGames.Columns["FTotal_Commission"].Visible = true;
-                    userGames = UserGameServices.ReadAll2(GameType.Generic, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    userGames = UserGameServices.ReadAll2(GameType.Null, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        statistics = StatisticsServices.Read(GameType.Generic, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
+                        statistics = StatisticsServices.Read(GameType.Null, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId); ;
                     }
                     else
                     {
-                        statistics = StatisticsServices.Read(StatisticsType.UserGame);
+                        statistics = StatisticsServices.Read(StatisticsType.AllTypes);
                     }
                 }
             }
@@ -802,7 +802,7 @@ namespace norteTec
                     //   
                     try
                     {
-                        transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, ugid, TransactionType.UserGame);
+                        transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, ugid, TransactionType.Game);
                     }
                     catch (Exception ex)
                     {
@@ -902,7 +902,7 @@ namespace norteTec
         private void newEntry_Click(object sender, System.EventArgs e)
         {
             AppSettings.App_TransactionCtx = -1;
-            AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
+            AppSettings.App_TransactionTypeCtx = TransactionType.Game;
             Event_DataGrid_Transaction_NewClick();
         }
         private void detailEntry_Click(object sender, System.EventArgs e)
@@ -910,7 +910,7 @@ namespace norteTec
             if (TransactionId > 0)
             {
                 AppSettings.App_TransactionCtx = TransactionId;
-                AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
+                AppSettings.App_TransactionTypeCtx = TransactionType.Game;
                 Event_DataGrid_Transaction_EditClick();
             }
         }
@@ -919,7 +919,7 @@ namespace norteTec
             if (TransactionId > 0)
             {
                 AppSettings.App_TransactionCtx = TransactionId;
-                AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
+                AppSettings.App_TransactionTypeCtx = TransactionType.Game;
                 Event_DataGrid_Transaction_DeleteClick();
             }
         }
@@ -968,7 +968,7 @@ namespace norteTec
                 TransactionId = StringFunctions.GetInteger(((CellRow)dr).Cells[CONST_DELETED].Value);
                 if (TransactionId > 0)
                 {
-                    AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
+                    AppSettings.App_TransactionTypeCtx = TransactionType.Game;
                     AppSettings.App_TransactionCtx = TransactionId;
                     AppSettings.App_UserGameCtx = StringFunctions.GetInteger(((CellRow)dr).Cells[CONST_ID].Value);
                 }
@@ -1009,7 +1009,7 @@ namespace norteTec
                 // Edit Current Entry
                 //---------------------
                 AppSettings.App_TransactionCtx = TransactionId;
-                AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
+                AppSettings.App_TransactionTypeCtx = TransactionType.Game;
                 Event_DataGrid_Transaction_EditClick();
             }
         }
@@ -1040,22 +1040,22 @@ namespace norteTec
                 //  Save player column widths.
                 //
                 // For the BasicRow
-                AppSettings.DataGrid_DataEntry_Game_ColWidth1 = this.gridUserGames.Columns[2].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth2 = this.gridUserGames.Columns[3].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth3 = this.gridUserGames.Columns[4].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth4 = this.gridUserGames.Columns[5].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth5 = this.gridUserGames.Columns[6].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth6 = this.gridUserGames.Columns[7].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth7 = this.gridUserGames.Columns[8].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth8 = this.gridUserGames.Columns[9].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth9 = this.gridUserGames.Columns[10].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth10 = this.gridUserGames.Columns[11].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth11 = this.gridUserGames.Columns[12].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth12 = this.gridUserGames.Columns[13].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth13 = this.gridUserGames.Columns[14].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth14 = this.gridUserGames.Columns[15].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth15 = this.gridUserGames.Columns[16].Width;
-                AppSettings.DataGrid_DataEntry_Game_ColWidth16 = this.gridUserGames.Columns[17].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth1 = this.gridUserGames.Columns[2].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth2 = this.gridUserGames.Columns[3].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth3 = this.gridUserGames.Columns[4].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth4 = this.gridUserGames.Columns[5].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth5 = this.gridUserGames.Columns[6].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth6 = this.gridUserGames.Columns[7].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth7 = this.gridUserGames.Columns[8].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth8 = this.gridUserGames.Columns[9].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth9 = this.gridUserGames.Columns[10].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth10 = this.gridUserGames.Columns[11].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth11 = this.gridUserGames.Columns[12].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth12 = this.gridUserGames.Columns[13].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth13 = this.gridUserGames.Columns[14].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth14 = this.gridUserGames.Columns[15].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth15 = this.gridUserGames.Columns[16].Width;
+                AppSettings.DataGrid_Main_Game_ColWidth16 = this.gridUserGames.Columns[17].Width;
             }
         }
         private void _Form_Setup_UserGames_PopUpMenu()
@@ -1066,6 +1066,8 @@ namespace norteTec
             mnu_UserGames.Items.Add("New", null, new EventHandler(designNewEntry_Click));
             mnu_UserGames.Items.Add("-");
             mnu_UserGames.Items.Add("Delete", null, new EventHandler(designHours_Click));
+            mnu_UserGames.Items.Add("-");
+            mnu_UserGames.Items.Add("Data Entry", null, new EventHandler(designDetailEntry_Click));
             this.gridUserGames.ContextMenuStrip = mnu_UserGames;
             //
             //  Setup the ContextMenuStrip for the Transaction Grid
@@ -1266,25 +1268,25 @@ namespace norteTec
             {
                 TreeView_ViewState view = AppSettings.OutlookBar_TreeView_BankRollCtx;
                 this.gridTransactions.Columns["FComment"].Visible = false;
-                if (view == TreeView_ViewState.CashFlow)
+                if (view == TreeView_ViewState.Transaction_All)
                 {
                     this.gridTransactions.Columns["FCashIn"].Visible = true;
                     this.gridTransactions.Columns["FCashOut"].Visible = true;
                     this.gridTransactions.Columns["FWinLoss_ROI"].Visible = true;
                     this.gridTransactions.Columns["FWinLoss_HourRate"].Visible = true;
-                    AppSettings.App_TransactionTypeCtx = TransactionType.Transfer;
-                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Transfer);
+                    AppSettings.App_TransactionTypeCtx = TransactionType.Null;
+                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Null);
                 }
-                else if (view == TreeView_ViewState.Campaigns)
+                else if (view == TreeView_ViewState.Transaction_Game)
                 {
                     this.gridTransactions.Columns["FCashIn"].Visible = true;
                     this.gridTransactions.Columns["FCashOut"].Visible = true;
                     this.gridTransactions.Columns["FWinLoss_ROI"].Visible = true;
                     this.gridTransactions.Columns["FWinLoss_HourRate"].Visible = true;
-                    AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
-                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.UserGame);
+                    AppSettings.App_TransactionTypeCtx = TransactionType.Game;
+                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Game);
                 }
-                else if (view == TreeView_ViewState.Sessions)
+                else if (view == TreeView_ViewState.Transaction_Expense)
                 {
                     this.gridTransactions.Columns["FCashIn"].Visible = false;
                     this.gridTransactions.Columns["FCashOut"].Visible = false;
@@ -1293,16 +1295,16 @@ namespace norteTec
                     AppSettings.App_TransactionTypeCtx = TransactionType.Expense;
                     transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Expense);
                 }
-                else if (view == TreeView_ViewState.Withdrawals)
+                else if (view == TreeView_ViewState.Transaction_Withdraw)
                 {
                     this.gridTransactions.Columns["FCashIn"].Visible = false;
                     this.gridTransactions.Columns["FCashOut"].Visible = false;
                     this.gridTransactions.Columns["FWinLoss_ROI"].Visible = false;
                     this.gridTransactions.Columns["FWinLoss_HourRate"].Visible = false;
-                    AppSettings.App_TransactionTypeCtx = TransactionType.Withdrawal;
-                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Withdrawal);
+                    AppSettings.App_TransactionTypeCtx = TransactionType.Withdraw;
+                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Withdraw);
                 }
-                else if (view == TreeView_ViewState.Deposits)
+                else if (view == TreeView_ViewState.Transaction_Deposit)
                 {
                     this.gridTransactions.Columns["FCashIn"].Visible = false;
                     this.gridTransactions.Columns["FCashOut"].Visible = false;
@@ -1344,13 +1346,13 @@ namespace norteTec
                         item.WinLoss = item.WinLoss - item.ExpenseAmount;
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(this.imageList.Images[28]);
                     }
-                    else if (item.Type == TransactionType.Withdrawal)
+                    else if (item.Type == TransactionType.Withdraw)
                     {
                         item.WinLoss = item.WinLoss - item.WithdrawAmount;
                         ((CellRow)dr).Cells["FName"].Value = Transaction.GetTypeNameString(item.Type);
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(this.imageList.Images[26]);
                     }
-                    else if (item.Type == TransactionType.UserGame)
+                    else if (item.Type == TransactionType.Game)
                     {
                         ((CellRow)dr).Cells["FName"].Value = StringFunctions.GetString(item.UserGame.Name);
                         if (item.UserGame.IconId > 0)
@@ -1434,13 +1436,15 @@ namespace norteTec
             mnu_Insert.Items.Add("Insert Withdrawal", null, new EventHandler(withdrawalEntry_Click));
             mnu_Insert.Items.Add("-");
             mnu_Insert.Items.Add("Delete", null, new EventHandler(itemDelete_Click));
+            mnu_Insert.Items.Add("-");
+            mnu_Insert.Items.Add("Data Entry", null, new EventHandler(itemHours_Click));
             this.gridTransactions.ContextMenuStrip = mnu_Insert;
 
         }
         private void transactionEntry_Click(object sender, System.EventArgs e)
         {
             AppSettings.App_TransactionCtx = -1;
-            AppSettings.App_TransactionTypeCtx = TransactionType.UserGame;
+            AppSettings.App_TransactionTypeCtx = TransactionType.Game;
             Event_DataGrid_Transaction_NewClick();
         }
         private void depositEntry_Click(object sender, System.EventArgs e)
@@ -1458,7 +1462,7 @@ namespace norteTec
         private void withdrawalEntry_Click(object sender, System.EventArgs e)
         {
             AppSettings.App_TransactionCtx = -1;
-            AppSettings.App_TransactionTypeCtx = TransactionType.Withdrawal;
+            AppSettings.App_TransactionTypeCtx = TransactionType.Withdraw;
             Event_DataGrid_Transaction_NewClick();
         }
         private void itemEdit_Click(object sender, System.EventArgs e)
@@ -1524,7 +1528,7 @@ namespace norteTec
         {
             if (EventsEnabled == false)
             {
-                this.gridTransactions.Columns[2].Width = AppSettings.CONST_GRID_ICON_WIDTH;
+                this.gridTransactions.Columns[1].Width = AppSettings.CONST_GRID_ICON_WIDTH;
                 //
                 //  Save transaction column widths.
                 //
@@ -1692,7 +1696,7 @@ namespace norteTec
                     ((CellRow)dr).Cells["FDate"].Value = item.Date;
                     ((CellRow)dr).Cells["FName"].Value = item.Name;
                     ((CellRow)dr).Cells["FNotes"].Value = StringFunctions.GetStringFromRTF(item.Notes);
-                    if (item.ObjectType == ObjectTypes.Expense || item.ObjectType == ObjectTypes.ExpenseType)
+                    if (item.ObjectType == ObjectTypes.Expense || item.ObjectType == ObjectTypes.TransExpense)
                     {
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(imageList.Images[28]);
                     }
@@ -1700,11 +1704,11 @@ namespace norteTec
                     {
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(imageList.Images[32]);
                     }
-                    else if (item.ObjectType == ObjectTypes.Transaction)
+                    else if (item.ObjectType == ObjectTypes.TransDeposit)
                     {
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(imageList.Images[30]);
                     }
-                    else if (item.ObjectType == ObjectTypes.Session)
+                    else if (item.ObjectType == ObjectTypes.TransGameSession)
                     {
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(imageList.Images[29]);
                     }
@@ -1712,7 +1716,7 @@ namespace norteTec
                     {
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(imageList.Images[27]);
                     }
-                    else if (item.ObjectType == ObjectTypes.Campaign)
+                    else if (item.ObjectType == ObjectTypes.TransWithdraw)
                     {
                         ((CellRow)dr).Cells["FIcon"].Value = ImageFunctions.GetByteArray(imageList.Images[26]);
                     }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using ixtetorApplication;
+using cbpApplication;
 using mitaVio;
 using ralbeMex;
 using garreBex;
@@ -115,7 +115,7 @@ namespace norteVex
 			this.bf_FirstTime = true;
 
 			TreeView_ViewState _ViewState = AppSettings.OutlookBar_TreeView_BankRollCtx;
-			if (_ViewState == TreeView_ViewState.NONE || _ViewState == TreeView_ViewState.BLANK)
+			if (_ViewState == TreeView_ViewState.Null || _ViewState == TreeView_ViewState.BankRoll_Group)
 			{
 				this.bf_FirstTime = false;
 				return;
@@ -129,45 +129,45 @@ namespace norteVex
 
 					switch (_ViewState)
 					{
-						case TreeView_ViewState.BANKROLL:
+						case TreeView_ViewState.Transaction_All:
 							this.ChartArea_Bar.Visible = true;
 							this.clearCharts();
 							this.ReportBankRoll_Games();
 							this.ReportBankRoll_Bar_Games();
 							break;
-						case TreeView_ViewState.EXPENSE_BYCATEGORY:
+						case TreeView_ViewState.Transaction_Expense:
 							this.ChartArea_Bar.Visible = true;
 							this.clearCharts();
 							this.ReportExpense_Lines();
 							this.ReportExpense_Pie();
 							break;
-						case TreeView_ViewState.DEPOSIT_BYVENUE:
+						case TreeView_ViewState.Transaction_Deposit:
 							this.ChartArea_Bar.Visible = true;
 							this.clearCharts();
 							this.ReportDeposit_Lines();
 							this.ReportBankRoll_Bar_Deposit();
 							break;
-						case TreeView_ViewState.WITHDRAWL_BYVENUE:
+						case TreeView_ViewState.Transaction_Withdraw:
 							this.ChartArea_Bar.Visible = true;
 							this.clearCharts();
 							this.ReportWithdrawl_Lines();
 							this.ReportWithdrawl_Bar_Venue();
 							break;
-						case TreeView_ViewState.WSOP_GAMES:
+						case TreeView_ViewState.UserGame_Ring:
 							this.ChartArea_Bar.Visible = true;
-							this.ReportGameType(GameType.GAME_WSOP);
+							this.ReportGameType(GameType.Ring);
 							break;
-						case TreeView_ViewState.SATELLITE_GAMES:
+						case TreeView_ViewState.UserGame_SitNGo:
 							this.ChartArea_Bar.Visible = true;
-							this.ReportGameType(GameType.GAME_SATELLITE);
+							this.ReportGameType(GameType.SitAndGo);
 							break;
-						case TreeView_ViewState.CASINO_GAMES:
+						case TreeView_ViewState.UserGame_Table:
 							this.ChartArea_Bar.Visible = true;
-							this.ReportGameType(GameType.GAME_CASINO);
+							this.ReportGameType(GameType.Table);
 							break;
-						case TreeView_ViewState.TOURNAMENT_GAMES:
+						case TreeView_ViewState.UserGame_Tournament:
 							this.ChartArea_Bar.Visible = true;
-							this.ReportGameType(GameType.GAME_TOURNAMENT);
+							this.ReportGameType(GameType.Tournament);
 							break;
 					}
 				}
@@ -261,7 +261,7 @@ namespace norteVex
 
 				x = x + 1;
 
-				if (x > (this.bg_GameColor.Length / 3))
+				if (x >= (this.bg_GameColor.Length / 3))
 				{
 					x = 0;
 				}
@@ -1572,12 +1572,12 @@ namespace norteVex
 			try
 			{
 				_UserGames = UserGameServices.ReadAll2(gameType, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
-				if (gameType == GameType.GAME_WSOP)
+				if (gameType == GameType.Ring)
 				{
 					if (AppSettings.App_Search_Enabled)
 					{
 						_Statistics = StatisticsServices.Read(
-							GameType.GAME_WSOP,
+							GameType.Ring,
 							AppSettings.App_Search_DateFrom,
 							AppSettings.App_Search_DateTo,
 							AppSettings.App_Search_VenueId);
@@ -1585,16 +1585,16 @@ namespace norteVex
 					else
 					{
 						_Statistics = StatisticsServices.Read(
-							StatisticsType.BASICS_WSOP);
+							StatisticsType.Ring);
 					}
 					_String = AppSettings.Default_GameType_WSOP_Description;
 				}
-				else if (gameType == GameType.GAME_CASINO)
+				else if (gameType == GameType.Table)
 				{
 					if (AppSettings.App_Search_Enabled)
 					{
 						_Statistics = StatisticsServices.Read(
-							GameType.GAME_CASINO,
+							GameType.Table,
 							AppSettings.App_Search_DateFrom,
 							AppSettings.App_Search_DateTo,
 							AppSettings.App_Search_VenueId);
@@ -1602,16 +1602,16 @@ namespace norteVex
 					else
 					{
 						_Statistics = StatisticsServices.Read(
-							StatisticsType.BASICS_CASINO);
+							StatisticsType.Table);
 					}
 					_String = AppSettings.Default_GameType_CASINO_Description;
 				}
-				else if (gameType == GameType.GAME_TOURNAMENT)
+				else if (gameType == GameType.Tournament)
 				{
 					if (AppSettings.App_Search_Enabled)
 					{
 						_Statistics = StatisticsServices.Read(
-							GameType.GAME_TOURNAMENT,
+							GameType.Tournament,
 							AppSettings.App_Search_DateFrom,
 							AppSettings.App_Search_DateTo,
 							AppSettings.App_Search_VenueId);
@@ -1619,16 +1619,16 @@ namespace norteVex
 					else
 					{
 						_Statistics = StatisticsServices.Read(
-							StatisticsType.BASICS_TOURNAMENT);
+							StatisticsType.Tournament);
 					}
 					_String = AppSettings.Default_GameType_TOURNAMENT_Description;
 				}
-				else if (gameType == GameType.GAME_SATELLITE)
+				else if (gameType == GameType.SitAndGo)
 				{
 					if (AppSettings.App_Search_Enabled)
 					{
 						_Statistics = StatisticsServices.Read(
-							GameType.GAME_SATELLITE,
+							GameType.SitAndGo,
 							AppSettings.App_Search_DateFrom,
 							AppSettings.App_Search_DateTo,
 							AppSettings.App_Search_VenueId);
@@ -1636,7 +1636,7 @@ namespace norteVex
 					else
 					{
 						_Statistics = StatisticsServices.Read(
-								StatisticsType.BASICS_SATELLITE);
+								StatisticsType.SitAndGo);
 					}
 					_String = AppSettings.Default_GameType_SATELLITE_Description;
 				}
