@@ -412,6 +412,11 @@ public sealed class MainForm3 : Form
         }
 
         // Continue
+        Startup_Continue();
+    }
+
+    private void Startup_Continue()
+    {
         this.Text = AppDatabaseOptions.LicenceKey.ApplicationName + "  v" + AppSettings.App_Version;
 
         Debug("Startup");
