@@ -1,6 +1,9 @@
 // Writes the plainest resources a form's .resx needs (README, "Resources"), run under Mono:
 //   mcs tools/ResxPlaceholders.cs -r:System.Windows.Forms -r:System.Drawing -out:/tmp/rp.exe
-//   mono /tmp/rp.exe stream <key> <count> <width> <height>   prints a <data> element: an ImageList.ImageStream of <count> blank images
+//   mono /tmp/rp.exe stream <key> <count> <width> <height> [<colour>,...]
+//                                                             prints a <data> element: an ImageList.ImageStream of <count> blank
+//                                                             images, filled in turn with the colours named (else transparent:
+//                                                             Mono's 8-bit ImageList shows a transparent image as black)
 //   mono /tmp/rp.exe png <width> <height> <file>              writes a blank (transparent) .png
 // Mono's ImageList cannot hand out a serializable ImageListStreamer (its ImageSize is never set), so the
 // streamer is built here with its image array and size filled in, then binary-formatted as the .resx expects.
@@ -16,14 +19,23 @@ internal static class ResxPlaceholders
 {
     private static int Main(string[] args)
     {
-        if (args.Length == 5 && args[0] == "stream")
+        if ((args.Length == 5 || args.Length == 6) && args[0] == "stream")
         {
             int count = int.Parse(args[2]);
             Size size = new Size(int.Parse(args[3]), int.Parse(args[4]));
             Image[] images = new Image[count];
+            string[] colours = args.Length == 6 ? args[5].Split(',') : new string[0];
             for (int i = 0; i < count; i++)
             {
-                images[i] = new Bitmap(size.Width, size.Height);
+                Bitmap image = new Bitmap(size.Width, size.Height);
+                if (colours.Length > 0)
+                {
+                    using (Graphics g = Graphics.FromImage(image))
+                    {
+                        g.Clear(Color.FromName(colours[i % colours.Length]));
+                    }
+                }
+                images[i] = image;
             }
 
             BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using cbpApplication;
 using garreBex;
+using mitaVio;
 using ralbeMex;
 using Xunit;
 
@@ -72,10 +73,21 @@ namespace cbpClient.Tests
 			TestServices.GetCount();
 			AppDatabaseOptions.Options_Load();
 
+			// a new process: nothing selected, no filter
+			AppSettings.OutlookBar_TreeView_BankRollCtx = TreeView_ViewState.Null;
+			AppSettings.App_UserGameCtx = 0;
+			AppSettings.App_Search_VenueId = 0;
+			AppSettings.App_Search_DateFrom = DateTime.MinValue;
+			AppSettings.App_Search_DateTo = DateTime.MinValue;
+
+			// MainForm3_Load without the check: what Startup does once it has passed, then the refresh
 			MainForm3 form = new MainForm3();
 			form.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "MainForm3_Load");
-			Call(form, "Startup_Continue");
-			Call(form, "ctlOutlookBar_Refresh_All");
+			form.Load += delegate
+			{
+				Call(form, "Startup_Continue");
+				Call(form, "ctlOutlookBar_Refresh_All");
+			};
 			form.Show();
 			Application.DoEvents();
 			return form;
