@@ -66,6 +66,15 @@ namespace cbpClient.Tests
 			}
 		}
 
+		// The test's files, with the copied config naming the test's own database (AppSettings.Load reads it from there).
+		static TestFiles NewFiles()
+		{
+			TestFiles files = new TestFiles();
+			string config = System.IO.File.ReadAllText(AppSettings.Config_FileName);
+			System.IO.File.WriteAllText(AppSettings.Config_FileName, config.Replace("value=\"cbpClient.db\"", "value=\"" + AppSettings.Database_FileName + "\""));
+			return files;
+		}
+
 		static MainForm3 OpenBehindTheCheck()
 		{
 			AppSettings.Load();
@@ -186,7 +195,7 @@ namespace cbpClient.Tests
 		[Fact]
 		public void Start_OnANewDatabase_StopsAtTheLicenceCheck()
 		{
-			using (new TestFiles())
+			using (NewFiles())
 			{
 				MainForm3 form = new MainForm3();
 				using (WindowWatcher watcher = new WindowWatcher(form))
@@ -204,7 +213,7 @@ namespace cbpClient.Tests
 		[Fact]
 		public void OutlookBar_SwitchesTheGridBetweenTheViews_AndItsMenuStartsNew()
 		{
-			using (new TestFiles())
+			using (NewFiles())
 			{
 				EnterData();
 				MainForm3 form = OpenBehindTheCheck();
@@ -212,22 +221,22 @@ namespace cbpClient.Tests
 				{
 					Assert.Equal(TreeView_ViewState.Transaction_All, AppSettings.OutlookBar_TreeView_BankRollCtx);
 					Assert.Equal("gridTransactions", VisibleGrid(form).Name);
-					Assert.Equal(3 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(3, VisibleGrid(form).DataRows.Count);
 
 					SelectNode(form, TreeView_ViewState.Transaction_Deposit);
 					Assert.Equal(new[] { "Deposits", "Chart" }, Tabs(form).ToArray());
-					Assert.Equal(1 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(1, VisibleGrid(form).DataRows.Count);
 					Assert.StartsWith("Deposits.", Get<Xceed.SmartUI.Controls.StatusBar.SpringPanel>(form, "ctlLabel3").Text);
 
 					SelectNode(form, TreeView_ViewState.Transaction_Withdraw);
 					Assert.Equal("Withdrawals", Tabs(form)[0]);
-					Assert.Equal(1 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(1, VisibleGrid(form).DataRows.Count);
 
 					SelectNode(form, TreeView_ViewState.Transaction_Game);
-					Assert.Equal(1 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(1, VisibleGrid(form).DataRows.Count);
 
 					SelectNode(form, TreeView_ViewState.Transaction_Expense);
-					Assert.Equal(0 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(0, VisibleGrid(form).DataRows.Count);
 
 					SelectNode(form, TreeView_ViewState.UserGame_All);
 					Assert.Equal("gridUserGames", VisibleGrid(form).Name);
@@ -235,9 +244,9 @@ namespace cbpClient.Tests
 
 					SelectNode(form, TreeView_ViewState.UserGame_Ring);
 					Assert.Equal(Game.GetTypeNameString(GameType.Ring) + " Games", Tabs(form)[0]);
-					Assert.Equal(1 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(1, VisibleGrid(form).DataRows.Count);
 					SelectNode(form, TreeView_ViewState.UserGame_Tournament);
-					Assert.Equal(0 + 1, VisibleGrid(form).DataRows.Count);
+					Assert.Equal(0, VisibleGrid(form).DataRows.Count);
 
 					// the "New ..." of the tree's context menu opens the editor of the node's kind
 					using (WindowWatcher watcher = new WindowWatcher(form))
@@ -258,7 +267,7 @@ namespace cbpClient.Tests
 		[Fact]
 		public void TabStrip_SwitchesBetweenGridAndChart()
 		{
-			using (new TestFiles())
+			using (NewFiles())
 			{
 				EnterData();
 				MainForm3 form = OpenBehindTheCheck();
@@ -289,7 +298,7 @@ namespace cbpClient.Tests
 		[Fact]
 		public void StatisticsBar_ShowsTheTotals_AndTheFilterRequeriesThem()
 		{
-			using (new TestFiles())
+			using (NewFiles())
 			{
 				EnterData();
 				MainForm3 form = OpenBehindTheCheck();
@@ -322,7 +331,7 @@ namespace cbpClient.Tests
 		[Fact]
 		public void MenuAndToolbar_OpenTheirWindows()
 		{
-			using (new TestFiles())
+			using (NewFiles())
 			{
 				EnterData();
 				MainForm3 form = OpenBehindTheCheck();
@@ -360,7 +369,7 @@ namespace cbpClient.Tests
 		[Fact]
 		public void Closing_SavesTheWindowLayout_AndTheNextStartRestoresIt()
 		{
-			using (new TestFiles())
+			using (NewFiles())
 			{
 				MainForm3 form = OpenBehindTheCheck();
 				form.SetBounds(40, 30, 900, 640);

@@ -7,7 +7,9 @@ using ralbeMex;
 using mitaVio;
 using garreBex;
 using cbpApplication;
+#if REPORT_FORMS
 using garbeVio;
+#endif
 using MenuItem = Xceed.SmartUI.Controls.MenuBar.MenuItem;
 
 public sealed class MainForm3 : Form
@@ -352,10 +354,12 @@ public sealed class MainForm3 : Form
                 bool lb_AppValidationError = false;
                 try
                 {
+#if SETTINGS_FORMS
                     LicenceDialog vc_LicenceForm = new LicenceDialog();
                     vc_LicenceForm.ShowLicenceDialog();
                     lb_AppValidationError = vc_LicenceForm.IsRegistered();
                     vc_LicenceForm = null;
+#endif
                 }
                 catch (Exception)
                 {
@@ -392,10 +396,12 @@ public sealed class MainForm3 : Form
             bool lb_AppValidationError = false;
             try
             {
+#if SETTINGS_FORMS
                 LicenceInfoForm LicenceInfoForm = new LicenceInfoForm();
                 LicenceInfoForm.ShowLicenceDialog();
                 lb_AppValidationError = LicenceInfoForm.IsCancelled();
                 LicenceInfoForm = null;
+#endif
             }
             catch (Exception ex)
             {
@@ -1231,9 +1237,11 @@ public sealed class MainForm3 : Form
 
                 if (vc_ReportGrid != null)
                 {
+#if REPORT_FORMS
                     Print vc_PrintPreview = new Print();
                     vc_PrintPreview.PrintPreview(vc_ReportGrid, 100, true);
                     vc_PrintPreview = null;
+#endif
                 }
             }
             catch (Exception ex)
@@ -1481,9 +1489,11 @@ public sealed class MainForm3 : Form
     {
         try
         {
+#if REPORT_FORMS
             ReportPrinter vc_Printer = new ReportPrinter();
             vc_Printer.PrintReport(vi_ReportType);
             vc_Printer = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1496,9 +1506,11 @@ public sealed class MainForm3 : Form
     {
         try
         {
+#if DATA_ENTRY_FORM
             MainForm vc_Form = new MainForm();
             vc_Form.ShowEntryForm();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1546,38 +1558,46 @@ public sealed class MainForm3 : Form
 
             if (or_CurrentView == TreeView_ViewState.UserGame_Ring)
             {
+#if ENTRY_FORMS
                 CashGameRecord vc_Form = new CashGameRecord();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.IsCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
+#endif
             }
 
             if (or_CurrentView == TreeView_ViewState.UserGame_Tournament)
             {
+#if ENTRY_FORMS
                 UserGameForm2 vc_Form = new UserGameForm2();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.IsCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
+#endif
             }
 
             if (or_CurrentView == TreeView_ViewState.UserGame_Table)
             {
+#if ENTRY_FORMS
                 GameEditorForm vc_Form = new GameEditorForm();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.WasCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
+#endif
             }
 
             if (or_CurrentView == TreeView_ViewState.UserGame_SitNGo)
             {
+#if ENTRY_FORMS
                 UserGameForm vc_Form = new UserGameForm();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.IsCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
+#endif
             }
         }
         catch (Exception ex)
@@ -1608,42 +1628,50 @@ public sealed class MainForm3 : Form
 
                 if (vc_Record.Type == GameType.Ring)
                 {
+#if ENTRY_FORMS
                     CashGameRecord vc_Form = new CashGameRecord();
                     vc_Form.SetStartTab(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.IsCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
+#endif
                 }
 
                 if (vc_Record.Type == GameType.Tournament)
                 {
+#if ENTRY_FORMS
                     UserGameForm2 vc_Form = new UserGameForm2();
                     vc_Form.SetStartTab(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.IsCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
+#endif
                 }
 
                 if (vc_Record.Type == GameType.Table)
                 {
+#if ENTRY_FORMS
                     GameEditorForm vc_Form = new GameEditorForm();
                     vc_Form.SetStartTabIndex(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.WasCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
+#endif
                 }
 
                 if (vc_Record.Type == GameType.SitAndGo)
                 {
+#if ENTRY_FORMS
                     UserGameForm vc_Form = new UserGameForm();
                     vc_Form.SetStartTab(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.IsCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
+#endif
                 }
             }
         }
@@ -1759,12 +1787,14 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if ENTRY_FORMS
             WithdrawalDialog vc_Form = new WithdrawalDialog();
             vc_Form.SetInitialTab(vi_TabIndex);
             vc_Form.ShowEdit(vi_TransactionCtx);
             lb_Confirmed = vc_Form.WasConfirmed();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1788,11 +1818,13 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if ENTRY_FORMS
             WithdrawalDialog vc_Form = new WithdrawalDialog();
             vc_Form.ShowNew();
             lb_Confirmed = vc_Form.WasConfirmed();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1811,9 +1843,11 @@ public sealed class MainForm3 : Form
 
     private void ctlShow_LicenceInfo()
     {
+#if SETTINGS_FORMS
         LicenceInfoForm vc_Form = new LicenceInfoForm();
         vc_Form.ShowLicenceDialog();
         vc_Form = null;
+#endif
     }
 
     private void ctlSmartMenuBar_Event_Help_Wizard()
@@ -1830,6 +1864,7 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if SETTINGS_FORMS
             SettingsForm vc_Form = new SettingsForm();
             vc_Form.ShowSettings();
             if (!vc_Form.IsCancelled())
@@ -1837,6 +1872,7 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1860,6 +1896,7 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if SETTINGS_FORMS
             ConfigurationForm vc_Form = new ConfigurationForm();
             vc_Form.ShowConfiguration(ConfigurationType.Game);
             if (!vc_Form.IsClosing())
@@ -1867,6 +1904,7 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1887,6 +1925,7 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if SETTINGS_FORMS
             ConfigurationForm vc_Form = new ConfigurationForm();
             vc_Form.ShowConfiguration(ConfigurationType.Venue);
             if (!vc_Form.IsClosing())
@@ -1894,6 +1933,7 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1914,6 +1954,7 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if SETTINGS_FORMS
             ConfigurationForm vc_Form = new ConfigurationForm();
             vc_Form.ShowConfiguration(ConfigurationType.Expense);
             if (!vc_Form.IsClosing())
@@ -1921,6 +1962,7 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1939,9 +1981,11 @@ public sealed class MainForm3 : Form
     {
         try
         {
+#if SETTINGS_FORMS
             LicenceDialog vc_Form = new LicenceDialog();
             vc_Form.ShowLicenceDialog();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -1964,11 +2008,13 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if SETTINGS_FORMS
             SearchDialog vc_Form = new SearchDialog();
             vc_Form.ShowSearchDialog();
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetSearchText();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -2045,11 +2091,13 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if ENTRY_FORMS
             TransactionForm vc_Form = new TransactionForm();
             vc_Form.ShowEdit(vi_TransactionCtx);
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -2114,11 +2162,13 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if ENTRY_FORMS
             TransactionForm vc_Form = new TransactionForm();
             vc_Form.ShowNew();
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -2224,12 +2274,14 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if ENTRY_FORMS
             ExpenseEntryForm vc_Form = new ExpenseEntryForm();
             vc_Form.SetSelectedTab(vi_TabIndex);
             vc_Form.ShowForEditExpense(vi_TransactionCtx);
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetStatusMessage();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -2253,11 +2305,13 @@ public sealed class MainForm3 : Form
 
         try
         {
+#if ENTRY_FORMS
             ExpenseEntryForm vc_Form = new ExpenseEntryForm();
             vc_Form.ShowForNewExpense();
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetStatusMessage();
             vc_Form = null;
+#endif
         }
         catch (Exception ex)
         {
@@ -2289,42 +2343,50 @@ public sealed class MainForm3 : Form
                 {
                     if (vc_Record.UserGame.Type == GameType.Ring)
                     {
+#if ENTRY_FORMS
                         TypeOneGameEditor vc_Form = new TypeOneGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
 
                     if (vc_Record.UserGame.Type == GameType.Tournament)
                     {
+#if ENTRY_FORMS
                         TypeFourGameEditor vc_Form = new TypeFourGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
 
                     if (vc_Record.UserGame.Type == GameType.SitAndGo)
                     {
+#if ENTRY_FORMS
                         UserGameTransactionForm vc_Form = new UserGameTransactionForm();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
 
                     if (vc_Record.UserGame.Type == GameType.Table)
                     {
+#if ENTRY_FORMS
                         TypeThreeGameEditor vc_Form = new TypeThreeGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
                 }
             }
@@ -2359,38 +2421,46 @@ public sealed class MainForm3 : Form
                 {
                     if (vc_Record.Type == GameType.Ring)
                     {
+#if ENTRY_FORMS
                         TypeOneGameEditor vc_Form = new TypeOneGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
 
                     if (vc_Record.Type == GameType.Tournament)
                     {
+#if ENTRY_FORMS
                         TypeFourGameEditor vc_Form = new TypeFourGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
 
                     if (vc_Record.Type == GameType.SitAndGo)
                     {
+#if ENTRY_FORMS
                         UserGameTransactionForm vc_Form = new UserGameTransactionForm();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
 
                     if (vc_Record.Type == GameType.Table)
                     {
+#if ENTRY_FORMS
                         TypeThreeGameEditor vc_Form = new TypeThreeGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
+#endif
                     }
                 }
             }

@@ -21,6 +21,7 @@ namespace Xceed.SmartUI.Controls.MenuBar
 			if (container != null)
 				container.Add(this);
 
+			Dock = DockStyle.Top;
 			m_MenuStrip = new MenuStrip();
 			m_MenuStrip.Dock = DockStyle.Fill;
 			m_MenuStrip.ItemAdded += new ToolStripItemEventHandler(this.MenuStrip_ItemAdded);

@@ -18,6 +18,7 @@ namespace Xceed.SmartUI.Controls.StatusBar
 			if (container != null)
 				container.Add(this);
 
+			Dock = DockStyle.Bottom;
 			m_StatusStrip = new StatusStrip();
 			m_StatusStrip.Dock = DockStyle.Fill;
 			m_StatusStrip.SizingGrip = false;

@@ -295,6 +295,7 @@ namespace norteTec
 
         public GridControl Form_GetGridReport()
         {
+#if REPORT_FORMS
             if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
             {
                 switch (AppSettings.OutlookBar_TreeView_BankRollCtx)
@@ -321,6 +322,7 @@ namespace norteTec
                         return GridReports.GetReport_Games();
                 }
             }
+#endif
             return null;
         }
 
