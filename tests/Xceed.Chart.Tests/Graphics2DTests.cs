@@ -107,7 +107,7 @@ namespace Xceed.Chart.Tests
 			public Cursor GetCursor(int nID) { return Cursors.Default; }
 			public CursorType GetCursorType(int nID) { return CursorType.Hand; }
 			public string GetCustomMapAreaAttributes(int nID) { return ""; }
-			public void GetObjectDescription(int nID, ref ObjectDescription objectDescription) { }
+			public void GetObjectDescription(int nID, ref ObjectDescription objectDescription) { objectDescription.m_arrIndices = new int[] { nID }; }
 			public bool GetOpenInNewWindow(int nID) { return false; }
 			public string GetTooltipText(int nID) { return "point " + Number + "/" + nID; }
 			public string GetURL(int nID) { return nID == 2 ? "http://localhost/detail?id=2" : ""; }
@@ -426,6 +426,32 @@ namespace Xceed.Chart.Tests
 				Assert.Equal("point 7/1", tip.GetToolTip(host));
 				device.Dispose();
 			}
+		}
+	
+		[Fact]
+		public void InteractiveSVG_AnchorsAndIdsFromEventSinks()
+		{
+			SceneDevice device = new SceneDevice();
+			Sink sink = new Sink(7);
+			device.Scene = delegate(GraphicsDeviceGDI d) { MapScene(d, sink); };
+			SVGRenderSettings settings = new SVGRenderSettings();
+			settings.EnableInteractivity = true;
+			settings.Attributes["xmlns"] = "http://www.w3.org/2000/svg";
+			settings.Attributes["xmlns:xlink"] = "http://www.w3.org/1999/xlink";
+
+			string svg = device.RenderSVGDocument(new Size(200, 200), settings);
+
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.LoadXml(svg.Substring(svg.IndexOf("<svg")));
+			XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+			ns.AddNamespace("s", "http://www.w3.org/2000/svg");
+			ns.AddNamespace("xlink", "http://www.w3.org/1999/xlink");
+			Assert.NotNull(doc.SelectSingleNode("//s:g[@id='DataPoint_1']//s:rect", ns));
+			XmlNode anchor = doc.SelectSingleNode("//s:a[@xlink:href='http://localhost/detail?id=2']", ns);
+			Assert.NotNull(anchor);
+			Assert.NotNull(anchor.SelectSingleNode(".//s:ellipse", ns));
+			Assert.Null(anchor.SelectSingleNode(".//s:rect", ns));
 		}
 	}
 }
