@@ -349,6 +349,15 @@ namespace cbpClient.Tests
 						Assert.Equal(new[] { "Please select a game first." }, watcher.Seen.ToArray());
 					}
 
+					// Print > Print previews the view on show: here the chart
+					SelectNode(form, TreeView_ViewState.Transaction_Deposit);
+					((Button)Get<Panel>(Get<tellaNo.ctlOutlookTab>(form, "ctlOutlookTab"), "Panel1").Controls[1]).PerformClick();
+					using (WindowWatcher watcher = new WindowWatcher(form))
+					{
+						Click(form, "mnuPrint_Print");
+						Assert.Equal(new[] { "PrintPreviewDialog" }, watcher.Seen.ToArray());
+					}
+
 					Click(form, "mnuExit_Exit");
 					Assert.True(form.IsDisposed || !form.Visible);
 				}
@@ -374,6 +383,9 @@ namespace cbpClient.Tests
 				MainForm3 form = OpenBehindTheCheck();
 				form.SetBounds(40, 30, 900, 640);
 				Get<Panel>(form, "ctlPanel3").Width = 240;
+				SelectNode(form, TreeView_ViewState.UserGame_All);
+				Xceed.Grid.GridControl userGames = VisibleGrid(form);
+				userGames.Columns[2].Width = 123;
 				form.Close();
 
 				AppSettings.Form_Main_Width = 0;
@@ -382,6 +394,8 @@ namespace cbpClient.Tests
 				{
 					Assert.Equal(new Rectangle(40, 30, 900, 640), next.Bounds);
 					Assert.Equal(240, Get<Splitter>(next, "ctlSplitterVertical").Left);
+					SelectNode(next, TreeView_ViewState.UserGame_All);
+					Assert.Equal(123, VisibleGrid(next).Columns[2].Width);
 				}
 				finally
 				{
