@@ -280,17 +280,14 @@ namespace norteTec
             //   UserGame
             //   
             this.gridUserGames.Font = new System.Drawing.Font(AppSettings.App_Grid_FontName, (float)AppSettings.App_Grid_FontSize, FontStyle.Regular);
-            this.gridUserGames.ResetFont();
             //
             //   Transactions
             //
             this.gridTransactions.Font = new System.Drawing.Font(AppSettings.App_Grid_FontName, (float)AppSettings.App_Grid_FontSize, FontStyle.Regular);
-            this.gridTransactions.ResetFont();
             //
             //   Search
             //
             this.gridSearch.Font = new System.Drawing.Font(AppSettings.App_Grid_FontName, (float)AppSettings.App_Grid_FontSize, FontStyle.Regular);
-            this.gridTransactions.ResetFont();
         }
 
         public GridControl Form_GetGridReport()
