@@ -128,7 +128,7 @@ public sealed class StartupWizardForm : Form
         this.lblCaption.Name = "lblCaption";
         this.lblCaption.Size = new System.Drawing.Size(276, 24);
         this.lblCaption.TabIndex = 0;
-        this.lblCaption.Text = "Set up your games and venues, then record a game.";
+        this.lblCaption.Text = "Set up games and venues, then record a game.";
         // 
         // chkShowAtStartup
         // 
