@@ -35,6 +35,7 @@ namespace cbpClient.Tests
 			readonly Timer _timer = new Timer();
 			readonly Form _main;
 			public readonly List<string> Seen = new List<string>();
+			public bool SawSplash;
 
 			public WindowWatcher(Form main)
 			{
@@ -42,8 +43,9 @@ namespace cbpClient.Tests
 				_timer.Interval = 100;
 				_timer.Tick += delegate
 				{
-					foreach (Form form in new List<Form>(EachForm()))
+					foreach (Form form in new List<Form>(EachOpenForm()))
 					{
+						SawSplash |= form is SplashForm && form.Visible;
 						if (form == _main || form is SplashForm || !form.Visible)
 							continue;
 						FieldInfo text = form.GetType().GetField("msgbox_text", Members);
@@ -52,12 +54,6 @@ namespace cbpClient.Tests
 					}
 				};
 				_timer.Start();
-			}
-
-			static IEnumerable<Form> EachForm()
-			{
-				foreach (Form form in Application.OpenForms)
-					yield return form;
 			}
 
 			public void Dispose()
@@ -73,6 +69,12 @@ namespace cbpClient.Tests
 			string config = System.IO.File.ReadAllText(AppSettings.Config_FileName);
 			System.IO.File.WriteAllText(AppSettings.Config_FileName, config.Replace("value=\"cbpClient.db\"", "value=\"" + AppSettings.Database_FileName + "\""));
 			return files;
+		}
+
+		static IEnumerable<Form> EachOpenForm()
+		{
+			foreach (Form form in Application.OpenForms)
+				yield return form;
 		}
 
 		static MainForm3 OpenBehindTheCheck()
@@ -204,8 +206,11 @@ namespace cbpClient.Tests
 					Assert.Single(watcher.Seen);
 					Assert.StartsWith("Error validating options ... ", watcher.Seen[0]);
 					Assert.Contains("Invalid Licence Key", watcher.Seen[0]);
+					Assert.True(watcher.SawSplash);
 				}
 				Assert.True(form.IsDisposed || !form.Visible);
+				Assert.DoesNotContain(typeof(SplashForm), new List<Form>(EachOpenForm()).ConvertAll(f => f.GetType()));
+				Assert.True(form.KeyPreview);
 				Assert.True(System.IO.File.Exists(AppSettings.Database_FileName));
 			}
 		}
