@@ -154,7 +154,7 @@ public sealed class BankRollEntryForm : System.Windows.Forms.Form {
 		// lb20
 		// 
 		this.lb20.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		this.lb20.Location = new System.Drawing.Point(8, 126);
+		this.lb20.Location = new System.Drawing.Point(8, 98);
 		this.lb20.Name = "lb20";
 		this.lb20.Size = new System.Drawing.Size(110, 17);
 		this.lb20.TabIndex = 54;
@@ -196,7 +196,7 @@ public sealed class BankRollEntryForm : System.Windows.Forms.Form {
 		// lb2
 		// 
 		this.lb2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		this.lb2.Location = new System.Drawing.Point(8, 42);
+		this.lb2.Location = new System.Drawing.Point(8, 70);
 		this.lb2.Name = "lb2";
 		this.lb2.Size = new System.Drawing.Size(110, 17);
 		this.lb2.TabIndex = 20;
@@ -205,7 +205,7 @@ public sealed class BankRollEntryForm : System.Windows.Forms.Form {
 		// lb3
 		// 
 		this.lb3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		this.lb3.Location = new System.Drawing.Point(8, 98);
+		this.lb3.Location = new System.Drawing.Point(8, 42);
 		this.lb3.Name = "lb3";
 		this.lb3.Size = new System.Drawing.Size(110, 17);
 		this.lb3.TabIndex = 49;
@@ -214,7 +214,7 @@ public sealed class BankRollEntryForm : System.Windows.Forms.Form {
 		// lb5
 		// 
 		this.lb5.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		this.lb5.Location = new System.Drawing.Point(8, 70);
+		this.lb5.Location = new System.Drawing.Point(8, 126);
 		this.lb5.Name = "lb5";
 		this.lb5.Size = new System.Drawing.Size(110, 17);
 		this.lb5.TabIndex = 33;
@@ -628,7 +628,7 @@ public sealed class BankRollEntryForm : System.Windows.Forms.Form {
 
 
 	private void BTNCancel_Click(object sender, EventArgs e) {
-		this.blnFormOK = true;
+		this.blnFormOK = false;
 		this.Close();
 	}
 
@@ -641,6 +641,31 @@ public sealed class BankRollEntryForm : System.Windows.Forms.Form {
 
 
 	private bool Save() {
+		if (!CheckRequiredFields()) {
+			return false;
+		}
+
+		cBankRoll.Name = this.TBFirstName.Text;
+		cBankRoll.Code = this.TBMemo.Text;
+		cBankRoll.StartDate = this.DPStartDate.Value;
+		cBankRoll.Start_Balance = cbpStringFunctions.GetDouble(this.TBAmount.Text);
+		cBankRoll.Notes = this.RTBComments.Text;
+
+		try {
+			this.Cursor = Cursors.WaitCursor;
+			cBankRoll.Id = cbpApplication.BankRollServices.Create(cBankRoll);
+		}
+		catch (Exception ex) {
+			WriteDebugMessage("BankRollEntryForm.Save: " + ex.Message);
+			cbpDialogFunctions.ShowWarningMsg(this, "Error saving the bank roll: " + ex.Message);
+			return false;
+		}
+		finally {
+			this.Cursor = Cursors.Default;
+		}
+
+		this.blnFormOK = true;
+		this.blnFormDataChanged = false;
 		return true;
 	}
 

@@ -11,7 +11,7 @@ using cbpApplication;
 
 // AddGame - SngTournaments
 
-public sealed class UserGameForm : System.Windows.Forms.Form
+public class UserGameForm : System.Windows.Forms.Form
 {
    private System.ComponentModel.IContainer components;
    private Xceed.Editors.WinButton btnOK;
@@ -60,11 +60,18 @@ public sealed class UserGameForm : System.Windows.Forms.Form
    private int _StartTab;
    private string _ReturnMessage = string.Empty;
    private garreBex.UserGame _UserGameDetails = new UserGame();
+   private GameType _GameType = GameType.SitAndGo;
 
    public UserGameForm()
    {
       Xceed.Editors.Licenser.LicenseKey = AppSettings.Xceed_Editors_Licence;
       InitializeComponent();
+   }
+
+   // The same editor for the user games of another type (CashGameRecord, GameEditorForm)
+   protected UserGameForm(GameType NewGameType) : this()
+   {
+      _GameType = NewGameType;
    }
 
    /// <summary>
@@ -571,10 +578,10 @@ public sealed class UserGameForm : System.Windows.Forms.Form
       {
          Text = "Add Gui Sng Tournament";
          _UserGameDetails = new UserGame();
-         _UserGameDetails.Type = GameType.SNG;
+         _UserGameDetails.Type = _GameType;
 
          Venues colVenues = VenueServices.ReadAll();
-         Games colGames = GameServices.ReadAll(GameType.SNG);
+         Games colGames = GameServices.ReadAll(_GameType);
          ComboFunctions.LoadGames(Game_Combo, colGames, AppSettings.Last_Trans_GameId);
          ComboFunctions.LoadVenues(Venue_Combo, colVenues, AppSettings.Last_Trans_VenueId, false);
 
@@ -590,19 +597,19 @@ public sealed class UserGameForm : System.Windows.Forms.Form
          BuyIn_Textbox.DecimalPlaces = 2;
          BuyIn_Textbox.Minimum = 0;
          BuyIn_Textbox.Maximum = 1000000;
-         BuyIn_Textbox.Value = (decimal)AppSettings.Last_Tournament_BuyIn_Amount;
+         BuyIn_Textbox.Value = (decimal)AppSettings.Last_SitNGo_BuyIn_Amount;
          BuyIn_Textbox.Increment = (decimal)AppSettings.App_Spin_Dollar_Increment;
 
          Commission_Textbox.DecimalPlaces = 2;
          Commission_Textbox.Minimum = 0;
          Commission_Textbox.Maximum = 1000000;
-         Commission_Textbox.Value = (decimal)AppSettings.Last_Tournament_Commission_Amount;
+         Commission_Textbox.Value = (decimal)AppSettings.Last_SitNGo_Commission_Amount;
          Commission_Textbox.Increment = (decimal)AppSettings.App_Spin_Dollar_Increment;
 
          ReBuy_Textbox.DecimalPlaces = 2;
          ReBuy_Textbox.Minimum = 0;
          ReBuy_Textbox.Maximum = 1000000;
-         ReBuy_Textbox.Value = (decimal)AppSettings.Last_Tournament_ReBuy_Amount;
+         ReBuy_Textbox.Value = (decimal)AppSettings.Last_SitNGo_ReBuy_Amount;
          ReBuy_Textbox.Increment = (decimal)AppSettings.App_Spin_Dollar_Increment;
       }
 
@@ -1072,7 +1079,7 @@ public sealed class UserGameForm : System.Windows.Forms.Form
 
       AppSettings.App_UserGameCtx = _UserGameDetails.Id;
       AppSettings.Last_DataEntry_Tournament_UserGameId = _UserGameDetails.Id;
-      AppSettings.Last_GameType = GameType.SNG;
+      AppSettings.Last_GameType = _UserGameDetails.Type;
 
       Cursor = Cursors.Default;
 

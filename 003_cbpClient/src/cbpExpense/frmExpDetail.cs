@@ -277,7 +277,7 @@ public sealed class ExpenseEntryForm : Form
         // lblVenue
         // 
         this.lblVenue.Font = new System.Drawing.Font(cbpApplication.cApp.gAppSysFont, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.lblVenue.Location = new System.Drawing.Point(62, 41);
+        this.lblVenue.Location = new System.Drawing.Point(62, 93);
         this.lblVenue.Name = "lblVenue";
         this.lblVenue.Size = new System.Drawing.Size(110, 17);
         this.lblVenue.TabIndex = 143;
@@ -299,7 +299,7 @@ public sealed class ExpenseEntryForm : Form
         // lblExpenseInfo
         // 
         this.lblExpenseInfo.Font = new System.Drawing.Font(cbpApplication.cApp.gAppSysFont, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.lblExpenseInfo.Location = new System.Drawing.Point(62, 67);
+        this.lblExpenseInfo.Location = new System.Drawing.Point(62, 41);
         this.lblExpenseInfo.Name = "lblExpenseInfo";
         this.lblExpenseInfo.Size = new System.Drawing.Size(110, 17);
         this.lblExpenseInfo.TabIndex = 141;
@@ -308,7 +308,7 @@ public sealed class ExpenseEntryForm : Form
         // lblDateInfo
         // 
         this.lblDateInfo.Font = new System.Drawing.Font(cbpApplication.cApp.gAppSysFont, 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.lblDateInfo.Location = new System.Drawing.Point(62, 93);
+        this.lblDateInfo.Location = new System.Drawing.Point(62, 67);
         this.lblDateInfo.Name = "lblDateInfo";
         this.lblDateInfo.Size = new System.Drawing.Size(110, 17);
         this.lblDateInfo.TabIndex = 139;
@@ -426,7 +426,7 @@ public sealed class ExpenseEntryForm : Form
     public ExpenseEntryForm()
     // Standard constructor
     {
-        Licenser.LicenseKey = ralbeMex.AppSettings.Xceed_Editors_Licence;
+        Xceed.Editors.Licenser.LicenseKey = ralbeMex.AppSettings.Xceed_Editors_Licence;
         
         // Required for Windows Form Designer support
         InitializeComponent();
@@ -508,6 +508,8 @@ public sealed class ExpenseEntryForm : Form
             WriteToDebugFile(cbpError.DefaultStartupMessage + e.Message);
             this.Cursor = Cursors.Default;
             mitaVio.DialogFunctions.ShowWarningMsg(this, cbpError.DefaultStartupMessage + e.Message);
+            NoSaveCtx = true;
+            return;
         }
 
         // Set Form
@@ -915,16 +917,16 @@ public sealed class ExpenseEntryForm : Form
         switch (senderButton.Name)
         {
             case "btnUndo":
-                mitaVio.ClipboardFunctions.TextRedo(this.txtNotes);
-                break;
-            case "btnRedo":
                 mitaVio.ClipboardFunctions.TextUndo(this.txtNotes);
                 break;
+            case "btnRedo":
+                mitaVio.ClipboardFunctions.TextRedo(this.txtNotes);
+                break;
             case "btnCopy":
-                mitaVio.ClipboardFunctions.TextPaste(this.txtNotes);
+                mitaVio.ClipboardFunctions.TextCopy(this.txtNotes);
                 break;
             case "btnPaste":
-                mitaVio.ClipboardFunctions.TextCopy(this.txtNotes);
+                mitaVio.ClipboardFunctions.TextPaste(this.txtNotes);
                 break;
             case "btnCut":
                 mitaVio.ClipboardFunctions.TextCut(this.txtNotes);
@@ -942,6 +944,19 @@ public sealed class ExpenseEntryForm : Form
     public bool IsValid()
     // Checks for form validity
     {
+       if (this.cboExpense.SelectedValue == null)
+       {
+           mitaVio.DialogFunctions.ShowWarningMsg(this, "Please select an expense!");
+           tabDetail.SelectedIndex = 0;
+           return false;
+       }
+       if (this.txtExpense.Value <= 0)
+       {
+           mitaVio.DialogFunctions.ShowWarningMsg(this, "Please enter the amount of the expense!");
+           tabDetail.SelectedIndex = 0;
+           this.txtExpense.Focus();
+           return false;
+       }
        return true;
     }
     # endregion

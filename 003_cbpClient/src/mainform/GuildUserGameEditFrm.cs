@@ -4,7 +4,7 @@ using garreBex;
 using Umbrae.Windows.Forms;
 using Xceed.Editors;
 
-public sealed partial class TransactionForm : Form
+public partial class TransactionForm : Form
 {
 	private System.ComponentModel.IContainer components = null;
         private Xceed.Editors.WinButton btnSave;

@@ -4,7 +4,7 @@ using garreBex;
 using Umbrae.Windows.Forms;
 using Xceed.Editors;
 
-public sealed partial class UserGameTransactionForm : Form
+public partial class UserGameTransactionForm : Form
 {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.GroupBox grbEdit;
