@@ -49,6 +49,7 @@ public sealed partial class IconPickerForm
                 pibIcon.Location = new System.Drawing.Point(12 + (i % 6) * 38, 20 + (i / 6) * 36);
                 pibIcon.Size = new System.Drawing.Size(32, 32);
                 pibIcon.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+                pibIcon.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
                 pibIcon.Tag = i + 1;
                 pibIcon.Cursor = Cursors.Hand;
                 pibIcon.Click += new EventHandler(this.pibIcon_Click);
