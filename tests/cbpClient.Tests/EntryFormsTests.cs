@@ -18,7 +18,6 @@ namespace cbpClient.Tests
 
 		public EntryFormsTests()
 		{
-			AppSettings.Load();
 			Venue venue = new Venue();
 			venue.Code = "CAS";
 			venue.Name = "Casino";

@@ -57,9 +57,9 @@ namespace cbpClient.Tests
 			Action<Form> step = _steps.Dequeue();
 			top.BeginInvoke((MethodInvoker)delegate
 			{
+				_busy = false;	// a step may open the next window modally
 				try { step(top); }
 				catch (Exception ex) { _error = ex; _steps.Clear(); top.Close(); }
-				finally { _busy = false; }
 			});
 		}
 
