@@ -63,7 +63,9 @@ namespace cbpClient.Tests
 		static int NewUserGame(GameType type)
 		{
 			object[] e = Editor(type);
-			new D().Run(() => ShowEditor(e[0], 0), f => { D.Set(f, (string)e[1], 50); D.Set(f, (string)e[2], 5); D.Click(f, (string)e[3]); });
+			D driver = new D();
+			driver.Run(() => ShowEditor(e[0], 0), f => { D.Set(f, (string)e[1], 50); D.Set(f, (string)e[2], 5); D.Click(f, (string)e[3]); });
+			Assert.Equal(type, UserGameServices.Read(AppSettings.App_UserGameCtx).Type);
 			return AppSettings.App_UserGameCtx;
 		}
 

@@ -30,6 +30,7 @@ namespace cbpClient.Tests
 			timer.Interval = 50;
 			timer.Tick += delegate { Tick(); };
 			timer.Start();
+			Application.DoEvents();	// a quit left posted by Application.Exit would end the window's loop at once
 			try { show(); }
 			finally { timer.Stop(); timer.Dispose(); }
 			if (_error != null) throw new Exception("step failed: " + _error.Message, _error);

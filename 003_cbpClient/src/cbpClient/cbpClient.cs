@@ -1427,6 +1427,19 @@ public sealed class MainForm3 : Form
         TreeView_ViewState or_CurrentView;
         or_CurrentView = AppSettings.OutlookBar_TreeView_BankRollCtx;
 
+        if (or_CurrentView == TreeView_ViewState.BankRoll_Group)
+        {
+            BankRollEntryForm vc_Form = new BankRollEntryForm();
+            vc_Form.EditEntry();
+            if (vc_Form.IsSaved())
+            {
+                ctlLabel3_Text_Update("Added a bank roll to the database.");
+                zp_RefreshStats = true;
+                ctlOutlookBar_Refresh();
+            }
+            return;
+        }
+
         if (or_CurrentView == TreeView_ViewState.Transaction_Game)
         {
             ctlSmartMenuBar_Event_Edit_GameTransaction_Method_New();
@@ -1558,46 +1571,38 @@ public sealed class MainForm3 : Form
 
             if (or_CurrentView == TreeView_ViewState.UserGame_Ring)
             {
-#if ENTRY_FORMS
                 CashGameRecord vc_Form = new CashGameRecord();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.IsCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
-#endif
             }
 
             if (or_CurrentView == TreeView_ViewState.UserGame_Tournament)
             {
-#if ENTRY_FORMS
                 UserGameForm2 vc_Form = new UserGameForm2();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.IsCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
-#endif
             }
 
             if (or_CurrentView == TreeView_ViewState.UserGame_Table)
             {
-#if ENTRY_FORMS
                 GameEditorForm vc_Form = new GameEditorForm();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.WasCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
-#endif
             }
 
             if (or_CurrentView == TreeView_ViewState.UserGame_SitNGo)
             {
-#if ENTRY_FORMS
                 UserGameForm vc_Form = new UserGameForm();
                 vc_Form.ShowEditor(0);
                 lb_Cancelled = vc_Form.IsCancelled();
                 ls_Message = vc_Form.GetResultMessage();
                 vc_Form = null;
-#endif
             }
         }
         catch (Exception ex)
@@ -1628,50 +1633,42 @@ public sealed class MainForm3 : Form
 
                 if (vc_Record.Type == GameType.Ring)
                 {
-#if ENTRY_FORMS
                     CashGameRecord vc_Form = new CashGameRecord();
                     vc_Form.SetStartTab(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.IsCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
-#endif
                 }
 
                 if (vc_Record.Type == GameType.Tournament)
                 {
-#if ENTRY_FORMS
                     UserGameForm2 vc_Form = new UserGameForm2();
                     vc_Form.SetStartTab(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.IsCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
-#endif
                 }
 
                 if (vc_Record.Type == GameType.Table)
                 {
-#if ENTRY_FORMS
                     GameEditorForm vc_Form = new GameEditorForm();
                     vc_Form.SetStartTabIndex(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.WasCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
-#endif
                 }
 
                 if (vc_Record.Type == GameType.SitAndGo)
                 {
-#if ENTRY_FORMS
                     UserGameForm vc_Form = new UserGameForm();
                     vc_Form.SetStartTab(vi_TabIndex);
                     vc_Form.ShowEditor(vc_Record.Id);
                     lb_Cancelled = vc_Form.IsCancelled();
                     ls_Message = vc_Form.GetResultMessage();
                     vc_Form = null;
-#endif
                 }
             }
         }
@@ -1787,14 +1784,12 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if ENTRY_FORMS
             WithdrawalDialog vc_Form = new WithdrawalDialog();
             vc_Form.SetInitialTab(vi_TabIndex);
             vc_Form.ShowEdit(vi_TransactionCtx);
             lb_Confirmed = vc_Form.WasConfirmed();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -1818,13 +1813,11 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if ENTRY_FORMS
             WithdrawalDialog vc_Form = new WithdrawalDialog();
             vc_Form.ShowNew();
             lb_Confirmed = vc_Form.WasConfirmed();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -2091,13 +2084,11 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if ENTRY_FORMS
             TransactionForm vc_Form = new TransactionForm();
             vc_Form.ShowEdit(vi_TransactionCtx);
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -2162,13 +2153,11 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if ENTRY_FORMS
             TransactionForm vc_Form = new TransactionForm();
             vc_Form.ShowNew();
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetResultMessage();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -2274,14 +2263,12 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if ENTRY_FORMS
             ExpenseEntryForm vc_Form = new ExpenseEntryForm();
             vc_Form.SetSelectedTab(vi_TabIndex);
             vc_Form.ShowForEditExpense(vi_TransactionCtx);
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetStatusMessage();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -2305,13 +2292,11 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if ENTRY_FORMS
             ExpenseEntryForm vc_Form = new ExpenseEntryForm();
             vc_Form.ShowForNewExpense();
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetStatusMessage();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -2343,50 +2328,42 @@ public sealed class MainForm3 : Form
                 {
                     if (vc_Record.UserGame.Type == GameType.Ring)
                     {
-#if ENTRY_FORMS
                         TypeOneGameEditor vc_Form = new TypeOneGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
 
                     if (vc_Record.UserGame.Type == GameType.Tournament)
                     {
-#if ENTRY_FORMS
                         TypeFourGameEditor vc_Form = new TypeFourGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
 
                     if (vc_Record.UserGame.Type == GameType.SitAndGo)
                     {
-#if ENTRY_FORMS
                         UserGameTransactionForm vc_Form = new UserGameTransactionForm();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
 
                     if (vc_Record.UserGame.Type == GameType.Table)
                     {
-#if ENTRY_FORMS
                         TypeThreeGameEditor vc_Form = new TypeThreeGameEditor();
                         vc_Form.SetStartTab(vi_TabIndex);
                         vc_Form.ShowEditor(vc_Record.UserGame.Id, vc_Record.Id);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
                 }
             }
@@ -2421,46 +2398,38 @@ public sealed class MainForm3 : Form
                 {
                     if (vc_Record.Type == GameType.Ring)
                     {
-#if ENTRY_FORMS
                         TypeOneGameEditor vc_Form = new TypeOneGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
 
                     if (vc_Record.Type == GameType.Tournament)
                     {
-#if ENTRY_FORMS
                         TypeFourGameEditor vc_Form = new TypeFourGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
 
                     if (vc_Record.Type == GameType.SitAndGo)
                     {
-#if ENTRY_FORMS
                         UserGameTransactionForm vc_Form = new UserGameTransactionForm();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
 
                     if (vc_Record.Type == GameType.Table)
                     {
-#if ENTRY_FORMS
                         TypeThreeGameEditor vc_Form = new TypeThreeGameEditor();
                         vc_Form.ShowEditor(vc_Record.Id, 0);
                         lb_Cancelled = vc_Form.IsCancelled();
                         ls_Message = vc_Form.GetResultMessage();
                         vc_Form = null;
-#endif
                     }
                 }
             }
