@@ -136,6 +136,39 @@ namespace cbpClient.Tests
 			Assert.Equal(0, UserGameServices.Read(gameId).Total_TimesPlayed);
 		}
 
+		// Through the main window: a session recorded with its New game button shows in the sessions grid and
+		// the statistics bar; deleting it takes it out of both.
+		[Fact]
+		public void Session_FromTheMainWindow_ChangesItsGridAndStatistics()
+		{
+			string config = System.IO.File.ReadAllText(AppSettings.Config_FileName);
+			System.IO.File.WriteAllText(AppSettings.Config_FileName, config.Replace("value=\"cbpClient.db\"", "value=\"" + AppSettings.Database_FileName + "\""));
+			int gameId = NewUserGame(GameType.Ring);
+			MainForm3 main = MainWindowTests.OpenBehindTheCheck();
+			try
+			{
+				Label stats = MainWindowTests.Get<Label>(main, "lblStatus");
+				MainWindowTests.SelectNode(main, TreeView_ViewState.Transaction_Game);
+				Assert.Equal(0, MainWindowTests.VisibleGrid(main).DataRows.Count);
+
+				AppSettings.App_UserGameCtx = gameId;
+				new D().Run(() => MainWindowTests.Call(main, "ctlSmartMenuBar_Event_Edit_GameTransaction_Method_New"),
+					f => { D.Set(f, "nudAmount1", 100); D.Set(f, "nudAmount2", 160); D.Set(f, "nudAmount3", 60); D.Click(f, "btnSave"); });
+				Assert.Equal(1, MainWindowTests.VisibleGrid(main).DataRows.Count);
+				Assert.Contains("Win/Loss: " + mitaVio.StringFunctions.GetDoubleString(60), stats.Text);
+
+				D driver = new D();
+				driver.Answer = DialogResult.Yes;
+				driver.Run(() => MainWindowTests.Call(main, "ctlSmartMenuBar_Event_Edit_GameTransaction_Method_Delete"));
+				Assert.Equal(0, MainWindowTests.VisibleGrid(main).DataRows.Count);
+				Assert.Contains("Times Played: 0", stats.Text);
+			}
+			finally
+			{
+				main.Dispose();
+			}
+		}
+
 		[Fact]
 		public void Deposit_And_Withdrawal_AreCreatedAndEdited()
 		{

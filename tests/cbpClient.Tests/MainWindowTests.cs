@@ -19,12 +19,12 @@ namespace cbpClient.Tests
 	{
 		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-		static object Call(object target, string method, params object[] args)
+		internal static object Call(object target, string method, params object[] args)
 		{
 			return target.GetType().GetMethod(method, Members).Invoke(target, args);
 		}
 
-		static T Get<T>(object target, string field)
+		internal static T Get<T>(object target, string field)
 		{
 			return (T)target.GetType().GetField(field, Members).GetValue(target);
 		}
@@ -77,7 +77,7 @@ namespace cbpClient.Tests
 				yield return form;
 		}
 
-		static MainForm3 OpenBehindTheCheck()
+		internal static MainForm3 OpenBehindTheCheck()
 		{
 			AppSettings.Load();
 			AppSettings.App_Version = typeof(MainForm3).Assembly.GetName().Version.ToString();
@@ -164,7 +164,7 @@ namespace cbpClient.Tests
 			return transaction;
 		}
 
-		static Xceed.Grid.GridControl VisibleGrid(MainForm3 form)
+		internal static Xceed.Grid.GridControl VisibleGrid(MainForm3 form)
 		{
 			norteTec.ctlDataGrid grid = Get<norteTec.ctlDataGrid>(form, "ctlDataGrid");
 			foreach (string name in new[] { "gridUserGames", "gridTransactions", "gridSearch" })
@@ -184,7 +184,7 @@ namespace cbpClient.Tests
 			return texts;
 		}
 
-		static void SelectNode(MainForm3 form, TreeView_ViewState state)
+		internal static void SelectNode(MainForm3 form, TreeView_ViewState state)
 		{
 			TreeView tree = Get<TreeView>(Get<lorviLin.ctlOutlookBar>(form, "ctlOutlookBar"), "OutlookBar_TreeView");
 			foreach (TreeNode group in tree.Nodes)
