@@ -174,7 +174,7 @@ public sealed class LicenceDialog : System.Windows.Forms.Form
 		lblMessage.Visible = false;
 
 		// set user's input
-		if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Trial)
+		if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Demo)
 		{
 			lblLicenceTypeName.Text = AppDatabaseOptions.GetInfo_LicenceType() + ", " + AppDatabaseOptions.DaysRemainingText;
 			lblLicenceApplicationName.Text = string.Empty;
@@ -192,7 +192,7 @@ public sealed class LicenceDialog : System.Windows.Forms.Form
 			txtLicenceKey.Text = AppDatabaseOptions.LicenceKey.EncryptedKey;
 			btnOk.Enabled = false;
 		}
-		else if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.TrialLock)
+		else if (AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Expired)
 		{
 			lblLicenceTypeName.Text = AppDatabaseOptions.GetInfo_LicenceType();
 			lblLicenceApplicationName.Text = AppDatabaseOptions.LicenceKey.ApplicationName;

@@ -195,6 +195,7 @@ public sealed class SearchDialog : System.Windows.Forms.Form {
             return false;
         }
         ralbeMex.AppSettings.App_Search_Text = this.mskDataItemValue.Text;
+        this.pvarAppDataItemValue1 = this.mskDataItemValue.Text;
         this.mvarCancelled = false;
         return true;
     }

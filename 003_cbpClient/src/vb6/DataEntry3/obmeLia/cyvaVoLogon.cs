@@ -63,7 +63,7 @@ public sealed class LicenceInfoForm : System.Windows.Forms.Form {
         this.mvarLoading = true;
         this.Text = "Login - " + cbpApplication.AppDatabaseOptions.LicenceKey.ApplicationName;
         this.lblUserid.Text = "Version " + cbpApplication.AppDatabaseOptions.DaysRemainingText;
-        if (cbpApplication.AppDatabaseOptions.DaysRemaining <= 0 || cbpApplication.AppDatabaseOptions.LicenceType == 0 || cbpApplication.AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.cbpMinimum) {
+        if (cbpApplication.AppDatabaseOptions.DaysRemaining <= 0 || cbpApplication.AppDatabaseOptions.LicenceType == 0 || cbpApplication.AppDatabaseOptions.LicenceType == LicenceKey.LicenceTypes.Expired) {
             this.cmdClose.Enabled = false;
         }
         this.frmLogon_Initialize();
@@ -83,6 +83,9 @@ public sealed class LicenceInfoForm : System.Windows.Forms.Form {
         }
         if (eventArgs.KeyCode == System.Windows.Forms.Keys.Escape) {
             this.cmdCancel_Click(null, System.EventArgs.Empty);
+        }
+        if (eventArgs.KeyCode == System.Windows.Forms.Keys.F10) {
+            this.cmdLogon_Click(null, System.EventArgs.Empty);
         }
     }
 
