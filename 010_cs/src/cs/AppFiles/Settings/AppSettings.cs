@@ -69,9 +69,9 @@ namespace ralbeMex
 		public static string Xceed_SmartUI_Licence = string.Empty;
 
 		// display
-		public static string App_DateFormat_Chart = "dMy";
-		public static string App_DateFormat_Form = "dMy";
-		public static string App_DateFormat_Grid = "dMy";
+		public static string App_DateFormat_Chart = "dd MMM yyyy";
+		public static string App_DateFormat_Form = "dd MMM yyyy";
+		public static string App_DateFormat_Grid = "dd MMM yyyy";
 		public static string App_Grid_FontName = "Tahoma";
 		public static int App_Grid_FontSize = 8;
 		public static string Default_Font_Name = "Tahoma";

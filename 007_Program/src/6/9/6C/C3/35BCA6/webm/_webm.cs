@@ -586,12 +586,12 @@ namespace mitaVio
 		public static void LoadDateFormats(ComboBox ctl, string defaultDt)
 		{
 			System.Collections.ArrayList list = new System.Collections.ArrayList();
-			list.Add(new System.Collections.DictionaryEntry("Day, Month ddd Year","dMy"));
-			list.Add(new System.Collections.DictionaryEntry("Day, Month Year","dM"));
-			list.Add(new System.Collections.DictionaryEntry("Day, ddd Year","dy"));
-			list.Add(new System.Collections.DictionaryEntry("Day of week, Month ddd Year","DMy"));
-			list.Add(new System.Collections.DictionaryEntry("Day of week Month, Year","DM"));
-			list.Add(new System.Collections.DictionaryEntry("Day of week, ddd Year","Dy"));
+			list.Add(new System.Collections.DictionaryEntry("Day, Month ddd Year","dd MMM yyyy"));
+			list.Add(new System.Collections.DictionaryEntry("Day, Month Year","dd MMMM yyyy"));
+			list.Add(new System.Collections.DictionaryEntry("Day, ddd Year","dd/MM/yyyy"));
+			list.Add(new System.Collections.DictionaryEntry("Day of week, Month ddd Year","ddd, dd MMM yyyy"));
+			list.Add(new System.Collections.DictionaryEntry("Day of week Month, Year","dddd dd MMMM, yyyy"));
+			list.Add(new System.Collections.DictionaryEntry("Day of week, ddd Year","ddd, dd/MM/yyyy"));
 			ctl.DisplayMember="Key"; 
 			ctl.ValueMember="Value"; 
 			ctl.DataSource=list;	
