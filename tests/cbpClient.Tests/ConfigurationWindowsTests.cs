@@ -17,6 +17,7 @@ namespace cbpClient.Tests
 		public ConfigurationWindowsTests()
 		{
 			AppSettings.Load();
+			AppSettings.Database_FileName = System.IO.Path.Combine(_files.Folder, "cbpClient.db");
 			AppDatabaseOptions.Options_Load();
 			AppDatabaseOptions.LicenceKey.ApplicationName = LicenceKey.LICAPP_WINDOWS_STANDARD_NAME;
 			AppDatabaseOptions.LicenceType = LicenceKey.LicenceTypes.Demo;
@@ -137,6 +138,7 @@ namespace cbpClient.Tests
 			AppSettings.App_DateFormat_Grid = string.Empty;
 			AppSettings.App_MyStats_Enabled = true;
 			AppSettings.Load();
+			AppSettings.Database_FileName = System.IO.Path.Combine(_files.Folder, "cbpClient.db");
 			Assert.Equal(11, AppSettings.App_Grid_FontSize);
 			Assert.Equal(25, AppSettings.App_Spin_Dollar_Increment);
 			Assert.False(AppSettings.App_MyStats_Enabled);

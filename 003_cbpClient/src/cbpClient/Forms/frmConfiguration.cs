@@ -97,7 +97,7 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
         this.btnDelete.Name = "btnDelete";
         this.btnDelete.Size = new System.Drawing.Size(26, 26);
         this.btnDelete.TabIndex = 179;
-        this.toolTip1.SetToolTip(this.btnDelete, "Click on this button to open the selected entry.");
+        this.toolTip1.SetToolTip(this.btnDelete, "Click on this button to delete the selected entry.");
         this.btnDelete.UIStyle = Xceed.UI.UIStyle.WindowsXP;
         this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
         // 
@@ -110,7 +110,7 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
         this.btnDetails.Name = "btnDetails";
         this.btnDetails.Size = new System.Drawing.Size(26, 26);
         this.btnDetails.TabIndex = 178;
-        this.toolTip1.SetToolTip(this.btnDetails, "Click on this button to delete the selected entry.");
+        this.toolTip1.SetToolTip(this.btnDetails, "Click on this button to open the selected entry.");
         this.btnDetails.UIStyle = Xceed.UI.UIStyle.WindowsXP;
         this.btnDetails.Click += new System.EventHandler(this.btnDetails_Click);
         // 
@@ -771,7 +771,7 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
 			if (this.Width>560) {
 				nExtraWidth=this.Width-560;
 			}
-			if (this.Height>392) {
+			if (this.Height>402) {
 				nExtraHeight=this.Height-402;
 			}
 			this.btnNew.Left=521+nExtraWidth;
@@ -848,9 +848,9 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
 			this.keyFieldName = "expcx_expense_id";
 			this.Text = "Expense Management";
 			this.SetStatus("Expense Management");
-			this.toolTip1.SetToolTip(this.btnNew, "[Alt-N] or click to add a new Expense.");
-			this.toolTip1.SetToolTip(this.btnDetails, "[Del] or click to delete highlighted Expense.");
-			this.toolTip1.SetToolTip(this.btnDelete, "[Alt-O] or double-click to edit the highlighted Expense.");
+			this.toolTip1.SetToolTip(this.btnNew, "[Ctrl-N] or click to add a new Expense.");
+			this.toolTip1.SetToolTip(this.btnDelete, "[Del] or click to delete highlighted Expense.");
+			this.toolTip1.SetToolTip(this.btnDetails, "[Ctrl-O] or double-click to edit the highlighted Expense.");
 			this.SetupExpenseGrid();
 			this.LoadExpenses();
 		}
@@ -860,9 +860,9 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
 			this.keyFieldName = "progx_program_id";
 			this.Text = "Venue Management";
 			this.SetStatus("Venue Management");
-			this.toolTip1.SetToolTip(this.btnNew, "[Alt-N] or click to add a new Venue.");
-			this.toolTip1.SetToolTip(this.btnDetails, "[Del] or click to delete highlighted Venue.");
-			this.toolTip1.SetToolTip(this.btnDelete, "[Alt-O] or double-click to edit the highlighted Venue.");
+			this.toolTip1.SetToolTip(this.btnNew, "[Ctrl-N] or click to add a new Venue.");
+			this.toolTip1.SetToolTip(this.btnDelete, "[Del] or click to delete highlighted Venue.");
+			this.toolTip1.SetToolTip(this.btnDetails, "[Ctrl-O] or double-click to edit the highlighted Venue.");
 			this.SetupVenueGrid();
 			this.LoadVenues();
 		}
@@ -873,8 +873,8 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
 			this.Text = "Game Management";
 			this.SetStatus("Game Management");
 			this.toolTip1.SetToolTip(this.btnNew, "Click on this button to create a new entry.");
-			this.toolTip1.SetToolTip(this.btnDetails, "Click on this button to delete the selected entry.");
-			this.toolTip1.SetToolTip(this.btnDelete, "Click on this button to open the selected entry.");
+			this.toolTip1.SetToolTip(this.btnDetails, "Click on this button to open the selected entry.");
+			this.toolTip1.SetToolTip(this.btnDelete, "Click on this button to delete the selected entry.");
 			this.SetupGameGrid();
 			this.LoadGames();
 		}
@@ -944,7 +944,7 @@ public sealed class ConfigurationForm : System.Windows.Forms.Form
 	}
 	private void column_WidthChanged(object sender, System.EventArgs e) {
 		// Save the new column width if not initial form setup or during data refresh
-		if (!this.isInitialising || !this.isRefreshing) {
+		if (!this.isInitialising && !this.isRefreshing) {
 			if (this.configurationType == garreBex.ConfigurationType.Venue) {
 				ralbeMex.AppSettings.DataGrid_Config_Venue_ColWidth1 = this.grdItems.Columns[1].Width;
 				ralbeMex.AppSettings.DataGrid_Config_Venue_ColWidth2 = this.grdItems.Columns[2].Width;
