@@ -19,6 +19,7 @@ namespace cbpClient.Tests
 
 		readonly Queue<Action<Form>> _steps = new Queue<Action<Form>>();
 		bool _busy;
+		readonly List<Form> _running = new List<Form>();	// windows whose step is under way (it opened another window)
 		int _ticks;
 		Exception _error;
 
@@ -53,14 +54,16 @@ namespace cbpClient.Tests
 				top.DialogResult = question ? Answer : DialogResult.OK;
 				return;
 			}
-			if (_busy || _steps.Count == 0 || !top.Visible) return;
+			if (_busy || _steps.Count == 0 || !top.Visible || _running.Contains(top)) return;
 			_busy = true;
 			Action<Form> step = _steps.Dequeue();
 			top.BeginInvoke((MethodInvoker)delegate
 			{
 				_busy = false;	// a step may open the next window modally
+				_running.Add(top);
 				try { step(top); }
 				catch (Exception ex) { _error = ex; _steps.Clear(); top.Close(); }
+				finally { _running.Remove(top); }
 			});
 		}
 

@@ -354,12 +354,10 @@ public sealed class MainForm3 : Form
                 bool lb_AppValidationError = false;
                 try
                 {
-#if SETTINGS_FORMS
                     LicenceDialog vc_LicenceForm = new LicenceDialog();
                     vc_LicenceForm.ShowLicenceDialog();
                     lb_AppValidationError = vc_LicenceForm.IsRegistered();
                     vc_LicenceForm = null;
-#endif
                 }
                 catch (Exception)
                 {
@@ -396,12 +394,10 @@ public sealed class MainForm3 : Form
             bool lb_AppValidationError = false;
             try
             {
-#if SETTINGS_FORMS
                 LicenceInfoForm LicenceInfoForm = new LicenceInfoForm();
                 LicenceInfoForm.ShowLicenceDialog();
                 lb_AppValidationError = LicenceInfoForm.IsCancelled();
                 LicenceInfoForm = null;
-#endif
             }
             catch (Exception ex)
             {
@@ -1836,11 +1832,9 @@ public sealed class MainForm3 : Form
 
     private void ctlShow_LicenceInfo()
     {
-#if SETTINGS_FORMS
         LicenceInfoForm vc_Form = new LicenceInfoForm();
         vc_Form.ShowLicenceDialog();
         vc_Form = null;
-#endif
     }
 
     private void ctlSmartMenuBar_Event_Help_Wizard()
@@ -1857,7 +1851,6 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if SETTINGS_FORMS
             SettingsForm vc_Form = new SettingsForm();
             vc_Form.ShowSettings();
             if (!vc_Form.IsCancelled())
@@ -1865,7 +1858,6 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -1889,7 +1881,6 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if SETTINGS_FORMS
             ConfigurationForm vc_Form = new ConfigurationForm();
             vc_Form.ShowConfiguration(ConfigurationType.Game);
             if (!vc_Form.IsClosing())
@@ -1897,7 +1888,6 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -1918,7 +1908,6 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if SETTINGS_FORMS
             ConfigurationForm vc_Form = new ConfigurationForm();
             vc_Form.ShowConfiguration(ConfigurationType.Venue);
             if (!vc_Form.IsClosing())
@@ -1926,7 +1915,6 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -1947,7 +1935,6 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if SETTINGS_FORMS
             ConfigurationForm vc_Form = new ConfigurationForm();
             vc_Form.ShowConfiguration(ConfigurationType.Expense);
             if (!vc_Form.IsClosing())
@@ -1955,7 +1942,6 @@ public sealed class MainForm3 : Form
                 lb_Updated = true;
             }
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -1974,11 +1960,9 @@ public sealed class MainForm3 : Form
     {
         try
         {
-#if SETTINGS_FORMS
             LicenceDialog vc_Form = new LicenceDialog();
             vc_Form.ShowLicenceDialog();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
@@ -2001,13 +1985,11 @@ public sealed class MainForm3 : Form
 
         try
         {
-#if SETTINGS_FORMS
             SearchDialog vc_Form = new SearchDialog();
             vc_Form.ShowSearchDialog();
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetSearchText();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
