@@ -25,6 +25,11 @@ namespace cbpClient.Tests
 			AppSettings.Config_FileName = Path.Combine(Folder, "cbpClient.exe.config");
 			File.Copy(ShippedConfig, AppSettings.Config_FileName);
 			AppSettings.Database_FileName = Path.Combine(Folder, "cbpClient.db");
+			// AppSettings.Load() reads the database's name from the config: there too, the test's own file
+			AppConfig config = new AppConfig();
+			config.LoadFile(AppSettings.Config_FileName);
+			config.SetValue("Database_FileName", AppSettings.Database_FileName);
+			config.SaveFile();
 		}
 
 		public void Dispose()

@@ -478,7 +478,7 @@ public sealed class MainForm : Form
 	private void Setup_SideBar_OutlookTab()
 	{
 		this.OutlookTab1.Form_Initialise(OutlookTab_Size.Small);
-		this.OutlookTab1.Form_AddButton2("User Games", "UserGames", 0);
+		this.OutlookTab1.Form_AddButton2("User Games", "Chart", 0);
 		this.PanelChart.Top = 84;
 		this.PanelChart.Left = 0;
 		this.PanelGrids.Top = 84;
@@ -629,7 +629,7 @@ public sealed class MainForm : Form
 			UserGame userGame = UserGameServices.Read(AppSettings.App_UserGameCtx);
 			this._Form_DataEntry_Game_Type = userGame.Type;
 		}
-		if (this._Form_DataEntry_Game_Type == GameType.Unknown)
+		if (this._Form_DataEntry_Game_Type == GameType.Null)
 		{
 			this._Form_DataEntry_Game_Type = AppSettings.Last_GameType;
 		}
@@ -739,8 +739,8 @@ public sealed class MainForm : Form
 		this.Grid1.Columns[this._Column_Notes].WidthChanged += new EventHandler(this.Grid1_Col2_WidthChanged);
 		GridFunctions.Setup_Grid_TextColumn(this.Grid1, this._Column_UserGameId, string.Empty, string.Empty, string.Empty, 30, HorizontalAlignment.Left, false, 0);
 		GridFunctions.Setup_Grid_BitmapColumn(this.Grid1, this._Column_Icon, string.Empty, AppSettings.CONST_GRID_ICON_WIDTH, HorizontalAlignment.Left, true, 1);
-		GridFunctions.Setup_Grid_TextColumn(this.Grid1, this.CONST_COLUMN_VENUE_NAME, "User Game", string.Empty, string.Empty, 100, HorizontalAlignment.Left, true, 2);
-		GridFunctions.Setup_Grid_TextColumn(this.Grid1, this._Column_Name, "Venue", string.Empty, string.Empty, 100, HorizontalAlignment.Left, true, 3);
+		GridFunctions.Setup_Grid_TextColumn(this.Grid1, this.CONST_COLUMN_VENUE_NAME, "Venue", string.Empty, string.Empty, 100, HorizontalAlignment.Left, true, 2);
+		GridFunctions.Setup_Grid_TextColumn(this.Grid1, this._Column_Name, "User Game", string.Empty, string.Empty, 100, HorizontalAlignment.Left, true, 3);
 		GridFunctions.Setup_Grid_DateTimeColumn(this.Grid1, this._Column_Date, "Last Played", string.Empty, string.Empty, 100, HorizontalAlignment.Left, true, 4);
 		GridFunctions.Setup_Grid_CurrencyColumn(this.Grid1, this._Column_CashIn, "Buy In", string.Empty, string.Empty, 100, true, 5);
 		GridFunctions.Setup_Grid_CurrencyColumn(this.Grid1, this._Column_CashOut, "Encash", string.Empty, string.Empty, 100, true, 6);
@@ -787,48 +787,48 @@ public sealed class MainForm : Form
 		try
 		{
 			userGames = UserGameServices.ReadAll2(this._Form_DataEntry_Game_Type, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
-			if (this._Form_DataEntry_Game_Type == GameType.Scratch)
+			if (this._Form_DataEntry_Game_Type == GameType.Ring)
 			{
 				if (AppSettings.App_Search_Enabled)
 				{
-					statistics = StatisticsServices.Read(GameType.Scratch, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+					statistics = StatisticsServices.Read(GameType.Ring, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
 				}
 				else
 				{
-					statistics = StatisticsServices.Read(StatisticsType.ScratchAll);
+					statistics = StatisticsServices.Read(StatisticsType.Ring);
 				}
 			}
-			else if (this._Form_DataEntry_Game_Type == GameType.Keno)
+			else if (this._Form_DataEntry_Game_Type == GameType.Table)
 			{
 				if (AppSettings.App_Search_Enabled)
 				{
-					statistics = StatisticsServices.Read(GameType.Keno, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+					statistics = StatisticsServices.Read(GameType.Table, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
 				}
 				else
 				{
-					statistics = StatisticsServices.Read(StatisticsType.KenoAll);
+					statistics = StatisticsServices.Read(StatisticsType.Table);
 				}
 			}
-			else if (this._Form_DataEntry_Game_Type == GameType.Raffle)
+			else if (this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 			{
 				if (AppSettings.App_Search_Enabled)
 				{
-					statistics = StatisticsServices.Read(GameType.Raffle, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+					statistics = StatisticsServices.Read(GameType.SitAndGo, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
 				}
 				else
 				{
-					statistics = StatisticsServices.Read(StatisticsType.RaffleAll);
+					statistics = StatisticsServices.Read(StatisticsType.SitAndGo);
 				}
 			}
-			else if (this._Form_DataEntry_Game_Type == GameType.Poker)
+			else if (this._Form_DataEntry_Game_Type == GameType.Tournament)
 			{
 				if (AppSettings.App_Search_Enabled)
 				{
-					statistics = StatisticsServices.Read(GameType.Poker, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+					statistics = StatisticsServices.Read(GameType.Tournament, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
 				}
 				else
 				{
-					statistics = StatisticsServices.Read(StatisticsType.PokerAll);
+					statistics = StatisticsServices.Read(StatisticsType.Tournament);
 				}
 			}
 		}
@@ -841,7 +841,7 @@ public sealed class MainForm : Form
 		try
 		{
 			GridFunctions.ClearGrid(this.Grid1);
-			if (this._Form_DataEntry_Game_Type == GameType.Poker || this._Form_DataEntry_Game_Type == GameType.Raffle)
+			if (this._Form_DataEntry_Game_Type == GameType.Tournament || this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 			{
 				this.Grid1.Columns[this._Column_Commission].Visible = true;
 			}
@@ -1042,7 +1042,7 @@ public sealed class MainForm : Form
 		this.Cursor = Cursors.WaitCursor;
 		try
 		{
-			transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, AppSettings.App_UserGameCtx, TransactionType.Expenditure);
+			transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, AppSettings.App_UserGameCtx, TransactionType.Game);
 		}
 		catch (Exception ex)
 		{
@@ -1053,7 +1053,7 @@ public sealed class MainForm : Form
 		try
 		{
 			GridFunctions.ClearGrid(this.Grid2);
-			if (this._Form_DataEntry_Game_Type == GameType.Poker || this._Form_DataEntry_Game_Type == GameType.Raffle)
+			if (this._Form_DataEntry_Game_Type == GameType.Tournament || this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 			{
 				this.Grid2.Columns[this._Column_RebuyCount].Visible = true;
 				this.Grid2.Columns[this._Column_RebuyAmount].Visible = true;
@@ -1082,7 +1082,7 @@ public sealed class MainForm : Form
 					num3 += current.CashOut;
 					num5 += current.MinutesPlayed;
 					num4++;
-					if (this._Form_DataEntry_Game_Type == GameType.Poker || this._Form_DataEntry_Game_Type == GameType.Raffle)
+					if (this._Form_DataEntry_Game_Type == GameType.Tournament || this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 					{
 						num6 += current.Torn_Commission;
 						num7 += current.Torn_RebuyCount;
@@ -1116,7 +1116,7 @@ public sealed class MainForm : Form
 			GridFunctions.FormatCellMinutes2(dataRow.Cells[this._Column_MinutesPlayed], num5);
 			GridFunctions.FormatCellPercentage(dataRow.Cells[this._Column_ROI], num9);
 			GridFunctions.FormatCellCurrency(dataRow.Cells[this._Column_WinLossHour], num10);
-			if (this._Form_DataEntry_Game_Type == GameType.Poker || this._Form_DataEntry_Game_Type == GameType.Raffle)
+			if (this._Form_DataEntry_Game_Type == GameType.Tournament || this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 			{
 				GridFunctions.FormatCellInteger(dataRow.Cells[this._Column_RebuyCount], num7);
 				GridFunctions.FormatCellCurrency(dataRow.Cells[this._Column_RebuyAmount], num8);
@@ -1173,7 +1173,7 @@ public sealed class MainForm : Form
 		contextMenuStrip.Items.Add("-");
 		contextMenuStrip.Items.Add("Add Transactions..Manage", null, new EventHandler(this.ToolStripMenuItem5_Manage_Click));
 		contextMenuStrip.Items.Add("-");
-		contextMenuStrip.Items.Add("Add Transactions..Import From Website", null, new EventHandler(this.ToolStripMenuItem6_Delete_Click));
+		contextMenuStrip.Items.Add("Add Transactions..Delete", null, new EventHandler(this.ToolStripMenuItem6_Delete_Click));
 		this.Grid2.ContextMenuStrip = contextMenuStrip;
 	}
 	private void Grid2_ContextMenu()
@@ -1219,7 +1219,7 @@ public sealed class MainForm : Form
 	}
 	private void Grid1_SelectedRowsChanged(object sender, EventArgs e)
 	{
-		if (!this._Form_DataEntry_Form_Loading || !this._Form_DataEntry_Grid_Changes)
+		if (!this._Form_DataEntry_Form_Loading && !this._Form_DataEntry_Grid_Changes)
 		{
 			this.Refresh_GameFooter();
 		}
@@ -1238,7 +1238,7 @@ public sealed class MainForm : Form
 	}
 	private void Grid1_Col2_WidthChanged(object sender, EventArgs e)
 	{
-		if (!this._Form_DataEntry_Form_Loading || !this._Form_DataEntry_Grid_Changes)
+		if (!this._Form_DataEntry_Form_Loading && !this._Form_DataEntry_Grid_Changes)
 		{
 			this.Grid1.Columns[1].Width = AppSettings.CONST_GRID_ICON_WIDTH;
 			AppSettings.DataGrid_DataEntry_Game_ColWidth1 = this.Grid1.Columns[2].Width;
@@ -1295,7 +1295,7 @@ public sealed class MainForm : Form
 	}
 	private void Grid2_Col2_WidthChanged(object sender, EventArgs e)
 	{
-		if (!this._Form_DataEntry_Form_Loading || !this._Form_DataEntry_Grid_Changes)
+		if (!this._Form_DataEntry_Form_Loading && !this._Form_DataEntry_Grid_Changes)
 		{
 			AppSettings.DataGrid_DataEntry_Trans_ColWidth1 = this.Grid2.Columns[1].Width;
 			AppSettings.DataGrid_DataEntry_Trans_ColWidth2 = this.Grid2.Columns[2].Width;
@@ -1322,7 +1322,7 @@ public sealed class MainForm : Form
 			AppSettings.App_UserGameCtx = currentCellInteger;
 			try
 			{
-				if (this._Form_DataEntry_Game_Type == GameType.Scratch)
+				if (this._Form_DataEntry_Game_Type == GameType.Ring)
 				{
 					TypeOneGameEditor form_ScratchTrans = new TypeOneGameEditor();
 					form_ScratchTrans.Form_DataEntry_Populate(AppSettings.App_UserGameCtx, 0);
@@ -1330,7 +1330,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_ScratchTrans.Form_DataEntry_userAction_Msg();
 					form_ScratchTrans = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Poker)
+				if (this._Form_DataEntry_Game_Type == GameType.Tournament)
 				{
 					TypeFourGameEditor form_PokerTrans = new TypeFourGameEditor();
 					form_PokerTrans.frm_dataentrytrans_Populate_Fields(AppSettings.App_UserGameCtx, 0);
@@ -1338,7 +1338,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_PokerTrans.frm_dataentrytrans_userAction_Msg();
 					form_PokerTrans = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Keno)
+				if (this._Form_DataEntry_Game_Type == GameType.Table)
 				{
 					TypeThreeGameEditor form_KenoTrans = new TypeThreeGameEditor();
 					form_KenoTrans.frm_DataEntryTrans_Populate_Fields(AppSettings.App_UserGameCtx, 0);
@@ -1346,7 +1346,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_KenoTrans.frm_DataEntryTrans_userAction_Msg();
 					form_KenoTrans = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Raffle)
+				if (this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 				{
 					UserGameTransactionForm form_RaffleTrans = new UserGameTransactionForm();
 					form_RaffleTrans.frm_DataEntryTrans_Populate_Fields(AppSettings.App_UserGameCtx, 0);
@@ -1358,7 +1358,7 @@ public sealed class MainForm : Form
 			catch (Exception ex)
 			{
 				MessageBox.Show("Problems saving User Game\r\n" + ex.Message + ",\r\nContact Software Developer");
-				this.Form_Write_Message("Call_TransEdit: " + ex.Message);
+				this.Form_Write_Message("Call_TransNew: " + ex.Message);
 				return;
 			}
 			this.user_action_Msg(user_action_msg);
@@ -1384,7 +1384,7 @@ public sealed class MainForm : Form
 			AppSettings.App_TransactionCtx = currentCellInteger2;
 			try
 			{
-				if (this._Form_DataEntry_Game_Type == GameType.Scratch)
+				if (this._Form_DataEntry_Game_Type == GameType.Ring)
 				{
 					TypeOneGameEditor form_ScratchTrans = new TypeOneGameEditor();
 					form_ScratchTrans.Form_DataEntry_Populate(AppSettings.App_UserGameCtx, AppSettings.App_TransactionCtx);
@@ -1392,7 +1392,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_ScratchTrans.Form_DataEntry_userAction_Msg();
 					form_ScratchTrans = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Poker)
+				if (this._Form_DataEntry_Game_Type == GameType.Tournament)
 				{
 					TypeFourGameEditor form_PokerTrans = new TypeFourGameEditor();
 					form_PokerTrans.frm_dataentrytrans_Populate_Fields(AppSettings.App_UserGameCtx, AppSettings.App_TransactionCtx);
@@ -1400,7 +1400,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_PokerTrans.frm_dataentrytrans_userAction_Msg();
 					form_PokerTrans = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Keno)
+				if (this._Form_DataEntry_Game_Type == GameType.Table)
 				{
 					TypeThreeGameEditor form_KenoTrans = new TypeThreeGameEditor();
 					form_KenoTrans.frm_DataEntryTrans_Populate_Fields(AppSettings.App_UserGameCtx, AppSettings.App_TransactionCtx);
@@ -1408,7 +1408,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_KenoTrans.frm_DataEntryTrans_userAction_Msg();
 					form_KenoTrans = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Raffle)
+				if (this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 				{
 					UserGameTransactionForm form_RaffleTrans = new UserGameTransactionForm();
 					form_RaffleTrans.frm_DataEntryTrans_Populate_Fields(AppSettings.App_UserGameCtx, AppSettings.App_TransactionCtx);
@@ -1420,7 +1420,7 @@ public sealed class MainForm : Form
 			catch (Exception ex)
 			{
 				MessageBox.Show("Problems saving User Game\r\n" + ex.Message + ",\r\nContact Software Developer");
-				this.Form_Write_Message("Call_TransDelete: " + ex.Message);
+				this.Form_Write_Message("Call_TransEdit: " + ex.Message);
 				return;
 			}
 			this.user_action_Msg(user_action_msg);
@@ -1476,7 +1476,7 @@ public sealed class MainForm : Form
 		string user_action_msg = string.Empty;
 		try
 		{
-			if (this._Form_DataEntry_Game_Type == GameType.Scratch)
+			if (this._Form_DataEntry_Game_Type == GameType.Ring)
 			{
 				CashGameRecord form_ScratchEdit = new CashGameRecord();
 				form_ScratchEdit.frm_DataEntry_Populate_Fields(0);
@@ -1484,7 +1484,7 @@ public sealed class MainForm : Form
 				user_action_msg = form_ScratchEdit.frm_DataEntry_userAction_Msg();
 				form_ScratchEdit = null;
 			}
-			if (this._Form_DataEntry_Game_Type == GameType.Poker)
+			if (this._Form_DataEntry_Game_Type == GameType.Tournament)
 			{
 				UserGameForm2 form_PokerEdit = new UserGameForm2();
 				form_PokerEdit.frm_Dataentry_Populate_Fields(0);
@@ -1492,7 +1492,7 @@ public sealed class MainForm : Form
 				user_action_msg = form_PokerEdit.frm_Dataentry_userAction_Msg();
 				form_PokerEdit = null;
 			}
-			if (this._Form_DataEntry_Game_Type == GameType.Keno)
+			if (this._Form_DataEntry_Game_Type == GameType.Table)
 			{
 				GameEditorForm form_KenoEdit = new GameEditorForm();
 				form_KenoEdit.ShowEditor(0);
@@ -1500,7 +1500,7 @@ public sealed class MainForm : Form
 				user_action_msg = form_KenoEdit.GetResultMessage();
 				form_KenoEdit = null;
 			}
-			if (this._Form_DataEntry_Game_Type == GameType.Raffle)
+			if (this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 			{
 				UserGameForm form_RaffleEdit = new UserGameForm();
 				form_RaffleEdit.ShowEditor(0);
@@ -1531,7 +1531,7 @@ public sealed class MainForm : Form
 			AppSettings.App_UserGameCtx = currentCellInteger;
 			try
 			{
-				if (this._Form_DataEntry_Game_Type == GameType.Scratch)
+				if (this._Form_DataEntry_Game_Type == GameType.Ring)
 				{
 					CashGameRecord form_ScratchEdit = new CashGameRecord();
 					form_ScratchEdit.frm_DataEntry_Populate_Fields(AppSettings.App_UserGameCtx);
@@ -1539,7 +1539,7 @@ public sealed class MainForm : Form
 					user_cancelled = form_ScratchEdit.frm_DataEntry_IOStatus();
 					form_ScratchEdit = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Poker)
+				if (this._Form_DataEntry_Game_Type == GameType.Tournament)
 				{
 					UserGameForm2 form_PokerEdit = new UserGameForm2();
 					form_PokerEdit.frm_Dataentry_Populate_Fields(AppSettings.App_UserGameCtx);
@@ -1547,7 +1547,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_PokerEdit.frm_Dataentry_userAction_Msg();
 					form_PokerEdit = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Keno)
+				if (this._Form_DataEntry_Game_Type == GameType.Table)
 				{
 					GameEditorForm form_KenoEdit = new GameEditorForm();
 					form_KenoEdit.ShowEditor(AppSettings.App_UserGameCtx);
@@ -1555,7 +1555,7 @@ public sealed class MainForm : Form
 					user_action_msg = form_KenoEdit.GetResultMessage();
 					form_KenoEdit = null;
 				}
-				if (this._Form_DataEntry_Game_Type == GameType.Raffle)
+				if (this._Form_DataEntry_Game_Type == GameType.SitAndGo)
 				{
 					UserGameForm form_RaffleEdit = new UserGameForm();
 					form_RaffleEdit.ShowEditor(AppSettings.App_UserGameCtx);

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using cbpApplication;
+using garreBex;
+using ralbeMex;
+using Xceed.Grid;
+using Xunit;
+using D = cbpClient.Tests.ModalDriver;
+
+namespace cbpClient.Tests
+{
+	// The data entry window (MainForm, "frmDataEntry") as the main window's Data entry button opens it after the
+	// licence check: user games of the chosen type, the selected game's sessions and chart, New/Edit/Delete, filter, keys.
+	public sealed class DataEntryTests : IDisposable
+	{
+		readonly TestFiles _files = new TestFiles();
+		readonly int _crownId, _starId, _ringGameId;
+		readonly int _crownGameId, _starGameId;
+
+		public DataEntryTests()
+		{
+			AppSettings.Load();
+			_crownId = NewVenue("CRN", "Crown");
+			_starId = NewVenue("STR", "Star");
+			Game game = new Game();
+			game.Code = "NLH";
+			game.Name = game.ShortName = game.Abbreviation = "No Limit Holdem";
+			game.Type = GameType.Ring;
+			_ringGameId = GameServices.Create(game);
+			game.Code = "MTT";
+			game.Name = game.ShortName = game.Abbreviation = "Holdem MTT";
+			game.Type = GameType.Tournament;
+			int tournamentId = GameServices.Create(game);
+
+			_crownGameId = NewUserGame("Crown NL 1/2", GameType.Ring, _crownId, _ringGameId);
+			_starGameId = NewUserGame("Star NL 2/5", GameType.Ring, _starId, _ringGameId);
+			NewUserGame("Crown Sunday MTT", GameType.Tournament, _crownId, tournamentId);
+			NewSession(_crownGameId, _crownId, new DateTime(2009, 3, 2), 100, 150);
+			NewSession(_crownGameId, _crownId, new DateTime(2009, 3, 20), 100, 40);
+			NewSession(_starGameId, _starId, new DateTime(2009, 3, 5), 200, 260);
+			AppSettings.Last_GameType = GameType.Ring;
+			AppSettings.Last_Trans_VenueId = _crownId;
+			AppSettings.App_UserGameCtx = 0;
+			AppSettings.App_TransactionCtx = 0;
+		}
+
+		public void Dispose()
+		{
+			_files.Dispose();
+		}
+
+		static int NewVenue(string code, string name)
+		{
+			Venue venue = new Venue();
+			venue.Code = code;
+			venue.Name = name;
+			return VenueServices.Create(venue);
+		}
+
+		static int NewUserGame(string name, GameType type, int venueId, int gameId)
+		{
+			UserGame userGame = new UserGame();
+			userGame.Code = name.Substring(0, 3);
+			userGame.Name = name;
+			userGame.Type = type;
+			userGame.CreatedDate = new DateTime(2009, 3, 1);
+			userGame.Campaign.Id = 1;
+			userGame.Campaign.BankRoll.Id = 1;
+			userGame.Venue.Id = venueId;
+			userGame.Game.Id = gameId;
+			return UserGameServices.Create(userGame);
+		}
+
+		static void NewSession(int userGameId, int venueId, DateTime date, double cashIn, double cashOut)
+		{
+			UserGame userGame = UserGameServices.Read(userGameId);
+			Transaction session = new Transaction();
+			session.Type = TransactionType.Game;
+			session.CreatedDate = session.UpdatedDate = date;
+			session.Campaign.Id = 1;
+			session.Campaign.BankRoll.Id = 1;
+			session.UserGame = userGame;
+			session.Venue = new Venue();
+			session.Venue.Id = venueId;
+			session.Game = new Game();
+			session.Game.Id = userGame.Game.Id;
+			session.CashIn = cashIn;
+			session.CashOut = cashOut;
+			session.WinLoss = cashOut - cashIn;
+			session.MinutesPlayed = 60;
+			TransactionServices.Create(session);
+		}
+
+		static object Call(object form, string method)
+		{
+			return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, null);
+		}
+
+		// the values of one column of a grid's data rows, the totals row left out
+		static List<string> Column(Form form, string grid, string column)
+		{
+			List<string> values = new List<string>();
+			foreach (DataRow row in D.Get<GridControl>(form, grid).DataRows)
+			{
+				object value = row.Cells[column].Value;
+				if (value != null && value.ToString().Length > 0)
+					values.Add(value.ToString());
+			}
+			return values;
+		}
+
+		static void Select(Form form, string grid, string column, int id)
+		{
+			GridControl control = D.Get<GridControl>(form, grid);
+			foreach (DataRow row in control.DataRows)
+				if (row.Cells[column].Value != null && row.Cells[column].Value.ToString() == id.ToString())
+					control.CurrentRow = row;
+			Application.DoEvents();
+		}
+
+		static string Status(Form form)
+		{
+			return D.Get<Xceed.SmartUI.Controls.StatusBar.SpringPanel>(form, "SmartStatusBarItem_StatusBarText1").Text;
+		}
+
+		// a key pressed in the window (the form sees it first: KeyPreview)
+		static void Key(Control control, Keys key)
+		{
+			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
+		}
+
+		static void Open(params Action<Form>[] steps)
+		{
+			MainForm form = new MainForm();
+			new D().Run(form.ShowEntryForm, steps);
+			Assert.False(form.Visible);
+		}
+
+		[Fact]
+		public void Opened_ListsTheUserGamesOfTheType_TheSelectedGamesSessionsAndChart_AndEscCloses()
+		{
+			MainForm entry = null;
+			Open(f =>
+			{
+				entry = (MainForm)f;
+				Assert.Equal(new[] { "Crown NL 1/2", "Star NL 2/5" }, Column(f, "Grid1", "Name").ToArray());
+				Select(f, "Grid1", "UserGameId", _crownGameId);
+				Assert.Equal(_crownGameId, AppSettings.App_UserGameCtx);
+				Assert.Equal(2, Column(f, "Grid2", "Id").Count);
+
+				// the type combo lists the other type's games
+				D.Get<ComboBox>(f, "ComboBox2").SelectedValue = GameType.Tournament;
+				Assert.Equal(new[] { "Crown Sunday MTT" }, Column(f, "Grid1", "Name").ToArray());
+				Assert.Equal(GameType.Tournament, entry.GetGameType());
+
+				// the second tab shows the selected game's chart
+				Panel tabs = D.Get<Panel>(D.Get<tellaNo.ctlOutlookTab>(f, "OutlookTab1"), "Panel1");
+				Assert.Equal("Chart", tabs.Controls[1].Text);
+				((Button)tabs.Controls[1]).PerformClick();
+				Assert.True(D.Get<Panel>(f, "PanelChart").Visible);
+				Assert.False(D.Get<Panel>(f, "PanelGrids").Visible);
+
+				Key(f, Keys.Escape);
+			});
+			Assert.True(entry.IsCancelled());
+			Assert.Equal(GameType.Tournament, AppSettings.Last_GameType);
+		}
+	}
+}
