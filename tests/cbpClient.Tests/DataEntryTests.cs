@@ -44,6 +44,8 @@ namespace cbpClient.Tests
 			AppSettings.Last_Trans_VenueId = _crownId;
 			AppSettings.App_UserGameCtx = 0;
 			AppSettings.App_TransactionCtx = 0;
+			AppSettings.App_Search_VenueId = 0;
+			AppSettings.App_Search_DateFrom = AppSettings.App_Search_DateTo = DateTime.MinValue;
 		}
 
 		public void Dispose()
@@ -131,11 +133,21 @@ namespace cbpClient.Tests
 			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
 		}
 
-		static void Open(params Action<Form>[] steps)
+		readonly D _driver = new D();
+
+		void Open(params Action<Form>[] steps)
 		{
 			MainForm form = new MainForm();
-			new D().Run(form.ShowEntryForm, steps);
+			_driver.Run(form.ShowEntryForm, steps);
 			Assert.False(form.Visible);
+		}
+
+		// a button of the data entry window that opens an editor, and what is done in the editor
+		static void Edit(Form form, string button, Action<Form> editor)
+		{
+			D driver = new D();
+			driver.Answer = DialogResult.Yes;
+			driver.Run(() => D.Click(form, button), editor);
 		}
 
 		[Fact]
@@ -166,6 +178,117 @@ namespace cbpClient.Tests
 			});
 			Assert.True(entry.IsCancelled());
 			Assert.Equal(GameType.Tournament, AppSettings.Last_GameType);
+		}
+	
+		[Fact]
+		public void UserGames_NewEditAndDelete_OpenTheEditors_AndTheGridShowsTheChange()
+		{
+			Open(f =>
+			{
+				Edit(f, "Button_GameNew", ed =>
+				{
+					Assert.IsType<CashGameRecord>(ed);
+					D.Set(ed, "BuyIn_Textbox", 50);
+					D.Set(ed, "Commission_Textbox", 5);
+					D.Click(ed, "btnOK");
+				});
+				int newId = AppSettings.App_UserGameCtx;
+				Assert.Contains(newId.ToString(), Column(f, "Grid1", "UserGameId"));
+				Assert.Equal(3, Column(f, "Grid1", "Name").Count);
+
+				Select(f, "Grid1", "UserGameId", _starGameId);
+				Edit(f, "Button_GameEdit", ed =>
+				{
+					D.Set(ed, "BuyIn_Textbox", 20);
+					D.Set(ed, "Commission_Textbox", 2);
+					D.Click(ed, "btnOK");
+				});
+				string renamed = UserGameServices.Read(_starGameId).Name;
+				Assert.NotEqual("Star NL 2/5", renamed);
+				Assert.Contains(renamed, Column(f, "Grid1", "Name"));
+				Assert.DoesNotContain("Star NL 2/5", Column(f, "Grid1", "Name"));
+
+				// Delete asks first: No keeps the game, Yes deletes it
+				Select(f, "Grid1", "UserGameId", newId);
+				_driver.Answer = DialogResult.No;
+				D.Click(f, "Button_GameDelete");
+				Assert.Equal(3, Column(f, "Grid1", "Name").Count);
+				_driver.Answer = DialogResult.Yes;
+				D.Click(f, "Button_GameDelete");
+				Assert.DoesNotContain(newId.ToString(), Column(f, "Grid1", "UserGameId"));
+				Assert.Equal(2, Column(f, "Grid1", "Name").Count);
+				f.Close();
+			});
+			Assert.Equal(2, _driver.Messages.Count);
+		}
+
+		[Fact]
+		public void Sessions_NewEditAndDelete_OpenTheEditors_AndTheGridShowsTheChange()
+		{
+			Open(f =>
+			{
+				Select(f, "Grid1", "UserGameId", _crownGameId);
+				Edit(f, "Button_TransNew", ed =>
+				{
+					Assert.IsType<TypeOneGameEditor>(ed);
+					D.Set(ed, "nudAmount1", 100);
+					D.Set(ed, "nudAmount2", 300);
+					D.Set(ed, "nudAmount3", 60);
+					D.Click(ed, "btnSave");
+				});
+				Assert.Equal(3, Column(f, "Grid2", "Id").Count);
+				Assert.Contains("300", Column(f, "Grid2", "CashOut"));
+
+				Select(f, "Grid2", "Id", int.Parse(Column(f, "Grid2", "Id")[0]));
+				Edit(f, "Button_TransEdit", ed =>
+				{
+					D.Set(ed, "nudAmount2", 10);
+					D.Click(ed, "btnSave");
+				});
+				Assert.Equal(3, Column(f, "Grid2", "Id").Count);
+				Assert.Contains("10", Column(f, "Grid2", "CashOut"));
+				int sessionId = int.Parse(Column(f, "Grid2", "Id")[0]);
+
+				// the third item of the sessions' context menu deletes the selected session, once confirmed
+				ToolStripItem delete = D.Get<GridControl>(f, "Grid2").ContextMenuStrip.Items[4];
+				Assert.Equal("Add Transactions..Delete", delete.Text);
+				Select(f, "Grid2", "Id", sessionId);
+				_driver.Answer = DialogResult.No;
+				delete.PerformClick();
+				Assert.Equal(3, Column(f, "Grid2", "Id").Count);
+				_driver.Answer = DialogResult.Yes;
+				delete.PerformClick();
+				Assert.Equal(2, Column(f, "Grid2", "Id").Count);
+				Assert.DoesNotContain(sessionId.ToString(), Column(f, "Grid2", "Id"));
+				f.Close();
+			});
+		}
+
+		[Fact]
+		public void Filter_NarrowsBothGrids_AndClearShowsAllAgain()
+		{
+			Open(f =>
+			{
+				D.Get<ComboBox>(f, "ComboBox1").SelectedValue = _starId;
+				D.Click(f, "Button12");
+				Assert.True(AppSettings.App_Search_Enabled);
+				Assert.Equal(new[] { "Star NL 2/5" }, Column(f, "Grid1", "Name").ToArray());
+
+				D.Click(f, "Button13");
+				Assert.False(AppSettings.App_Search_Enabled);
+				Assert.Equal(2, Column(f, "Grid1", "Name").Count);
+
+				// from the 10th of March: the Crown game, with its one session of the 20th
+				Umbrae.Windows.Forms.DateTimeSlicker from = D.Get<Umbrae.Windows.Forms.DateTimeSlicker>(f, "DateTimePicker2");
+				from.Value = new DateTime(2009, 3, 10);
+				from.Checked = true;
+				D.Click(f, "Button12");
+				Assert.Equal(new[] { "Crown NL 1/2" }, Column(f, "Grid1", "Name").ToArray());
+				Select(f, "Grid1", "UserGameId", _crownGameId);
+				Assert.Single(Column(f, "Grid2", "Id"));
+				D.Click(f, "Button13");
+				f.Close();
+			});
 		}
 	}
 }
