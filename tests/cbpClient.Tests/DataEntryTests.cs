@@ -151,35 +151,45 @@ namespace cbpClient.Tests
 		}
 
 		[Fact]
-		public void Opened_ListsTheUserGamesOfTheType_TheSelectedGamesSessionsAndChart_AndEscCloses()
+		public void OpenedFromTheMainWindow_ListsTheUserGamesOfTheType_TheSelectedGamesSessionsAndChart_AndEscCloses()
 		{
-			MainForm entry = null;
-			Open(f =>
+			MainForm3 main = MainWindowTests.OpenBehindTheCheck();
+			try
 			{
-				entry = (MainForm)f;
-				Assert.Equal(new[] { "Crown NL 1/2", "Star NL 2/5" }, Column(f, "Grid1", "Name").ToArray());
-				Select(f, "Grid1", "UserGameId", _crownGameId);
-				Assert.Equal(_crownGameId, AppSettings.App_UserGameCtx);
-				Assert.Equal(2, Column(f, "Grid2", "Id").Count);
+				MainForm entry = null;
+				_driver.Run(D.Get<Button>(main, "btnDataEntry").PerformClick, f =>
+				{
+					entry = (MainForm)f;
+					Assert.Equal(new[] { "Crown NL 1/2", "Star NL 2/5" }, Column(f, "Grid1", "Name").ToArray());
+					Select(f, "Grid1", "UserGameId", _crownGameId);
+					Assert.Equal(_crownGameId, AppSettings.App_UserGameCtx);
+					Assert.Equal(2, Column(f, "Grid2", "Id").Count);
 
-				// the type combo lists the other type's games
-				D.Get<ComboBox>(f, "ComboBox2").SelectedValue = GameType.Tournament;
-				Assert.Equal(new[] { "Crown Sunday MTT" }, Column(f, "Grid1", "Name").ToArray());
-				Assert.Equal(GameType.Tournament, entry.GetGameType());
+					// the type combo lists the other type's games
+					D.Get<ComboBox>(f, "ComboBox2").SelectedValue = GameType.Tournament;
+					Assert.Equal(new[] { "Crown Sunday MTT" }, Column(f, "Grid1", "Name").ToArray());
+					Assert.Equal(GameType.Tournament, entry.GetGameType());
 
-				// the second tab shows the selected game's chart
-				Panel tabs = D.Get<Panel>(D.Get<tellaNo.ctlOutlookTab>(f, "OutlookTab1"), "Panel1");
-				Assert.Equal("Chart", tabs.Controls[1].Text);
-				((Button)tabs.Controls[1]).PerformClick();
-				Assert.True(D.Get<Panel>(f, "PanelChart").Visible);
-				Assert.False(D.Get<Panel>(f, "PanelGrids").Visible);
+					// the second tab shows the selected game's chart
+					Panel tabs = D.Get<Panel>(D.Get<tellaNo.ctlOutlookTab>(f, "OutlookTab1"), "Panel1");
+					Assert.Equal("Chart", tabs.Controls[1].Text);
+					((Button)tabs.Controls[1]).PerformClick();
+					Assert.True(D.Get<Panel>(f, "PanelChart").Visible);
+					Assert.False(D.Get<Panel>(f, "PanelGrids").Visible);
 
-				Key(f, Keys.Escape);
-			});
-			Assert.True(entry.IsCancelled());
-			Assert.Equal(GameType.Tournament, AppSettings.Last_GameType);
+					Key(f, Keys.Escape);
+				});
+				Assert.NotNull(entry);
+				Assert.True(entry.IsCancelled());
+				Assert.False(entry.Visible);
+				Assert.Equal(GameType.Tournament, AppSettings.Last_GameType);
+			}
+			finally
+			{
+				main.Dispose();
+			}
 		}
-	
+
 		[Fact]
 		public void UserGames_NewEditAndDelete_OpenTheEditors_AndTheGridShowsTheChange()
 		{

@@ -1515,11 +1515,9 @@ public sealed class MainForm3 : Form
     {
         try
         {
-#if DATA_ENTRY_FORM
             MainForm vc_Form = new MainForm();
             vc_Form.ShowEntryForm();
             vc_Form = null;
-#endif
         }
         catch (Exception ex)
         {
