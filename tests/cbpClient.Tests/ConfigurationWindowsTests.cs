@@ -16,8 +16,10 @@ namespace cbpClient.Tests
 
 		public ConfigurationWindowsTests()
 		{
+			// the copied config names the test's own database (AppSettings.Load reads it from there)
+			string config = System.IO.File.ReadAllText(AppSettings.Config_FileName);
+			System.IO.File.WriteAllText(AppSettings.Config_FileName, config.Replace("value=\"cbpClient.db\"", "value=\"" + AppSettings.Database_FileName + "\""));
 			AppSettings.Load();
-			AppSettings.Database_FileName = System.IO.Path.Combine(_files.Folder, "cbpClient.db");
 			AppDatabaseOptions.Options_Load();
 			AppDatabaseOptions.LicenceKey.ApplicationName = LicenceKey.LICAPP_WINDOWS_STANDARD_NAME;
 			AppDatabaseOptions.LicenceType = LicenceKey.LicenceTypes.Demo;
@@ -138,7 +140,6 @@ namespace cbpClient.Tests
 			AppSettings.App_DateFormat_Grid = string.Empty;
 			AppSettings.App_MyStats_Enabled = true;
 			AppSettings.Load();
-			AppSettings.Database_FileName = System.IO.Path.Combine(_files.Folder, "cbpClient.db");
 			Assert.Equal(11, AppSettings.App_Grid_FontSize);
 			Assert.Equal(25, AppSettings.App_Spin_Dollar_Increment);
 			Assert.False(AppSettings.App_MyStats_Enabled);
@@ -239,6 +240,66 @@ namespace cbpClient.Tests
 			Assert.False(dialog.IsRegistered());
 			Assert.Equal(LicenceKey.LicenceTypes.Demo, AppDatabaseOptions.LicenceType);
 			Assert.Equal(string.Empty, AppSettings.App_LicenceKey);
+		}
+
+		// From the main window: its menu's Settings, Search and Games windows, and what it shows after them.
+		[Fact]
+		public void MainWindow_FollowsTheSettings_ShowsTheSearchResults_AndConfiguresGames()
+		{
+			Transaction deposit = new Transaction();
+			deposit.Type = TransactionType.Deposit;
+			deposit.CreatedDate = deposit.UpdatedDate = new DateTime(2009, 3, 1);
+			deposit.Campaign.Id = 1;
+			deposit.Campaign.BankRoll.Id = 1;
+			deposit.DepositAmount = 500;
+			deposit.Notes = "Riverside trip";
+			TransactionServices.Create(deposit);
+			AppSettings.App_MyStats_Enabled = true;
+			AppSettings.Save();
+
+			MainForm3 main = MainWindowTests.OpenBehindTheCheck();
+			try
+			{
+				new D().Run(() => MainWindowTests.Call(main, "ctlShow_Settings"), f =>
+				{
+					D.Get<CheckBox>(f, "cbpCheckBoxMyStats").Checked = false;
+					D.Set(f, "cbpNumericUpDownGridFont", 11);
+					D.Click(f, "cbpOkay");
+				});
+				Assert.False(MainWindowTests.Get<Panel>(main, "ctlPanelMyStats").Visible);
+				Assert.Equal(11f, MainWindowTests.VisibleGrid(main).Font.Size);
+
+				new D().Run(() => MainWindowTests.Call(main, "ctlShow_Search"), f =>
+				{
+					D.Get<TextBox>(f, "mskDataItemValue").Text = "Riverside";
+					D.Click(f, "cmdOk");
+				});
+				Assert.Equal(TreeView_ViewState.Search_Results, AppSettings.OutlookBar_TreeView_BankRollCtx);
+				Xceed.Grid.GridControl results = MainWindowTests.VisibleGrid(main);
+				Assert.Equal("gridSearch", results.Name);
+				Assert.Equal(1, results.DataRows.Count);
+				Assert.Equal("Riverside", MainWindowTests.Get<Xceed.SmartUI.Controls.StatusBar.SpringPanel>(main, "ctlLabel3").Text);
+
+				// the result opens in the deposit's own window
+				results.CurrentRow = results.DataRows[0];
+				results.DataRows[0].IsSelected = true;
+				new D().Run(() => MainWindowTests.Call(MainWindowTests.Get<norteTec.ctlDataGrid>(main, "ctlDataGrid"), "searchOpenEntry_Click", null, EventArgs.Empty), f =>
+				{
+					Assert.IsType<TransactionForm>(f);
+					Assert.Equal(500m, D.Get<NumericUpDown>(f, "nudAmount").Value);
+					D.Click(f, "btnCancel");
+				});
+
+				new D().Run(() => MainWindowTests.Call(main, "ctlShowConfiguration_Games"),
+					f => D.Click(f, "btnNew"),
+					editor => { Fill(editor, "Omaha", "OMA"); D.Click(editor, "btnSave"); },
+					f => f.Close());
+				Assert.Equal("Omaha", GameServices.ReadAll().Items[0].Name);
+			}
+			finally
+			{
+				main.Dispose();
+			}
 		}
 	}
 }
