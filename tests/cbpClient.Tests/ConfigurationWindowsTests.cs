@@ -77,6 +77,27 @@ namespace cbpClient.Tests
 			Assert.False(form.IsClosing());
 		}
 
+		// Keys: Ctrl+N adds, Del with nothing chosen says so. A column width the user sets is kept; the grid's set-up keeps the saved one.
+		[Fact]
+		public void Keys_AddAndDelete_AndTheUsersColumnWidth_IsKept()
+		{
+			AppSettings.DataGrid_Config_Venue_ColWidth1 = 77;
+			ConfigurationForm form = new ConfigurationForm();
+			new D().Run(() => form.ShowConfiguration(ConfigurationType.Venue),
+				f =>
+				{
+					Assert.Equal(77, AppSettings.DataGrid_Config_Venue_ColWidth1);
+					MainWindowTests.Call(f, "grid_KeyDown", Grid(f), new KeyEventArgs(Keys.Delete));
+					Assert.Equal("No Venue Selected", Status(f));
+					Grid(f).Columns[1].Width = 150;
+					Assert.Equal(150, AppSettings.DataGrid_Config_Venue_ColWidth1);
+					MainWindowTests.Call(f, "grid_KeyDown", Grid(f), new KeyEventArgs(Keys.Control | Keys.N));
+				},
+				editor => { Assert.IsType<VenueEditForm>(editor); D.Click(editor, "btnCancel"); },
+				f => f.Close());
+			Assert.Equal(0, VenueServices.GetCount());
+		}
+
 		[Theory]
 		[InlineData(ConfigurationType.Game, false, "This Game has been marked as active. Unable to delete.")]
 		[InlineData(ConfigurationType.Game, true, "This is a default item and cannot be removed. Uncheck the Read Only flag to delete.")]
