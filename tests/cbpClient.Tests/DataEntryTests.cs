@@ -275,6 +275,25 @@ namespace cbpClient.Tests
 		}
 
 		[Fact]
+		public void Keys_OnTheGrids_OpenTheEditorsAndAskBeforeDeleting()
+		{
+			Open(f =>
+			{
+				Select(f, "Grid1", "UserGameId", _crownGameId);
+				string opened = null;
+				new D().Run(() => Key(D.Get<GridControl>(f, "Grid1"), Keys.Control | Keys.N), ed => { opened = ed.GetType().Name; D.Click(ed, "btnCancel"); });
+				Assert.Equal("CashGameRecord", opened);
+				new D().Run(() => Key(D.Get<GridControl>(f, "Grid2"), Keys.Control | Keys.O), ed => { opened = ed.GetType().Name; D.Click(ed, "btnCancel"); });
+				Assert.Equal("TypeOneGameEditor", opened);
+
+				Key(D.Get<GridControl>(f, "Grid2"), Keys.Delete);
+				Assert.Equal(new[] { "Do you wish to delete selected User Transaction ?" }, _driver.Messages.ToArray());
+				Assert.Equal(2, Column(f, "Grid2", "Id").Count);
+				f.Close();
+			});
+		}
+
+		[Fact]
 		public void Filter_NarrowsBothGrids_AndClearShowsAllAgain()
 		{
 			Open(f =>
