@@ -7,9 +7,7 @@ using ralbeMex;
 using mitaVio;
 using garreBex;
 using cbpApplication;
-#if REPORT_FORMS
 using garbeVio;
-#endif
 using MenuItem = Xceed.SmartUI.Controls.MenuBar.MenuItem;
 
 public sealed class MainForm3 : Form
@@ -1233,11 +1231,9 @@ public sealed class MainForm3 : Form
 
                 if (vc_ReportGrid != null)
                 {
-#if REPORT_FORMS
                     Print vc_PrintPreview = new Print();
                     vc_PrintPreview.PrintPreview(vc_ReportGrid, 100, true);
                     vc_PrintPreview = null;
-#endif
                 }
             }
             catch (Exception ex)
@@ -1498,11 +1494,9 @@ public sealed class MainForm3 : Form
     {
         try
         {
-#if REPORT_FORMS
             ReportPrinter vc_Printer = new ReportPrinter();
             vc_Printer.PrintReport(vi_ReportType);
             vc_Printer = null;
-#endif
         }
         catch (Exception ex)
         {

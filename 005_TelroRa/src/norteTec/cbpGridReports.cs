@@ -209,9 +209,9 @@ namespace norteTec
             try
             {
                 transDeposits = TransactionServices.ReadAll2(rptCampaignId, TransactionType.Deposit, rptStartDate, rptFinishDate, rptVenueId);
-                transWithdrawals = TransactionServices.ReadAll2(rptCampaignId, TransactionType.Withdrawal, rptStartDate, rptFinishDate, rptVenueId);
+                transWithdrawals = TransactionServices.ReadAll2(rptCampaignId, TransactionType.Withdraw, rptStartDate, rptFinishDate, rptVenueId);
                 transExpenses = TransactionServices.ReadAll2(rptCampaignId, TransactionType.Expense, rptStartDate, rptFinishDate, rptVenueId);
-                transSessions = TransactionServices.ReadAll2(rptCampaignId, TransactionType.GameSession, rptStartDate, rptFinishDate, rptVenueId);
+                transSessions = TransactionServices.ReadAll2(rptCampaignId, TransactionType.Game, rptStartDate, rptFinishDate, rptVenueId);
 
                 if (rptVenueId > 0)
                 {
@@ -510,35 +510,35 @@ namespace norteTec
             #region Read Data
             try
             {
-                if (viewContext == TreeView_ViewState.Context_FinancialSummary)
+                if (viewContext == TreeView_ViewState.Transaction_All)
                 {
                     canHideVenues = true;
                     rptHeadLine = NameTable.Grid_Header_Heading_FinancialSummaryReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.AllBankrollEntries);
+                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Null);
                 }
-                else if (viewContext == TreeView_ViewState.Context_Sessions)
+                else if (viewContext == TreeView_ViewState.Transaction_Game)
                 {
                     canHideVenues = true;
                     rptHeadLine = NameTable.Grid_Header_Heading_SessionsReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.GameSession);
+                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Game);
                 }
-                else if (viewContext == TreeView_ViewState.Context_Deposits)
+                else if (viewContext == TreeView_ViewState.Transaction_Deposit)
                 {
                     canHideVenues = false;
                     rptHeadLine = NameTable.Grid_Header_Heading_DepositsReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
                     transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Deposit);
                 }
-                else if (viewContext == TreeView_ViewState.Context_Expenses)
+                else if (viewContext == TreeView_ViewState.Transaction_Expense)
                 {
                     canHideVenues = false;
                     rptHeadLine = NameTable.Grid_Header_Heading_ExpensesReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
                     transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Expense);
                 }
-                else if (viewContext == TreeView_ViewState.Context_Withdrawals)
+                else if (viewContext == TreeView_ViewState.Transaction_Withdraw)
                 {
                     canHideVenues = false;
                     rptHeadLine = NameTable.Grid_Header_Heading_WithdrawalsReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Withdrawal);
+                    transactions = TransactionServices.ReadAll2(AppSettings.App_CampaignCtx, 0, TransactionType.Withdraw);
                 }
             }
             catch (Exception ex)
@@ -586,12 +586,12 @@ namespace norteTec
                     dr.Cells[NameTable.DataField_Grid_Expense].Value = StringFunctions.GetString(trans.Expense.Name);
                     trans.WinLoss = trans.WinLoss - trans.ExpenseAmount;
                 }
-                else if (trans.Type == TransactionType.Withdrawal)
+                else if (trans.Type == TransactionType.Withdraw)
                 {
                     trans.WinLoss = trans.WinLoss - trans.WithdrawAmount;
                     dr.Cells[NameTable.DataField_Grid_Expense].Value = Transaction.GetTypeNameString(trans.Type);
                 }
-                else if (trans.Type == TransactionType.GameSession)
+                else if (trans.Type == TransactionType.Game)
                 {
                     dr.Cells[NameTable.DataField_Grid_Expense].Value = StringFunctions.GetString(trans.UserGame.Name);
                     total_cashin = total_cashin + trans.CashIn;
@@ -691,69 +691,69 @@ namespace norteTec
             #region Read Data
             try
             {
-                if (viewContext == TreeView_ViewState.Context_Games_All)
+                if (viewContext == TreeView_ViewState.UserGame_All)
                 {
                     rptHeadLine = NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    usergames = UserGameServices.ReadAll2(GameType.Combined, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    usergames = UserGameServices.ReadAll2(GameType.Null, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        stats = StatisticsServices.Read(GameType.Combined, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                        stats = StatisticsServices.Read(GameType.Null, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     }
                     else
                     {
-                        stats = StatisticsServices.Read(StatisticsType.Game_Combined);
+                        stats = StatisticsServices.Read(StatisticsType.AllTypes);
                     }
                 }
-                else if (viewContext == TreeView_ViewState.Context_Games_Cards)
+                else if (viewContext == TreeView_ViewState.UserGame_Ring)
                 {
-                    rptHeadLine = Game.GetTypeNameString(GameType.Card) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    usergames = UserGameServices.ReadAll2(GameType.Card, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    rptHeadLine = Game.GetTypeNameString(GameType.Ring) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
+                    usergames = UserGameServices.ReadAll2(GameType.Ring, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        stats = StatisticsServices.Read(GameType.Card, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                        stats = StatisticsServices.Read(GameType.Ring, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     }
                     else
                     {
-                        stats = StatisticsServices.Read(StatisticsType.Game_Card);
+                        stats = StatisticsServices.Read(StatisticsType.Ring);
                     }
                 }
-                else if (viewContext == TreeView_ViewState.Context_Games_Slots)
+                else if (viewContext == TreeView_ViewState.UserGame_Tournament)
                 {
-                    rptHeadLine = Game.GetTypeNameString(GameType.Slot) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    usergames = UserGameServices.ReadAll2(GameType.Slot, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    rptHeadLine = Game.GetTypeNameString(GameType.Tournament) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
+                    usergames = UserGameServices.ReadAll2(GameType.Tournament, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        stats = StatisticsServices.Read(GameType.Slot, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                        stats = StatisticsServices.Read(GameType.Tournament, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     }
                     else
                     {
-                        stats = StatisticsServices.Read(StatisticsType.Game_Slots);
+                        stats = StatisticsServices.Read(StatisticsType.Tournament);
                     }
                 }
-                else if (viewContext == TreeView_ViewState.Context_Games_Horses)
+                else if (viewContext == TreeView_ViewState.UserGame_Table)
                 {
-                    rptHeadLine = Game.GetTypeNameString(GameType.Horse) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    usergames = UserGameServices.ReadAll2(GameType.Horse, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    rptHeadLine = Game.GetTypeNameString(GameType.Table) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
+                    usergames = UserGameServices.ReadAll2(GameType.Table, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        stats = StatisticsServices.Read(GameType.Horse, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                        stats = StatisticsServices.Read(GameType.Table, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     }
                     else
                     {
-                        stats = StatisticsServices.Read(StatisticsType.Game_Horses);
+                        stats = StatisticsServices.Read(StatisticsType.Table);
                     }
                 }
-                else if (viewContext == TreeView_ViewState.Context_Games_Sports)
+                else if (viewContext == TreeView_ViewState.UserGame_SitNGo)
                 {
-                    rptHeadLine = Game.GetTypeNameString(GameType.Sport) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
-                    usergames = UserGameServices.ReadAll2(GameType.Sport, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                    rptHeadLine = Game.GetTypeNameString(GameType.SitAndGo) + NameTable.Grid_Header_Heading_UserGameReport + DateTime.Now.ToString(AppSettings.App_DateFormat_Grid);
+                    usergames = UserGameServices.ReadAll2(GameType.SitAndGo, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     if (AppSettings.App_Search_Enabled)
                     {
-                        stats = StatisticsServices.Read(GameType.Sport, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
+                        stats = StatisticsServices.Read(GameType.SitAndGo, AppSettings.App_Search_DateFrom, AppSettings.App_Search_DateTo, AppSettings.App_Search_VenueId);
                     }
                     else
                     {
-                        stats = StatisticsServices.Read(StatisticsType.Game_Sports);
+                        stats = StatisticsServices.Read(StatisticsType.SitAndGo);
                     }
                 }
             }
@@ -818,7 +818,7 @@ namespace norteTec
             GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_CashOut], StringFunctions.GetDoubleString(stats.Total_CashOut), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
             GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_WinLoss], StringFunctions.GetDoubleString(stats.Total_WinLoss), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
             GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_StdDev], StringFunctions.GetDoubleString(stats.WinLoss_StdDev), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
-            GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_ROI], StringFunctions.GetRatioString(stats.WinLoss_ROI), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
+            GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_ROI], StringFunctions.GetRatioString(stats.WinLoss_ROI * 100), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
             GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_HourRate], StringFunctions.GetDoubleString(stats.WinLoss_HourRate), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
             GridFunctions.FormatCellString(dr.Cells[NameTable.DataField_Grid_TimeBet], StringFunctions.GetHoursString(stats.Total_MinutesPlayed), Xceed.Grid.HorizontalAlignment.Right, true, false, FONTSIZE_ROW);
 

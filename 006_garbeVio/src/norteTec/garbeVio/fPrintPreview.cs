@@ -56,8 +56,8 @@ namespace garbeVio
                 this.PrintPreviewControl.Document = gridPrintDocument;
                 this.Init_Event_Handlers();
                 this._gridPrintDocument = gridPrintDocument;
-                this._gridPrintDocument.DefaultPageSettings.Landscape = true;
-                Rectangle printableArea = this._gridPrintDocument.PageSettings.PrintableArea;
+                this._gridPrintDocument.PageSettings.Landscape = true;
+                RectangleF printableArea = this._gridPrintDocument.PageSettings.PrintableArea;
                 if (this.printHeader.Length > 0)
                 {
                     text2 = this.Create_Printable_TextBox(this.printHeader, 25f, 5f, 14f);
@@ -100,13 +100,13 @@ namespace garbeVio
             base.Activated += new EventHandler(this.cmbZoom_Focus);
             base.Resize += new EventHandler(this.Form_Resized);
             base.KeyPreview = true;
-            base.CancelButton = this.btnZoomIn;
+            base.CancelButton = this.btnClose;
             base.StartPosition = FormStartPosition.CenterScreen;
             this.btnPrint.Click += new EventHandler(this.btnPrint_Click);
-            this.btnClose.Click += new EventHandler(this.btnPageSetup_Click);
-            this.btnPageSetup.Click += new EventHandler(this.btnZoomIn_Click);
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
+            this.btnPageSetup.Click += new EventHandler(this.btnPageSetup_Click);
             this.btnZoomOut.Click += new EventHandler(this.btnZoomOut_Click);
-            this.btnZoomIn.Click += new EventHandler(this.btnClose_Click);
+            this.btnZoomIn.Click += new EventHandler(this.btnZoomIn_Click);
         }
         private void cmbZoom_Focus(object sender, EventArgs e)
         {
@@ -148,9 +148,10 @@ namespace garbeVio
         private void PerformPrintPreviewPageColRowCalculation()
         {
             string input = Regex.Replace(this.cmbZoom.Text, "%", string.Empty);
-            if (input != string.Empty)
+            double zoom;
+            if (double.TryParse(input, out zoom))
             {
-                double zoom = (double)(double.Parse(input) / 100.0);
+                zoom = zoom / 100.0;
                 if (zoom > 0.02)
                 {
                     this.PrintPreviewControl.Zoom = zoom;

@@ -292,7 +292,6 @@ namespace norteTec
 
         public GridControl Form_GetGridReport()
         {
-#if REPORT_FORMS
             if (AppSettings.OutlookBar_ViewState == OutlookViewState.BankRoll)
             {
                 switch (AppSettings.OutlookBar_TreeView_BankRollCtx)
@@ -319,7 +318,6 @@ namespace norteTec
                         return GridReports.GetReport_Games();
                 }
             }
-#endif
             return null;
         }
 
