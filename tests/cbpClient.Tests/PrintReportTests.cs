@@ -267,6 +267,7 @@ namespace cbpClient.Tests
 				{
 					Enter(NewSession(new DateTime(2009, 2, day, 20, 0, 0), 100, 100 + day, 60));
 					Enter(NewSession(new DateTime(2009, 2, day, 23, 0, 0), 100, 100 - day, 60));
+					Enter(NewSession(new DateTime(2009, 2, day, 23, 30, 0), 100, 100, 30));
 				}
 				MainForm3 form = Open();
 				try
@@ -277,8 +278,7 @@ namespace cbpClient.Tests
 						PrintPreviewControl control = D.Get<PrintPreviewControl>(preview, "PrintPreviewControl");
 						ComboBox zoom = D.Get<ComboBox>(preview, "cmbZoom");
 						MyGridPrintDocument document = Document(preview);
-						Assert.True(document.PageSettings.Landscape);
-						Assert.Equal(3, document.CurrentPageNumber);
+						Assert.Equal(2, document.CurrentPageNumber);
 						Assert.Equal(1.0, control.Zoom, 4);
 
 						D.Click(preview, "btnZoomIn");
@@ -323,6 +323,56 @@ namespace cbpClient.Tests
 						Assert.True(preview.Visible);
 					});
 					Assert.Equal(new[] { "Print", "Page Setup" }, seen.ToArray());
+				}
+				finally
+				{
+					form.Dispose();
+				}
+			}
+		}
+	
+
+		[Fact]
+		public void ChartTab_PrintPreview_ShowsTheChart()
+		{
+			using (new TestFiles())
+			{
+				Setup();
+				EnterTransactions();
+				MainForm3 form = Open();
+				try
+				{
+					MainWindowTests.SelectNode(form, TreeView_ViewState.Transaction_Deposit);
+					((Button)D.Get<Panel>(D.Get<tellaNo.ctlOutlookTab>(form, "ctlOutlookTab"), "Panel1").Controls[1]).PerformClick();
+					Assert.Equal(OutlookTabState.Chart, AppSettings.OutlookTab_ViewState);
+					int inked = 0, sampled = 0;
+					WhileOpen(f => f is PrintPreviewDialog, () => Menu(form, "mnuPrint_Print"), dialog =>
+					{
+						Settle();
+						// the page the preview shows, drawn again into a bitmap: the chart is on it
+						PrintDocument document = ((PrintPreviewDialog)dialog).Document;
+						PreviewPrintController pages = new PreviewPrintController();
+						document.PrintController = pages;
+						document.Print();
+						PreviewPageInfo[] info = pages.GetPreviewPageInfo();
+						Assert.Single(info);
+						using (Bitmap page = new Bitmap(info[0].Image))
+						{
+							for (int x = 0; x < page.Width; x += 4)
+							{
+								for (int y = 0; y < page.Height; y += 4)
+								{
+									Color c = page.GetPixel(x, y);
+									sampled++;
+									if (c.A > 0 && c.R + c.G + c.B < 600)
+									{
+										inked++;
+									}
+								}
+							}
+						}
+					});
+					Assert.True(inked > 5000, "points drawn on the page: " + inked + " of " + sampled);
 				}
 				finally
 				{

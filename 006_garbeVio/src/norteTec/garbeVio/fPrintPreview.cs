@@ -56,7 +56,7 @@ namespace garbeVio
                 this.PrintPreviewControl.Document = gridPrintDocument;
                 this.Init_Event_Handlers();
                 this._gridPrintDocument = gridPrintDocument;
-                this._gridPrintDocument.PageSettings.Landscape = true;
+                this._gridPrintDocument.DefaultPageSettings.Landscape = true;
                 RectangleF printableArea = this._gridPrintDocument.PageSettings.PrintableArea;
                 if (this.printHeader.Length > 0)
                 {
