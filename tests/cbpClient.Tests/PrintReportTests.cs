@@ -380,5 +380,29 @@ namespace cbpClient.Tests
 				}
 			}
 		}
+	
+
+		[Fact]
+		public void DataEntryChart_ChartsTheUserGameItIsGiven_AndPreviewsIt()
+		{
+			using (new TestFiles())
+			{
+				Setup();
+				EnterTransactions();
+				AppSettings.App_UserGameCtx = 0;
+				bool previewed = false;
+				WhileOpen(f => f is DataEntryChartForm, () => new DataEntryChartForm().ShowUserGame(_userGameId), form =>
+				{
+					Settle();
+					System.Windows.Forms.DataVisualization.Charting.Chart chart = D.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(D.Get<norteVex.ctlChart>(form, "mvarSubForm"), "Chart_2");
+					Assert.Equal("Chart of Team 'Crown NL 1/2' as of end of period: ", D.Get<Xceed.SmartUI.Controls.StatusBar.SpringPanel>(form, "staRecords").Text);
+					Assert.Equal("Player Cumulative Win / Loss for Crown NL 1/2 Tournament", chart.Titles[0].Text);
+					Assert.Equal(1, chart.Series[0].Points.Count);
+					WhileOpen(f => f is PrintPreviewDialog, () => D.Click(form, "cmdPreview"), dialog => previewed = true);
+					D.Click(form, "cmdCancel");
+				});
+				Assert.True(previewed);
+			}
+		}
 	}
 }

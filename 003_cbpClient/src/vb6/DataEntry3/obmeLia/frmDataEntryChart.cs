@@ -172,7 +172,7 @@ public sealed class DataEntryChartForm : System.Windows.Forms.Form {
             UserGame vDatabaseRecord = cbpApplication.UserGameServices.Read(pUserGame);
             string vStatusMessage = "Chart of Team '" + vDatabaseRecord.Name + "' as of end of period: ";
             this.frmDataEntryChart_SetStatusText(vStatusMessage);
-            this.mvarSubForm.Form_Display(ralbeMex.AppSettings.App_UserGameCtx);
+            this.mvarSubForm.Form_Display(pUserGame);
         } catch (System.Exception e) {
             MessageBox.Show("Unable to display chart:" + e.Message);
             base.Close();
