@@ -143,6 +143,7 @@ namespace cbpClient.Tests
 				}
 			};
 			timer.Start();
+			Application.DoEvents();	// a quit left posted by Application.Exit would end the window's loop at once
 			show();
 			timer.Dispose();
 			Assert.True(found != null, "the window did not open");
