@@ -308,6 +308,7 @@ namespace cbpClient.Tests
 				{
 					Assert.IsType<TransactionForm>(f);
 					Assert.Equal(500m, D.Get<NumericUpDown>(f, "nudAmount").Value);
+					Assert.Equal(1, D.Get<TabControl>(f, "tbcTransaction").SelectedIndex);
 					D.Click(f, "btnCancel");
 				});
 

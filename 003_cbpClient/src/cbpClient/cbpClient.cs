@@ -2059,6 +2059,7 @@ public sealed class MainForm3 : Form
         try
         {
             TransactionForm vc_Form = new TransactionForm();
+            vc_Form.SetStartTab(vi_TabIndex);
             vc_Form.ShowEdit(vi_TransactionCtx);
             lb_Cancelled = vc_Form.IsCancelled();
             ls_Message = vc_Form.GetResultMessage();
