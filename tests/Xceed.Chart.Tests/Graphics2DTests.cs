@@ -97,6 +97,36 @@ namespace Xceed.Chart.Tests
 			device.Dispose();
 		}
 	
+		[Fact]
+		public void Shapes_OutlineMeetsTheLineFromTheCenter()
+		{
+			RectangleF rect = new RectangleF(0, 0, 100, 60);
+			Xceed.Chart.Geometry.GRectangle bounds = new Xceed.Chart.Geometry.GRectangle(rect);
+			PointF[] found = new PointF[4];
+			SceneDevice device = new SceneDevice();
+			device.Scene = delegate(GraphicsDeviceGDI d)
+			{
+				ShapeBase[] shapes = { d.Rectangle, d.Ellipse, d.Diamond, d.Cross };
+				PointF[] towards = { new PointF(50, -100), new PointF(200, 30), new PointF(250, 30), new PointF(200, 30) };
+				for (int i = 0; i < shapes.Length; i++)
+				{
+					PathArray paths = new PathArray();
+					shapes[i].GeneratePaths(paths, rect);
+					found[i] = shapes[i].GetIntersectPoint(towards[i], paths[0], bounds);
+					paths.Dispose();
+				}
+			};
+			using (Bitmap bitmap = new Bitmap(10, 10))
+				device.RenderToBitmap(bitmap);
+
+			Assert.Equal(new PointF(50, 0), found[0]);
+			Assert.Equal(new PointF(100, 30), found[1]);
+			Assert.Equal(100, found[2].X, 1);	// the diamond's right corner
+			Assert.Equal(30, found[2].Y, 1);
+			Assert.Equal(100, found[3].X, 1);	// the end of the cross's arm
+			Assert.Equal(30, found[3].Y, 1);
+		}
+
 		// A chart element answering for the areas it renders, the way the chart's objects do.
 		private class Sink : IObjectEventSink
 		{

@@ -177,6 +177,77 @@ namespace Xceed.Chart.Tests
 			Assert.False( ( ( Ctl.PopupItem )popup.MenuItems[0] ).Checked );
 		}
 
+		static Ctl.ListBox PickerList( Control parent, string caption )
+		{
+			foreach( Control c in parent.Controls )
+			{
+				Ctl.TabPage page = c as Ctl.TabPage;
+				if( page != null && page.Caption == caption )
+					return ( Ctl.ListBox )page.Controls[0];
+				Ctl.ListBox found = PickerList( c, caption );
+				if( found != null )
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void ColorPopupWindow_PickerModeTakesTheColorFromItsListsAndInitColorSelectsIt()
+		{
+			Ctl.ColorPopupWindow popup = new Ctl.ColorPopupWindow();
+			popup.ColorMode = Ctl.ColorSelectMode.ColorPicker;
+			int changes = 0;
+			popup.ColorChanged += delegate { changes++; };
+			Ctl.ListBox web = PickerList( popup, "Web" );
+
+			for( int i = 0; i < web.Items.Count; i++ )
+				if( web.Items[i].ToString() == "Dark Orange" )
+					web.SelectedIndex = i;
+			Assert.Equal( Color.DarkOrange.ToArgb(), popup.Color.ToArgb() );
+			Assert.Equal( 1, changes );
+
+			popup.InitColor( Color.Navy );
+			Assert.Equal( "Navy", web.SelectedItem.ToString() );
+			Assert.Equal( 1, changes );
+			popup.InitColor( SystemColors.Window );
+			Assert.Equal( "Window", PickerList( popup, "System" ).SelectedItem.ToString() );
+		}
+
+		class PointingListBox : Ctl.AutoSelectListBox
+		{
+			public void Point( int y ) { OnMouseMove( new MouseEventArgs( MouseButtons.None, 0, 5, y, 0 ) ); }
+			public void Press( int y ) { OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, 5, y, 0 ) ); }
+		}
+
+		[Fact]
+		public void AutoSelectListBox_SelectsUpToTheMouseAndRunsThePopupCommandWithTheCount()
+		{
+			using( Form owner = Show() )
+			{
+				CountCommand undo = new CountCommand( 5, null );
+				Ctl.PopupWindow popup = new Ctl.PopupWindow();
+				popup.Command = undo;
+				PointingListBox list = new PointingListBox();
+				foreach( string s in new string[] { "Typing", "Delete", "Paste", "Format" } )
+					list.Items.Add( s );
+				list.Bounds = new Rectangle( 0, 0, 100, 4 * list.ItemHeight );
+				popup.Controls.Add( list );
+				popup.ShowPopupWindow( new Rectangle( 100, 100, 40, 20 ), owner );
+				int h = list.ItemHeight;
+
+				list.Point( 2 * h + h / 2 );
+				Assert.Equal( 3, list.SelectedItems.Count );
+				list.Point( h / 2 );
+				Assert.Single( list.SelectedItems );
+				list.Point( 1 * h + h / 2 );
+				list.Press( 1 * h + h / 2 );
+				Assert.Equal( 1, undo.m_iRuns );
+				Assert.Equal( 2, undo.m_LastParam );
+				Assert.False( popup.Visible );
+				popup.Dispose();
+			}
+		}
+
 		[Fact]
 		public void PopupWindow_ShowsPenItemsInAColumnBelowTheCallerAndHides()
 		{

@@ -102,16 +102,16 @@ namespace Xceed.Chart.UIControls
         m_Picker.nColorListBox2.SelectedIndex = 0;
 
         m_Picker.m_Selector.SetSelectedColor( color );
-        if( !color.IsSystemColor && color.IsNamedColor )
+        if( !colorOrg.IsSystemColor && colorOrg.IsNamedColor )
         {
           m_Picker.tabControl1.SelectedTab = m_Picker.m_WebPage;
-          m_Picker.nColorListBox1.SetSelectedColor( color );
+          m_Picker.nColorListBox1.SetSelectedColor( colorOrg );
         }
         else
-        if( color.IsSystemColor )
+        if( colorOrg.IsSystemColor )
         {
           m_Picker.tabControl1.SelectedTab = m_Picker.m_SystemPage;
-          m_Picker.nColorListBox2.SetSelectedColor( color );
+          m_Picker.nColorListBox2.SetSelectedColor( colorOrg );
         }
         else
         {
