@@ -100,6 +100,8 @@ namespace cbpClient.Tests
 				userGame = UserGameServices.Read(_userGameId);
 				Assert.Equal("Crown NL 2/4", userGame.Name);
 				Assert.Equal(4, userGame.Ring_BigBlind);
+				UserGameServices.UpdateColumn(_userGameId, "Ring_Ante", 0.5);
+				Assert.Equal(0.5, UserGameServices.Read(_userGameId).Ring_Ante);
 
 				UserGame other = new UserGame();
 				other.Name = "Crown NL 2/4";
@@ -185,6 +187,7 @@ namespace cbpClient.Tests
 				Assert.True(VenueServices.Read(_otherVenueId).ActiveFlag);
 				Assert.Equal(30, ExpenseServices.Read(_expenseId).Total_Expense);
 				Assert.Equal(1, TransactionServices.GetCountExpense(1, _expenseId));
+				Assert.Equal(1, ExpenseServices.ReadAllWithTransCount(1).Items.Find(e => e.Id == _expenseId).Total_Trans);
 
 				Transaction edited = TransactionServices.Read(expense.Id);
 				Assert.Equal("taxi", edited.Notes);
@@ -266,6 +269,8 @@ namespace cbpClient.Tests
 				Assert.Equal(Math.Sqrt(2 * 65 * 65), stats.WinLoss_StdDev, 6);
 
 				Assert.Equal(3, StatisticsServices.Read(GameType.Null, DateTime.MinValue, DateTime.MinValue, 0).Total_TimesPlayed);
+				// the session that lost all its cash in: a return of -100%
+				Assert.Equal(-1, StatisticsServices.Read(GameType.Ring, new DateTime(2009, 4, 1), DateTime.MinValue, 0).WinLoss_ROI, 10);
 				Assert.Equal(0, StatisticsServices.Read(GameType.Tournament, DateTime.MinValue, DateTime.MinValue, 0).Total_TimesPlayed);
 				Assert.Equal(0, StatisticsServices.Read(GameType.Ring, DateTime.MinValue, DateTime.MinValue, _otherVenueId).Total_TimesPlayed);
 			}

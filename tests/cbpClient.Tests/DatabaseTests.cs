@@ -43,6 +43,31 @@ namespace cbpClient.Tests
 				Assert.True(TestServices.GetCount() > 0);
 				Assert.True(File.Exists(AppSettings.Database_FileName));
 				Assert.Equal("My Campaign", CampaignServices.Read(AppSettings.App_CampaignCtx).Name);
+				TestServices.Update();
+			}
+		}
+
+		[Fact]
+		public void CampaignsAndBankRolls_CreateListAndRefuseADuplicateName()
+		{
+			using (new TestFiles())
+			{
+				BankRoll bankRoll = new BankRoll();
+				bankRoll.Code = "HOL";
+				bankRoll.Name = "Holiday";
+				int bankRollId = BankRollServices.Create(bankRoll);
+				Assert.False(BankRollServices.CheckUniqueName(0, "Holiday"));
+				Assert.True(BankRollServices.CheckUniqueName(bankRoll));
+
+				Campaign campaign = new Campaign();
+				campaign.Code = "LV";
+				campaign.Name = "Las Vegas";
+				campaign.BankRoll.Id = bankRollId;
+				int id = CampaignServices.Create(campaign);
+				Assert.Equal(bankRollId, CampaignServices.Read(id).BankRoll.Id);
+				Assert.Equal(new[] { "Las Vegas", "My Campaign" }, CampaignServices.ReadAll().Items.ConvertAll(c => c.Name).ToArray());
+				Assert.False(CampaignServices.CheckUniqueName(0, "Las Vegas"));
+				Assert.True(CampaignServices.CheckUniqueName(campaign));
 			}
 		}
 

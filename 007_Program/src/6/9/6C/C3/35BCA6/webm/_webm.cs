@@ -313,7 +313,7 @@ namespace mitaVio
 		public static double CalculateROI(double cashIn, double cashOut)
 		{
 			double result = 0;
-			if(cashIn == 0 || cashOut == 0){return 0;}
+			if(cashIn == 0){return 0;}
 			try
 			{
 				decimal roi = DivideMe(cashOut-cashIn,cashIn);
