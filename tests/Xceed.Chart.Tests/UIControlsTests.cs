@@ -131,6 +131,51 @@ namespace Xceed.Chart.Tests
 		}
 
 		[Fact]
+		public void Shortcut_ShowsItsModifiersAndKey()
+		{
+			Assert.Equal( "Ctrl+Shift+D", new Ctl.Shortcut( Keys.D, Keys.Control | Keys.Shift ).ToString() );
+			Assert.Equal( "Alt+5", new Ctl.Shortcut( Keys.D5, Keys.Alt ).ToString() );
+			Assert.Equal( "Ctrl+Del", new Ctl.Shortcut( Keys.Delete, Keys.Control ).ToString() );
+			Assert.Equal( "Ctrl+Down", new Ctl.Shortcut( Keys.Down, Keys.Control ).ToString() );
+			Assert.Equal( "Ctrl+Numpad+", new Ctl.Shortcut( Keys.Add, Keys.Control ).ToString() );
+		}
+
+		class PoppingMenuItem : Ctl.OwnerDrawMenuItem
+		{
+			public PoppingMenuItem( string text ) : base( text ) { }
+			public void Popup() { OnPopup( EventArgs.Empty ); }
+		}
+
+		[Fact]
+		public void OwnerDrawMenuItem_FollowsItsCommandRunsItAndDescribesIt()
+		{
+			CountCommand bold = new CountCommand( 7, new Ctl.Shortcut( Keys.B, Keys.Control ) );
+			bold.m_bChecked = true;
+			bold.m_bCanExecute = false;
+			Ctl.StatusBar status = new Ctl.StatusBar();
+			PoppingMenuItem format = new PoppingMenuItem( "Format" );
+			Ctl.OwnerDrawMenuItem item = new Ctl.OwnerDrawMenuItem( "Bold" );
+			item.Command = bold;
+			item.Param = "selection";
+			item.Description = "Makes the selection bold";
+			item.StatusBar = status;
+			format.MenuItems.Add( item );
+
+			format.Popup();
+			Assert.False( item.Enabled );
+			Assert.True( item.Checked );
+			bold.m_bCanExecute = true;
+			format.Popup();
+			Assert.True( item.Enabled );
+
+			item.PerformSelect();
+			Assert.Equal( "Makes the selection bold", status.MainPanel.Text );
+			item.PerformClick();
+			Assert.Equal( 1, bold.m_iRuns );
+			Assert.Equal( "selection", bold.m_LastParam );
+		}
+
+		[Fact]
 		public void ToolBar_ButtonClickRunsItsCommandOnlyWhenItCanExecute()
 		{
 			CountCommand count = new CountCommand( 1, null );
@@ -393,6 +438,95 @@ namespace Xceed.Chart.Tests
 				combo.Commit();
 				Assert.Equal( 1, command.m_iRuns );
 				Assert.Equal( "Courier New", command.m_LastParam );
+			}
+		}
+
+		class DateColumn : Ctl.DataGridDateTimeColumnStyle
+		{
+			public DateColumn() : base( Ctl.DataGridDateTimeFormat.Date, "", System.Globalization.CultureInfo.InvariantCulture ) { }
+			public object Get( CurrencyManager cm, int row ) { return GetColumnValueAtRow( cm, row ); }
+			public void EditTo( CurrencyManager cm, int row, DateTime value )
+			{
+				Edit( cm, row, Rectangle.Empty, false, null, false );
+				( ( DateTimePicker )m_Control ).Value = value;
+				Commit( cm, row );
+			}
+		}
+
+		class ChoiceColumn : Ctl.DataGridComboBoxColumnStyle
+		{
+			public ChoiceColumn( bool bStoreIndex ) : base( new System.Collections.ArrayList( new string[] { "Ring", "SitAndGo", "Tournament" } ), bStoreIndex ) { }
+			public void EditTo( CurrencyManager cm, int row, int index )
+			{
+				Edit( cm, row, Rectangle.Empty, false, null, false );
+				( ( System.Windows.Forms.ComboBox )m_Control ).SelectedIndex = index;
+				Commit( cm, row );
+			}
+		}
+
+		[Fact]
+		public void DataGridColumnStyles_EditACellInTheirControlAndStoreItsValue()
+		{
+			System.Data.DataTable table = new System.Data.DataTable();
+			table.Columns.Add( "Played", typeof( double ) );
+			table.Columns.Add( "GameType", typeof( int ) );
+			table.Columns.Add( "GameName", typeof( string ) );
+			table.Rows.Add( new DateTime( 2020, 1, 1 ).ToOADate(), 0, "Ring" );
+			CurrencyManager cm = ( CurrencyManager )new BindingContext()[table];
+			System.ComponentModel.PropertyDescriptorCollection columns = cm.GetItemProperties();
+
+			DateColumn date = new DateColumn();
+			date.PropertyDescriptor = columns["Played"];
+			Assert.Equal( new DateTime( 2020, 1, 1 ), date.Get( cm, 0 ) );
+			date.EditTo( cm, 0, new DateTime( 2020, 5, 17 ) );
+			Assert.Equal( new DateTime( 2020, 5, 17 ).ToOADate(), table.Rows[0]["Played"] );
+
+			ChoiceColumn index = new ChoiceColumn( true );
+			index.PropertyDescriptor = columns["GameType"];
+			index.EditTo( cm, 0, 2 );
+			Assert.Equal( 2, table.Rows[0]["GameType"] );
+			ChoiceColumn text = new ChoiceColumn( false );
+			text.PropertyDescriptor = columns["GameName"];
+			text.EditTo( cm, 0, 1 );
+			Assert.Equal( "SitAndGo", table.Rows[0]["GameName"] );
+		}
+
+		[Fact]
+		public void GroupBox_LineAtTopRunsFromTheTitleAndDefaultFramesTheBox()
+		{
+			Ctl.GroupBox box = new Ctl.GroupBox();
+			box.Text = "Game";
+			box.Bounds = new Rectangle( 10, 10, 160, 80 );
+			box.LightBorder = Color.Yellow;
+			box.DarkBorder = Color.Blue;
+			box.BorderStyle = Ctl.Border.Flat;
+			using( Form form = Show( box ) )
+			using( Bitmap bmp = new Bitmap( 160, 80 ) )
+			{
+				box.DrawToBitmap( bmp, new Rectangle( 0, 0, 160, 80 ) );
+				int y = 0;
+				while( y < 80 && bmp.GetPixel( 150, y ).ToArgb() != Color.Blue.ToArgb() )
+					y++;
+				Assert.True( y < 20, "a line at the top right of the title" );
+				Assert.NotEqual( Color.Blue.ToArgb(), bmp.GetPixel( 0, 60 ).ToArgb() );
+
+				box.Style = Ctl.GroupBoxStyle.Default;
+				box.DrawToBitmap( bmp, new Rectangle( 0, 0, 160, 80 ) );
+				Assert.Equal( Color.Blue.ToArgb(), bmp.GetPixel( 0, 60 ).ToArgb() );
+			}
+		}
+
+		[Fact]
+		public void TextPreview_WrapsItsTextAndScrollsToTheEnd()
+		{
+			Ctl.TextPreview preview = new Ctl.TextPreview();
+			preview.Bounds = new Rectangle( 0, 0, 120, 40 );
+			using( Form form = Show( preview ) )
+			{
+				preview.Text = "Sessions won this month at the ring games and in the tournaments of the club";
+				Assert.True( preview.AutoScrollMinSize.Height > 40, preview.AutoScrollMinSize.ToString() );
+				preview.Text = "Won";
+				Assert.True( preview.AutoScrollMinSize.Height < 40, preview.AutoScrollMinSize.ToString() );
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace Xceed.Chart.UIControls
 				sz += "Alt+";
 
 			string strKey = m_Key.ToString();
-			if( strKey.StartsWith( "D" ) )
+			if( strKey == "Delete" || ( strKey.Length == 2 && strKey[0] == 'D' && char.IsDigit( strKey[1] ) ) )
 			{
 				if( strKey == "Delete" )
 					strKey = "Del";
