@@ -390,6 +390,7 @@ namespace cbpClient.Tests
 			{
 				Setup();
 				EnterTransactions();
+				Enter(NewSession(new DateTime(2009, 3, 1, 20, 0, 0), 10, 30, 30));
 				AppSettings.App_UserGameCtx = 0;
 				bool previewed = false;
 				WhileOpen(f => f is DataEntryChartForm, () => new DataEntryChartForm().ShowUserGame(_userGameId), form =>
@@ -398,7 +399,13 @@ namespace cbpClient.Tests
 					System.Windows.Forms.DataVisualization.Charting.Chart chart = D.Get<System.Windows.Forms.DataVisualization.Charting.Chart>(D.Get<norteVex.ctlChart>(form, "mvarSubForm"), "Chart_2");
 					Assert.Equal("Chart of Team 'Crown NL 1/2' as of end of period: ", D.Get<Xceed.SmartUI.Controls.StatusBar.SpringPanel>(form, "staRecords").Text);
 					Assert.Equal("Player Cumulative Win / Loss for Crown NL 1/2 Tournament", chart.Titles[0].Text);
-					Assert.Equal(1, chart.Series[0].Points.Count);
+					// one point per session, in the order of their dates (the last one entered is the earliest)
+					List<string> points = new List<string>();
+					foreach (System.Windows.Forms.DataVisualization.Charting.DataPoint point in chart.Series[0].Points)
+					{
+						points.Add(DateTime.FromOADate(point.XValue).Day + ":" + point.YValues[0]);
+					}
+					Assert.Equal(new[] { "1:20", "2:50", "5:-80" }, points.ToArray());
 					WhileOpen(f => f is PrintPreviewDialog, () => D.Click(form, "cmdPreview"), dialog => previewed = true);
 					D.Click(form, "cmdCancel");
 				});
