@@ -339,6 +339,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			using (PrintPreviewDialog dialog = new PrintPreviewDialog())
 			{
 				dialog.Document = _PrintDocument;
+				// Mono's preview has nothing behind its Print button (the first of its tool bar): it prints here
+				foreach (Control control in dialog.Controls)
+				{
+					if (control is ToolBar)
+						((ToolBar)control).ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
+						{
+							if (e.Button == ((ToolBar)sender).Buttons[0])
+								Print(true);
+						};
+				}
 				dialog.ShowDialog(_Chart.FindForm());
 			}
 		}
@@ -354,6 +364,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 						return;
 				}
 			}
+			// a preview leaves its own controller on the document
+			_PrintDocument.PrintController = new StandardPrintController();
 			_PrintDocument.Print();
 		}
 

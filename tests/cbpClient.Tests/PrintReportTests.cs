@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
@@ -166,6 +167,30 @@ namespace cbpClient.Tests
 			return rows;
 		}
 
+		// The number of the newest job that CUPS has taken for the printer .ci/run sets up, done or not (0: none yet).
+		static int LastJob()
+		{
+			ProcessStartInfo info = new ProcessStartInfo("lpstat", "-W all -o cbpPrinter");
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			int last = 0;
+			using (Process lpstat = Process.Start(info))
+			{
+				foreach (System.Text.RegularExpressions.Match job in System.Text.RegularExpressions.Regex.Matches(lpstat.StandardOutput.ReadToEnd(), @"^cbpPrinter-(\d+)", System.Text.RegularExpressions.RegexOptions.Multiline))
+				{
+					last = Math.Max(last, int.Parse(job.Groups[1].Value));
+				}
+				lpstat.WaitForExit();
+			}
+			return last;
+		}
+
+		// OK in the printer dialog: the document goes to the printer.
+		static void PrintOK(Form dialog)
+		{
+			dialog.AcceptButton.PerformClick();
+		}
+
 		static void Settle()
 		{
 			for (int i = 0; i < 20; i++)
@@ -306,7 +331,7 @@ namespace cbpClient.Tests
 		}
 
 		[Fact]
-		public void Print_ReachesThePrinterDialog_AndPageSetup()
+		public void Print_ReachesThePrinter_AndPageSetup()
 		{
 			using (new TestFiles())
 			{
@@ -319,7 +344,9 @@ namespace cbpClient.Tests
 					WhileOpen(IsPreview, () => Menu(form, "mnuPrint_PrintPreview"), preview =>
 					{
 						Settle();
-						WhileOpen(f => f.Text == "Print", () => D.Click(preview, "btnPrint"), dialog => seen.Add(dialog.Text));
+						int before = LastJob();
+						WhileOpen(f => f.Text == "Print", () => D.Click(preview, "btnPrint"), dialog => { seen.Add(dialog.Text); PrintOK(dialog); });
+						Assert.Equal(before + 1, LastJob());
 						WhileOpen(f => f.Text == "Page Setup", () => D.Click(preview, "btnPageSetup"), dialog => seen.Add(dialog.Text));
 						Assert.True(preview.Visible);
 					});
@@ -334,7 +361,7 @@ namespace cbpClient.Tests
 	
 
 		[Fact]
-		public void ChartTab_PrintPreview_ShowsTheChart()
+		public void ChartTab_PrintPreview_ShowsTheChart_AndPrintsIt()
 		{
 			using (new TestFiles())
 			{
@@ -372,6 +399,11 @@ namespace cbpClient.Tests
 								}
 							}
 						}
+						// the preview's Print button: the printer dialog, then one job on the printer
+						int before = LastJob();
+						ToolBar tools = (ToolBar)dialog.Controls[0];
+						WhileOpen(f => f.Text == "Print", () => typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tools, new object[] { new ToolBarButtonClickEventArgs(tools.Buttons[0]) }), PrintOK);
+						Assert.Equal(before + 1, LastJob());
 					});
 					Assert.True(inked > 5000, "points drawn on the page: " + inked + " of " + sampled);
 				}

@@ -218,6 +218,7 @@ namespace garbeVio
                 this.m_objPrintDlg.PrinterSettings = this._gridPrintDocument.PrinterSettings;
                 if (this.m_objPrintDlg.ShowDialog() == DialogResult.OK)
                 {
+                    this.PrintPreviewControl.Document.PrintController = new StandardPrintController();
                     this.PrintPreviewControl.Document.Print();
                 }
             }
