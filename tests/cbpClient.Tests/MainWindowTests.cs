@@ -300,6 +300,17 @@ namespace cbpClient.Tests
 			}
 		}
 
+		// Clicks a tool bar button where the user sees it: its middle lies in the window at the shipped size, and the control
+		// under that point is the button itself.
+		static void ClickWhereDrawn(MainForm3 form, string name)
+		{
+			Button button = Get<Button>(form, name);
+			Point middle = new Point(button.Left + button.Width / 2, button.Top + button.Height / 2);
+			Assert.True(form.ClientRectangle.Contains(form.PointToClient(button.Parent.PointToScreen(middle))), name + " lies outside the window");
+			Assert.Same(button, button.Parent.GetChildAtPoint(middle));
+			button.PerformClick();
+		}
+
 		[Fact]
 		public void StatisticsBar_ShowsTheTotals_AndTheFilterRequeriesThem()
 		{
@@ -317,11 +328,11 @@ namespace cbpClient.Tests
 					// a venue with no sessions: the bar and the grid follow the filter
 					ComboBox venues = Get<ComboBox>(form, "ctlComboBoxSelectVenue");
 					venues.SelectedValue = VenueServices.ReadAll().Items.Find(v => v.Name == "Star").Id;
-					Get<Button>(form, "btnFilter").PerformClick();
+					ClickWhereDrawn(form, "btnFilter");
 					Assert.True(AppSettings.App_Search_Enabled);
 					Assert.Contains("Times Played: 0", stats.Text);
 
-					Get<Button>(form, "btnFilterClear").PerformClick();
+					ClickWhereDrawn(form, "btnFilterClear");
 					Assert.False(AppSettings.App_Search_Enabled);
 					Assert.Equal(0, AppSettings.App_Search_VenueId);
 					Assert.Contains("Times Played: 1", stats.Text);

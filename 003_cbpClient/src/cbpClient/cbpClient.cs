@@ -666,10 +666,10 @@ public sealed class MainForm3 : Form
         this.ctlPanelDate.Left = 502;
         this.ctlPanelDate.Top = 3;
         this.ctlPanelDate.TabIndex = 8;
-        this.btnFilter.Left = 750;
+        this.btnFilter.Left = this.ctlPanelDate.Right + 3;
         this.btnFilter.Top = 10;
         this.btnFilter.TabIndex = 9;
-        this.btnFilterClear.Left = 792;
+        this.btnFilterClear.Left = this.btnFilter.Right + 4;
         this.btnFilterClear.Top = 10;
         this.btnFilterClear.TabIndex = 10;
         this.ctlPanelToolBar.Dock = DockStyle.Fill;
