@@ -12,6 +12,7 @@ namespace ChartExample
 			Application.EnableVisualStyles();
 			TabControl tabs = new TabControl();
 			tabs.Dock = DockStyle.Fill;
+			tabs.TabStop = false;	// the focus starts inside the first page, whose keys (Ctrl+N, Ctrl+B) then work at once
 			tabs.TabPages.Add( new UIControlsPage() );
 			tabs.TabPages.Add( new GraphicsCorePage() );
 			tabs.TabPages.Add( new Graphics2DPage() );

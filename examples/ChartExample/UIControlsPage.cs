@@ -119,7 +119,7 @@ namespace ChartExample
 			images.Images.Add( Glyph( "■", Color.SteelBlue ) );
 			images.Images.Add( Glyph( "—", Color.Black ) );
 
-			m_Count = new ExampleCommand( 1, "Count", 0, new UI.Shortcut( Keys.N, Keys.Control ), delegate( object p ) { Status( "Count: " + ( m_Count.m_iRuns ) ); } );
+			m_Count = new ExampleCommand( 1, "Count", 0, new UI.Shortcut( Keys.N, Keys.Control ), delegate( object p ) { Status( "Count: " + ( m_Count.m_iRuns ) ); m_Preview.Invalidate(); } );
 			m_Bold = new ExampleCommand( 2, "Bold", 1, new UI.Shortcut( Keys.B, Keys.Control ), delegate( object p ) { m_Preview.Invalidate(); } );
 			m_Bold.m_bCheck = true;
 			ExampleCommand color = new ExampleCommand( 3, "Colour", 2, null, null );

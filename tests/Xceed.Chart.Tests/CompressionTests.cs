@@ -52,8 +52,14 @@ namespace Xceed.Chart.Tests
 				gzip.Write(m_Data, 1000, m_Data.Length - 1000);
 			}
 
-			Shell("gzip -t ours.gz && gzip -dc ours.gz > ours.out && gzip -lN ours.gz > list.txt");
+			// a stream opened for writing and closed with nothing written: an empty member
+			using (GZipCompressedStream gzip = new GZipCompressedStream(File.Create(Path.Combine(m_Dir, "empty.gz")), CompressionLevel.Highest))
+			{
+			}
+
+			Shell("gzip -t ours.gz && gzip -dc ours.gz > ours.out && gzip -lN ours.gz > list.txt && gzip -t empty.gz && gzip -dc empty.gz > empty.out");
 			Assert.Equal(m_Data, File.ReadAllBytes(Path.Combine(m_Dir, "ours.out")));
+			Assert.Empty(File.ReadAllBytes(Path.Combine(m_Dir, "empty.out")));
 			Assert.Contains("report.txt", File.ReadAllText(Path.Combine(m_Dir, "list.txt")));
 
 			// The comment (gzip keeps it but shows it nowhere) reads back through the stream itself.

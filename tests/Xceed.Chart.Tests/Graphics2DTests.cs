@@ -466,8 +466,6 @@ namespace Xceed.Chart.Tests
 			device.Scene = delegate(GraphicsDeviceGDI d) { MapScene(d, sink); };
 			SVGRenderSettings settings = new SVGRenderSettings();
 			settings.EnableInteractivity = true;
-			settings.Attributes["xmlns"] = "http://www.w3.org/2000/svg";
-			settings.Attributes["xmlns:xlink"] = "http://www.w3.org/1999/xlink";
 
 			string svg = device.RenderSVGDocument(new Size(200, 200), settings);
 
@@ -477,6 +475,8 @@ namespace Xceed.Chart.Tests
 			XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
 			ns.AddNamespace("s", "http://www.w3.org/2000/svg");
 			ns.AddNamespace("xlink", "http://www.w3.org/1999/xlink");
+			Assert.Equal("http://www.w3.org/2000/svg", doc.DocumentElement.NamespaceURI);
+			Assert.Equal("http://www.w3.org/1999/xlink", doc.DocumentElement.GetAttribute("xmlns:xlink"));
 			Assert.NotNull(doc.SelectSingleNode("//s:g[@id='DataPoint_1']//s:rect", ns));
 			XmlNode anchor = doc.SelectSingleNode("//s:a[@xlink:href='http://localhost/detail?id=2']", ns);
 			Assert.NotNull(anchor);

@@ -72,6 +72,9 @@ namespace Xceed.Chart.GraphicsCore.SVG
 		{
 			AddSVGHeader = true;
 			Attributes = new Hashtable();
+			// the root's namespaces: SVG, and XLink for the anchors' and image fills' xlink:href
+			Attributes["xmlns"] = "http://www.w3.org/2000/svg";
+			Attributes["xmlns:xlink"] = "http://www.w3.org/1999/xlink";
 			EmbeddedImageDescription = new PNGDescription();
 			EmbeddedScript = "";
 			EnableInteractivity = false;

@@ -111,6 +111,9 @@ namespace Xceed.Compression
         throw new NotSupportedException( "An attempt was made to write to a stream that is being read." );
       }
 
+      if( count > 0 )
+        m_written = true;
+
       m_deflate.Write( buffer, offset, count );
     }
 
@@ -142,6 +145,11 @@ namespace Xceed.Compression
         if( m_deflate != null )
           m_deflate.Close();
 
+        // A deflater given no data writes nothing (Mono's and the .NET Framework's): the data must still end
+        // with a last block, an empty one (fixed codes, end of block).
+        if( m_writing && !m_written )
+          m_inner.Write( new byte[] { 3, 0 }, 0, 2 );
+
         if( !m_transient )
           m_inner.Close();
       }
@@ -161,6 +169,7 @@ namespace Xceed.Compression
     private CompressionLevel m_level = CompressionLevel.Highest;
     private System.IO.Compression.DeflateStream m_deflate = null;
     private bool m_writing = false;
+    private bool m_written = false;
     private bool m_transient = false;
   }
 }

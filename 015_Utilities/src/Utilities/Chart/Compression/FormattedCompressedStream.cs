@@ -169,6 +169,15 @@ namespace Xceed.Compression.Formats
     {
       if( disposing && ( m_state != StreamState.Closed ) )
       {
+        // Closed unused where it can only write (nothing to read from where it stands): an empty member.
+        if( ( m_state == StreamState.None ) && m_headerFooterStream.CanWrite
+          && ( !m_headerFooterStream.CanRead || ( m_headerFooterStream.CanSeek && ( m_headerFooterStream.Position == m_headerFooterStream.Length ) ) ) )
+          this.CheckWriteHeader();
+
+        // Nothing written yet: the compressed data is still to be started, so that it ends with its last block.
+        if( m_state == StreamState.Writing )
+          m_innerStream.Write( new byte[ 0 ], 0, 0 );
+
         StreamState state = m_state;
         m_state = StreamState.Closed;
 
