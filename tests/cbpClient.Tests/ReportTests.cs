@@ -67,10 +67,11 @@ namespace cbpClient.Tests
 				Assert.Equal("No Limit Holdem", game.ObjectName);
 				Assert.Equal(300, game.TotalCashIn);
 
-				Report userGame = ReportServices.ReportUserGame(1, _userGameId).Items[0];
-				Assert.Equal(-30, userGame.TotalWinLoss);
-				Assert.Equal(-0.1, userGame.TotalWinLossROI, 10);
-				Assert.Equal(new DateTime(2009, 3, 5, 21, 0, 0), userGame.DateEnquiry);
+				// the user game's report: one row a session, in date order
+				Reports userGame = ReportServices.ReportUserGame(1, _userGameId);
+				Assert.Equal(new[] { 50.0, -80.0 }, userGame.Items.ConvertAll(r => r.TotalWinLoss).ToArray());
+				Assert.Equal(-0.4, userGame.Items[1].TotalWinLossROI, 10);
+				Assert.Equal(new DateTime(2009, 3, 5, 21, 0, 0), userGame.Items[1].DateEnquiry);
 			}
 		}
 
@@ -91,7 +92,7 @@ namespace cbpClient.Tests
 
 				Filter(DateTime.MinValue, new DateTime(2009, 3, 5), _venueId);
 				Assert.Equal(new[] { "Crown" }, ReportServices.SummaryBankRoll_ByVenue(1).Items.ConvertAll(r => r.ObjectName).ToArray());
-				Assert.Equal(-30, ReportServices.ReportUserGame(1, _userGameId).Items[0].TotalWinLoss);
+				Assert.Equal(new[] { 50.0, -80.0 }, ReportServices.ReportUserGame(1, _userGameId).Items.ConvertAll(r => r.TotalWinLoss).ToArray());
 				Assert.Empty(ReportServices.ReportExpense(1).Items);
 
 				Filter(DateTime.MinValue, DateTime.MinValue, 0);
