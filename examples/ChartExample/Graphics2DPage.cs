@@ -67,6 +67,8 @@ namespace ChartExample
 			}
 			else
 			{
+				if (device.m_ImageMap == null)
+					device.CreateImageMap();
 				device.ClearImageMap();
 				device.UpdateImageMap(size);
 				using (StreamWriter html = new StreamWriter(path))
