@@ -170,19 +170,44 @@ namespace cbpClient.Tests
 		// The number of the newest job that CUPS has taken for the printer .ci/run sets up, done or not (0: none yet).
 		static int LastJob()
 		{
-			ProcessStartInfo info = new ProcessStartInfo("lpstat", "-W all -o cbpPrinter");
-			info.UseShellExecute = false;
-			info.RedirectStandardOutput = true;
 			int last = 0;
-			using (Process lpstat = Process.Start(info))
+			foreach (System.Text.RegularExpressions.Match job in Jobs("all"))
 			{
-				foreach (System.Text.RegularExpressions.Match job in System.Text.RegularExpressions.Regex.Matches(lpstat.StandardOutput.ReadToEnd(), @"^cbpPrinter-(\d+)", System.Text.RegularExpressions.RegexOptions.Multiline))
-				{
-					last = Math.Max(last, int.Parse(job.Groups[1].Value));
-				}
-				lpstat.WaitForExit();
+				last = Math.Max(last, int.Parse(job.Groups[1].Value));
 			}
 			return last;
+		}
+
+		// The size in bytes of the printer's job newer than job `before`, once CUPS is done with it (0: its document was refused, or
+		// no such job came within ten seconds).
+		static long Printed(int before)
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				foreach (System.Text.RegularExpressions.Match job in Jobs("completed"))
+				{
+					if (int.Parse(job.Groups[1].Value) > before)
+					{
+						return long.Parse(job.Groups[2].Value);
+					}
+				}
+				System.Threading.Thread.Sleep(100);
+			}
+			return 0;
+		}
+
+		// The printer's jobs that `lpstat -W which` lists: number and size.
+		static System.Text.RegularExpressions.MatchCollection Jobs(string which)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("lpstat", "-W " + which + " -o cbpPrinter");
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			using (Process lpstat = Process.Start(info))
+			{
+				string output = lpstat.StandardOutput.ReadToEnd();
+				lpstat.WaitForExit();
+				return System.Text.RegularExpressions.Regex.Matches(output, @"^cbpPrinter-(\d+)\s+\S+\s+(\d+)", System.Text.RegularExpressions.RegexOptions.Multiline);
+			}
 		}
 
 		// OK in the printer dialog: the document goes to the printer.
@@ -346,7 +371,7 @@ namespace cbpClient.Tests
 						Settle();
 						int before = LastJob();
 						WhileOpen(f => f.Text == "Print", () => D.Click(preview, "btnPrint"), dialog => { seen.Add(dialog.Text); PrintOK(dialog); });
-						Assert.Equal(before + 1, LastJob());
+						Assert.True(Printed(before) > 0, "the printer took the document");
 						WhileOpen(f => f.Text == "Page Setup", () => D.Click(preview, "btnPageSetup"), dialog => seen.Add(dialog.Text));
 						Assert.True(preview.Visible);
 					});
@@ -403,7 +428,7 @@ namespace cbpClient.Tests
 						int before = LastJob();
 						ToolBar tools = (ToolBar)dialog.Controls[0];
 						WhileOpen(f => f.Text == "Print", () => typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tools, new object[] { new ToolBarButtonClickEventArgs(tools.Buttons[0]) }), PrintOK);
-						Assert.Equal(before + 1, LastJob());
+						Assert.True(Printed(before) > 0, "the printer took the document");
 					});
 					Assert.True(inked > 5000, "points drawn on the page: " + inked + " of " + sampled);
 				}
