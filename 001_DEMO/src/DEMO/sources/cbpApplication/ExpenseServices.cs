@@ -48,7 +48,7 @@ namespace cbpApplication
 
 		public static void UpdateTransaction(Transaction transaction)
 		{
-			if (transaction.Expense == null) { return; }
+			if (transaction.Expense == null || transaction.Expense.Id <= 0) { return; }
 			
 			lorbeLio.ExpenseServices expenseService = new lorbeLio.ExpenseServices();
 
