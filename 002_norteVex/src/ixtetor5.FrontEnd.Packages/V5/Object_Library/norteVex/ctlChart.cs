@@ -1324,7 +1324,7 @@ namespace norteVex
 			series1.BorderColor = Color.Gray;
 			series1.ChartType = SeriesChartType.Pie;
 			series1.Color = Color.FromArgb(180, 65, 140, 240);
-			series1.CustomProperties = "{0} (Total:{1}) \n{2} %  ,  {4} ";
+			series1.Label = "{0} (Total:{1}) \n{2} %  ,  {4} ";
 			series1.Font = new Font(AppSettings.Default_Font_Name, 8.25F, System.Drawing.FontStyle.Bold);
 			series1.MarkerStyle = MarkerStyle.Circle;
 			series1.Legend = "";
