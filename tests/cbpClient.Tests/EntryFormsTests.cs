@@ -231,6 +231,8 @@ namespace cbpClient.Tests
 		[InlineData("deposit", "Please enter the amount of the deposit!")]
 		[InlineData("expense", "Please enter the amount of the expense!")]
 		[InlineData("bankroll", "Please enter a bank roll name.")]
+		[InlineData("tournament", "Game needs to be selected!")]	// no tournament game to choose
+		[InlineData("sitandgo", "Game needs to be selected!")]		// no sit-and-go game to choose
 		public void RequiredFieldLeftEmpty_IsRefusedWithTheFormsMessage(string window, string message)
 		{
 			int gameId = (window == "session") ? NewUserGame(GameType.Ring) : 0;
@@ -243,11 +245,13 @@ namespace cbpClient.Tests
 				case "usergame": UserGameForm u = new UserGameForm(); form = u; show = () => u.ShowEditor(0); ok = "btnOK"; break;
 				case "session": TypeOneGameEditor s = new TypeOneGameEditor(); form = s; show = () => s.ShowEditor(gameId, 0); break;
 				case "deposit": TransactionForm d = new TransactionForm(); form = d; show = d.ShowNew; break;
+				case "tournament": GameServices.Delete((Game)GameServices.ReadAll(GameType.Tournament).Items[0]); UserGameForm2 t = new UserGameForm2(); form = t; show = () => t.ShowEditor(0); break;
+				case "sitandgo": GameServices.Delete((Game)GameServices.ReadAll(GameType.SitAndGo).Items[0]); UserGameForm g = new UserGameForm(); form = g; show = () => g.ShowEditor(0); ok = "btnOK"; break;
 				case "expense": ExpenseEntryForm x = new ExpenseEntryForm(); form = x; show = x.ShowForNewExpense; ok = "btnOK"; break;
 				default: BankRollEntryForm b = new BankRollEntryForm(); form = b; show = b.EditEntry; ok = "BTNOK"; cancel = "BTNCancel"; break;
 			}
 			D driver = new D();
-			driver.Run(show, f => { if (window == "usergame") D.Set(f, "BuyIn_Textbox", 0); D.Click(f, ok); }, f => { Assert.True(f.Visible); D.Click(f, cancel); });
+			driver.Run(show, f => { if (window == "usergame") D.Set(f, "BuyIn_Textbox", 0); if (window == "tournament") { D.Set(f, "nudValue1", 50); D.Set(f, "nudValue2", 5); } D.Click(f, ok); }, f => { Assert.True(f.Visible); D.Click(f, cancel); });
 			Assert.Contains(message, driver.Messages);
 			Assert.Equal(before, TransactionServices.GetCount(AppSettings.App_CampaignCtx));
 			Assert.Equal(window == "usergame" ? 0 : (window == "session" ? 1 : 0), UserGameServices.GetCount(AppSettings.App_CampaignCtx));

@@ -588,7 +588,7 @@ public class UserGameForm : System.Windows.Forms.Form
          Game_Label.Visible = false;
          Venue_Label.Visible = false;
          
-         int i = (int)Game_Combo.SelectedValue;
+         int i = (Game_Combo.SelectedValue == null) ? 0 : (int)Game_Combo.SelectedValue;
          if (i > 0)
             _UserGameDetails.IconId = GameServices.ReadIconId(i);
 
@@ -1018,6 +1018,13 @@ public class UserGameForm : System.Windows.Forms.Form
 
       if (!ValidateAmounts())
       { 
+         return false;
+      }
+
+      if (_UserGameDetails.Id == 0 && Game_Combo.SelectedValue == null)
+      {
+         DialogFunctions.ShowWarningMsg(this, "Game needs to be selected!");
+         Main_TabControl.SelectedIndex = 0;
          return false;
       }
 

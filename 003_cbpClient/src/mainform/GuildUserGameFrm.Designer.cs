@@ -565,6 +565,13 @@ public sealed partial class UserGameForm2
             if (!ValidateAmounts())
                 return false;
 
+            if (creating && cbxGame.SelectedValue == null)
+            {
+                DialogFunctions.ShowWarningMsg(this, "Game needs to be selected!");
+                tbcGuildUserGame.SelectedIndex = 0;
+                return false;
+            }
+
             Cursor = Cursors.WaitCursor;
             if (creating)
             {
