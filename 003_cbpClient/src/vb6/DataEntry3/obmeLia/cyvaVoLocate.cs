@@ -138,7 +138,7 @@ public sealed class SearchDialog : System.Windows.Forms.Form {
         this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
         this.frmLocate_Initialize();
         this.mskDataItemValue.Text = ralbeMex.AppSettings.App_Search_Text;
-        this.mvarCancelled = false;
+        this.mvarCancelled = true;
         this.Cursor = System.Windows.Forms.Cursors.Default;
         base.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         base.ShowDialog();
