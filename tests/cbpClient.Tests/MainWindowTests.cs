@@ -311,6 +311,42 @@ namespace cbpClient.Tests
 			button.PerformClick();
 		}
 
+		// A user game's sessions open under its row, with a total row whose hourly rate is that of the whole game
+		[Fact]
+		public void UserGamesGrid_SessionsTotalRow_HasTheGamesHourlyRate()
+		{
+			using (NewFiles())
+			{
+				EnterData();
+				Transaction session = NewTransaction(TransactionType.Game, new DateTime(2009, 3, 5, 20, 0, 0));
+				session.UserGame = UserGameServices.Read(_userGameId);
+				session.Venue = new Venue();
+				session.Venue.Id = _venueId;
+				session.Game = session.UserGame.Game;
+				session.CashIn = 200;
+				session.CashOut = 120;
+				session.WinLoss = -80;
+				session.WinLoss_HourRate = -40;
+				session.MinutesPlayed = 120;
+				TransactionServices.Create(session);
+				MainForm3 form = OpenBehindTheCheck();
+				try
+				{
+					SelectNode(form, TreeView_ViewState.UserGame_All);
+					Xceed.Grid.DataRow row = VisibleGrid(form).DataRows[0];
+					Xceed.Grid.DetailGrid sessions = Get<List<Xceed.Grid.DetailGrid>>(row, "Details")[0];
+					Assert.Equal(3, sessions.DataRows.Count);
+					Xceed.Grid.CellRow total = sessions.DataRows[2];
+					Assert.Equal(StringFunctions.GetDoubleString(-30), total.Cells["FWinLoss"].Value);
+					Assert.Equal(StringFunctions.GetDoubleString(-10), total.Cells["FWinLoss_HourRate"].Value);
+				}
+				finally
+				{
+					form.Dispose();
+				}
+			}
+		}
+
 		[Fact]
 		public void StatisticsBar_ShowsTheTotals_AndTheFilterRequeriesThem()
 		{

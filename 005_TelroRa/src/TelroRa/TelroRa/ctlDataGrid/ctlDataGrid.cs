@@ -845,6 +845,7 @@ namespace norteTec
                         DataRow dr = e.Grid.DataRows.AddNew(); ;
                         ((GridElement)dr).BackColor = ColorFunctions.Grid_Total_BackColour;
                         H = MitaVios.CalculateROI(I, O);
+                        R = MitaVios.CalculateWinLossHourRate(W, M);
                         ((CellRow)dr).Cells[CONST_DELETED].Value = string.Empty;
                         ((CellRow)dr).Cells[CONST_ID].Value = UserGameId;
                         GridFunctions.FormatCellDouble2(((CellRow)dr).Cells["FCashIn"], I);
