@@ -33,7 +33,11 @@ namespace norteTec
 
                 if (stream != null)
                 {
-                    Bitmap bitmap = (Image.FromStream(stream) as Bitmap);
+                    Bitmap bitmap = null;
+                    using (Image source = Image.FromStream(stream))
+                    {
+                        bitmap = new Bitmap(source);
+                    }
                     if (bitmap != null)
                     {
                         img = bitmap; 
