@@ -186,6 +186,32 @@ namespace garbeVio
                         this.PrintPreviewControl.Zoom = Math.Min((((double)this.PrintPreviewControl.Width) / ((double)this._gridPrintDocument.PageSettings.Bounds.Width)), (((double)this.PrintPreviewControl.Height) / ((double)this._gridPrintDocument.PageSettings.Bounds.Height))) * 0.5;
                         break;
 
+                    case "Whole page":
+                        this.Set_Preview_Layout(1, 1);
+                        break;
+
+                    case "2 Pages":
+                    case "Two pages":
+                        this.Set_Preview_Layout(2, 1);
+                        break;
+
+                    case "Three pages":
+                        this.Set_Preview_Layout(3, 1);
+                        break;
+
+                    case "4 Pages":
+                    case "Four pages":
+                        this.Set_Preview_Layout(2, 2);
+                        break;
+
+                    case "6 Pages":
+                        this.Set_Preview_Layout(3, 2);
+                        break;
+
+                    case "8 Pages":
+                        this.Set_Preview_Layout(4, 2);
+                        break;
+
                     case "200%":
                         this.PrintPreviewControl.Columns = 2;
                         this.PrintPreviewControl.Rows = 2;
@@ -193,6 +219,13 @@ namespace garbeVio
                         break;
                 }
             }
+        }
+
+        private void Set_Preview_Layout(int columns, int rows)
+        {
+            this.PrintPreviewControl.Columns = columns;
+            this.PrintPreviewControl.Rows = rows;
+            this.PrintPreviewControl.Zoom = Math.Min((((double)this.PrintPreviewControl.Width) / (columns * (double)this._gridPrintDocument.PageSettings.Bounds.Width)), (((double)this.PrintPreviewControl.Height) / (rows * (double)this._gridPrintDocument.PageSettings.Bounds.Height)));
         }
 
         private void Calculate_New_Zoom(double zoom)
