@@ -443,7 +443,7 @@ namespace mitaVio
 					result = result + (double)DivideMe(hourDiff , hours);
 				}
 
-				double hourtotal = (double)DivideMe(1 , hourWinRate)*result;
+				double hourtotal = (double)DivideMe(result , dataWinLoss.Count);
 				return System.Math.Sqrt(hourtotal);
 			}
 			catch
