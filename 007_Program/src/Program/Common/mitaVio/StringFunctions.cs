@@ -52,7 +52,7 @@ namespace mitaVio
 				return true;
 			
 			if (str=="false")
-				return true;
+				return false;
 
 			return false;
 		}
