@@ -53,6 +53,7 @@ namespace mitaVio
 
         public static void TextSetFontBold(System.Windows.Forms.RichTextBox ctl)
         {
+            if (ctl.SelectionFont == null) { return; }
             bool fontUnderLine = ctl.SelectionFont.Underline;
             bool fontItalic = ctl.SelectionFont.Italic;
             bool fontBold = ctl.SelectionFont.Bold;
@@ -63,6 +64,7 @@ namespace mitaVio
 
         public static void TextSetFontItalic(System.Windows.Forms.RichTextBox ctl)
         {
+            if (ctl.SelectionFont == null) { return; }
             bool fontUnderLine = ctl.SelectionFont.Underline;
             bool fontItalic = ctl.SelectionFont.Italic;
             bool fontBold = ctl.SelectionFont.Bold;
@@ -73,6 +75,7 @@ namespace mitaVio
 
         public static void TextSetFontUnderline(System.Windows.Forms.RichTextBox ctl)
         {
+            if (ctl.SelectionFont == null) { return; }
             bool fontUnderLine = ctl.SelectionFont.Underline;
             bool fontItalic = ctl.SelectionFont.Italic;
             bool fontBold = ctl.SelectionFont.Bold;
