@@ -41,10 +41,7 @@ namespace mitaVio
             double val = 0;
             try
             {
-                if (value > 0)
-                {
-                    val = value * 100.0;
-                }
+                val = value * 100.0;
                 cell.Value = StringFunctions.GetRatioString(val);
                 cell.HorizontalAlignment = Xceed.Grid.HorizontalAlignment.Right;
                 if (value < 0)
