@@ -118,7 +118,7 @@ namespace ralbeMex
                 xmlApp = _configDoc.SelectSingleNode("//appSettings");
                 if (xmlApp != null) {
                     foreach (XmlNode keyApp in xmlApp.ChildNodes) {
-                        if (keyApp.Attributes != null && keyApp.Attributes.Count > 0 && keyApp.Attributes[0].Name == "key" && keyApp.Attributes[1].Name == "value") {
+                        if (keyApp.Attributes != null && keyApp.Attributes.Count > 1 && keyApp.Attributes[0].Name == "key" && keyApp.Attributes[1].Name == "value") {
                             keyCollection.Add(keyApp.Attributes[0].Value, keyApp.Attributes[1].Value);
                         }
                     }
@@ -145,7 +145,7 @@ namespace ralbeMex
                 xmlApp = _configDoc.SelectSingleNode("//appSettings");
                 if (xmlApp != null) {
                     foreach (XmlNode keyApp in xmlApp.ChildNodes) {
-                        if (keyApp.Attributes != null && keyApp.Attributes.Count > 0 && keyApp.Attributes[0].Name == "key" && keyApp.Attributes[0].Value == configKey && keyApp.Attributes[1].Name == "value") {
+                        if (keyApp.Attributes != null && keyApp.Attributes.Count > 1 && keyApp.Attributes[0].Name == "key" && keyApp.Attributes[0].Value == configKey && keyApp.Attributes[1].Name == "value") {
                             sValue = keyApp.Attributes[1].Value;
                             break;
                         }
@@ -171,7 +171,7 @@ namespace ralbeMex
                 xmlApp = _configDoc.SelectSingleNode("//appSettings");
                 if (xmlApp != null) {
                     foreach (XmlNode keyApp in xmlApp.ChildNodes) {
-                        if (keyApp.Attributes != null && keyApp.Attributes.Count > 0 && keyApp.Attributes[0].Name == "key" && keyApp.Attributes[0].Value == configKey && keyApp.Attributes[1].Name == "value") {
+                        if (keyApp.Attributes != null && keyApp.Attributes.Count > 1 && keyApp.Attributes[0].Name == "key" && keyApp.Attributes[0].Value == configKey && keyApp.Attributes[1].Name == "value") {
                             keyApp.Attributes[1].Value = keyValue;
                             break;
                         }
