@@ -466,7 +466,7 @@ namespace ralbeMex
 						{
 							break;
 						}
-						intResult = Convert.ToInt16(strKeyVal);
+						intResult = Convert.ToInt32(strKeyVal);
 						break;
 				
 					case "HKEY_DYN_DATA":	
