@@ -4,6 +4,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Xceed.Chart.UIControls
@@ -189,6 +190,7 @@ namespace Xceed.Chart.UIControls
 				return false;
 
 			BinaryFormatter bFormatter = new BinaryFormatter();
+			bFormatter.Binder = new StateBinder();
 			CommandBarState state = (CommandBarState)bFormatter.Deserialize( stream );
 			if (state == null)
 				return false;
@@ -205,6 +207,7 @@ namespace Xceed.Chart.UIControls
 				return false;
 
 			BinaryFormatter bFormatter = new BinaryFormatter();
+			bFormatter.Binder = new StateBinder();
 			CommandBarState state = (CommandBarState)bFormatter.Deserialize( stream );
 
 			if (state == null)
@@ -430,6 +433,20 @@ namespace Xceed.Chart.UIControls
 		}
 
 		
+		private sealed class StateBinder : SerializationBinder
+		{
+			public override Type BindToType( string assemblyName, string typeName )
+			{
+				Type t = Type.GetType( typeName + ", " + assemblyName );
+				Type e = t;
+				while (e != null && e.IsArray)
+					e = e.GetElementType();
+				if (e == null || !(e.Assembly == typeof( CommandBar ).Assembly || e.IsPrimitive || e.IsEnum || e == typeof( string ) || e == typeof( object ) || e == typeof( ArrayList ) || e == typeof( Size ) || e == typeof( Point )))
+					throw new SerializationException( "Unexpected type in state data: " + typeName );
+				return t;
+			}
+		}
+
 		[NonSerialized()]
 		internal ContextMenu m_ToolBarsMenu;
 		[NonSerialized()]
