@@ -126,6 +126,8 @@ namespace Xceed.Chart.UIControls
     protected override void ButtonClose_Click( object sender, EventArgs e )
     {
       MdiTab tab = m_Strip.m_SelectedTab as MdiTab;
+      if( tab == null )
+        return;
 
       m_Strip.m_arrTabs.Remove( tab );
       tab.m_Form.Close();
@@ -176,7 +178,7 @@ namespace Xceed.Chart.UIControls
 
     public void SelectTab( Form f )
     {
-      if( f == ( m_Strip.m_SelectedTab as MdiTab ).m_Form )
+      if( m_Strip.m_SelectedTab != null && f == ( m_Strip.m_SelectedTab as MdiTab ).m_Form )
         return;
 
       foreach( MdiTab tab in m_Strip.m_arrTabs )
