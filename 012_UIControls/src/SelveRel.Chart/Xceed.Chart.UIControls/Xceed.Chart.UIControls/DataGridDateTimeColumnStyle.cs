@@ -55,12 +55,15 @@ namespace Xceed.Chart.UIControls
 
     public override object GetControlObject()
     {
+      if( !m_bObjectChanged && !( m_OldObject is DateTime ) )
+        return m_OldObject;
       return ( (DateTimePicker) m_Control ).Value;
     }
 
     public override void SetControlObject( object obj )
     {
-      ( (DateTimePicker) m_Control ).Value = (DateTime) obj;
+      if( obj is DateTime )
+        ( (DateTimePicker) m_Control ).Value = (DateTime) obj;
     }
 
     protected override void SetColumnValueAtRow( CurrencyManager source, int rowNum, object value )
@@ -79,7 +82,7 @@ namespace Xceed.Chart.UIControls
     {
       object value = base.GetColumnValueAtRow( source, rowNum );
 
-      if( value == null )
+      if( value == null || value == global::System.DBNull.Value )
         return global::System.DBNull.Value;
 
       if( value is DateTime )
@@ -93,7 +96,7 @@ namespace Xceed.Chart.UIControls
       }
       catch( global::System.Exception )
       {
-        result = global::System.DateTime.FromOADate( 0 );
+        return global::System.DBNull.Value;
       }
 
       return result;
