@@ -83,9 +83,9 @@ namespace Xceed.Chart.UIControls
 
     public static void DrawBorder( Graphics g, Rectangle bounds, Border border, Pen light, Pen dark )
     {
-      Point ulOuter = new Point( 0, bounds.Top );
+      Point ulOuter = new Point( bounds.Left, bounds.Top );
       Point urOuter = new Point( bounds.Right, bounds.Top );
-      Point llOuter = new Point( 0, bounds.Bottom );
+      Point llOuter = new Point( bounds.Left, bounds.Bottom );
       Point lrOuter = new Point( bounds.Right, bounds.Bottom );
 
       switch( border )
