@@ -857,6 +857,7 @@ namespace Xceed.Chart.UIControls
 		public void Remove( TabPage page )
 		{
 			base.Remove( page );
+			this.m_TabControl.Controls.Remove(page);
 		}
 
 		public new TabPage this[int index]
