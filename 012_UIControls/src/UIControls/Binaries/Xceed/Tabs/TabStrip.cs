@@ -412,7 +412,7 @@ namespace Xceed.Chart.UIControls
 
       protected override void OnGotFocus( EventArgs e )
       {
-         MessageBox.Show( "Got focus" );
+         base.OnGotFocus( e );
       }
 
       protected override void OnLostFocus( EventArgs e )
