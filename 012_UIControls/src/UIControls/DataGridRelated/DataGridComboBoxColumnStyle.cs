@@ -39,6 +39,8 @@ namespace Xceed.Chart.UIControls
 		public override object GetControlObject()
 		{
 			int nIndex = ((ComboBox)m_Control).SelectedIndex;
+			if ( nIndex < 0 )
+				return m_OldObject;
 			if (m_bStoreIndex)
 				return nIndex;
 			else
@@ -58,7 +60,7 @@ namespace Xceed.Chart.UIControls
 			if (obj is IConvertible)
 			{
 				if (m_bStoreIndex)
-					((ComboBox)m_Control).SelectedIndex = ((IConvertible)obj).ToInt32( System.Globalization.CultureInfo.CurrentCulture );
+					((ComboBox)m_Control).SelectedIndex = (obj is DBNull) ? -1 : ((IConvertible)obj).ToInt32( System.Globalization.CultureInfo.CurrentCulture );
 				else
 				{
 					string sValue = ((IConvertible)obj).ToString(System.Globalization.CultureInfo.CurrentCulture);
