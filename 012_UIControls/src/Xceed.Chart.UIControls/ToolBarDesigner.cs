@@ -156,7 +156,7 @@ namespace Xceed.Chart.UIControls
                 }
             }
 
-            if( e.Component is ToolBar && m_ToolBar.Buttons != null && m_ToolBar.Buttons.Count > 0 )
+            if( e.Component == m_ToolBar && m_ToolBar.Buttons != null && m_ToolBar.Buttons.Count > 0 )
             {
                 IDesignerHost designerHost = (IDesignerHost) GetService(typeof(IDesignerHost));
                 for( int i = m_ToolBar.Buttons.Count - 1; i >= 0; i-- )
