@@ -234,6 +234,12 @@ namespace Xceed.Chart.UIControls
 
         internal void Animating()
         {
+            if ( InvokeRequired )
+            {
+                Invoke( new ThreadStart( Animating ) );
+                return;
+            }
+
             Band expandedBand = ( (PanelBar)Parent ).GetExpandedBand();
             ContainerPanel.AutoScroll = false;
             expandedBand.ContainerPanel.AutoScroll = false;
@@ -241,7 +247,7 @@ namespace Xceed.Chart.UIControls
             int expandedBandIndex = Parent.Controls.IndexOf( expandedBand );
             int myIndex = Parent.Controls.IndexOf( this );
 
-            int offset = 5 * Math.Abs( expandedBandIndex - myIndex - 1 );
+            int offset = 5 * Math.Max( 1, Math.Abs( expandedBandIndex - myIndex - 1 ) );
 
             while ( expandedBand.Height > expandedBand.m_iCaptionHeight + 1 )
             {
