@@ -267,6 +267,8 @@ namespace Xceed.Chart.UIControls
       // AssignHandle to new owner
       if( (IntPtr)m_Hooker.Handle != owner.TopLevelControl.Handle )
       {
+        if( m_Hooker.Handle != IntPtr.Zero )
+          m_Hooker.ReleaseHandle();
         m_Hooker.AssignHandle( owner.TopLevelControl.Handle );
       }
     }
