@@ -86,9 +86,9 @@ using System.Runtime.InteropServices;
       if (m_fSpotCutoff != 180.0f)
       {//Have spotlight
         float fDot = -(vecLight.x * m_Direction.x + vecLight.y * m_Direction.y + vecLight.z * m_Direction.z);
-        if (fDot > Math.Cos(m_fSpotCutoff)) 
+        if (fDot > Math.Cos(m_fSpotCutoff * Math.PI / 180.0)) 
         {//Rendering point is in the cone
-          float fDDiv = (float)Math.Cos(m_fSpotCutoff) / fDot;
+          float fDDiv = (float)Math.Cos(m_fSpotCutoff * Math.PI / 180.0) / fDot;
             fDDiv = fDDiv * fDDiv;
             fDDiv = fDDiv * fDDiv;
             fDDiv = fDDiv * fDDiv;
@@ -138,8 +138,8 @@ using System.Runtime.InteropServices;
 					for (int mx = 0; mx < nWidth; mx ++) 
 					{
 						//Compute the light verctor from the current point to the light position
-						vecLight.x = fX - m_Position.x;
-						vecLight.y = fY - m_Position.y;
+						vecLight.x = m_Position.x - (fX + mx);
+						vecLight.y = m_Position.y - fY;
 						vecLight.z = m_Position.z;
 						float dMagnitude = (float)Math.Sqrt(vecLight.x * vecLight.x + vecLight.y * vecLight.y + vecLight.z * vecLight.z);
 						vecLight.x = vecLight.x / dMagnitude;
