@@ -128,7 +128,7 @@ namespace Xceed.Chart.Tests
 		{
 			SVGRenderSettings settings = new SVGRenderSettings();
 
-			Assert.StartsWith("fill = '#FF8000' opacity = '50", new ColorFill(Color.FromArgb(128, 255, 128, 0)).GetSVGDefinition("c", settings));
+			Assert.StartsWith("fill = '#FF8000' opacity = '0.50", new ColorFill(Color.FromArgb(128, 255, 128, 0)).GetSVGDefinition("c", settings));
 
 			string sGradient = new GradientFill(GradientStyle.Vertical, GradientVariant.Variant3, Color.Red, Color.Blue).GetSVGDefinition("g1", settings);
 			Assert.StartsWith("<linearGradient id = 'g1' x1 = '0' y1 = '0' x2 = '1' y2 = '0'>", sGradient);

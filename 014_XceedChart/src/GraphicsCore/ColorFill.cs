@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Drawing.Imaging;
 using Xceed.Chart.GraphicsCore.SVG;
 using Xceed.Chart.Utilities;
@@ -30,7 +31,7 @@ namespace Xceed.Chart.GraphicsCore
 			string fill = "fill = '#" + CommonFunctions.FormatColorNoAlpha(m_Color) + "'";
 
 			if (m_Color.A != 255)
-				fill = fill + " opacity = '" + ((float)(m_Color.A * 100.0f / 255.0f)).ToString() + "'";
+				fill = fill + " opacity = '" + ((float)(m_Color.A / 255.0f)).ToString(CultureInfo.InvariantCulture) + "'";
 
 			return fill;
 		}
