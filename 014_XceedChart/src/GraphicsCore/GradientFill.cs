@@ -74,7 +74,7 @@ namespace Xceed.Chart.GraphicsCore
 					brush.CenterColor = m_BeginColor;
 					brush.SurroundColors = new Color[] { m_EndColor, m_EndColor, m_EndColor, m_EndColor };
 					Blend blend = new Blend( 3 );
-					blend.Factors = new float[] { 1, 1, 0 };
+					blend.Factors = new float[] { 0, 0, 1 };
 					blend.Positions = new float[] { 0, 0.5f, 1 };
 					brush.Blend = blend;
 
