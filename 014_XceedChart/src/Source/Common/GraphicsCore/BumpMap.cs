@@ -80,18 +80,18 @@ namespace Xceed.Chart.GraphicsCore
 
         for ( int nSlopeIndex = 0; nSlopeIndex < nSlopeArea; nSlopeIndex++ )
         {
-          nTop = nSlopeIndex;
-          nBottom = nHeight - nSlopeIndex - 1;
+          nTop = rcBounds.Top + nSlopeIndex;
+          nBottom = rcBounds.Top + nHeight - nSlopeIndex - 1;
 
           for ( int nWidthIndex = nSlopeIndex; nWidthIndex < nWidth - nSlopeIndex; nWidthIndex++ )
           {
-            pV = pVectorsArray + ( nWidthIndex * nMapHeight + nTop );
+            pV = pVectorsArray + ( ( rcBounds.Left + nWidthIndex ) * nMapHeight + nTop );
             pV->x = 0.0f;
             pV->y = fSlope;
             pV->z = fScaleFactor;
             pV->t = fElevation;
 
-            pV = pVectorsArray + ( nWidthIndex * nMapHeight + nBottom );
+            pV = pVectorsArray + ( ( rcBounds.Left + nWidthIndex ) * nMapHeight + nBottom );
             pV->x = 0.0f;
             pV->y = -fSlope;
             pV->z = fScaleFactor;
@@ -99,19 +99,19 @@ namespace Xceed.Chart.GraphicsCore
           }
 
           // Set left and right bands
-          fElevation = 0.0f;
-          nTop = nSlopeIndex;
-          nRight = nWidth - nSlopeIndex - 1;
+          fElevation = nSlopeIndex * fSlope;
+          nTop = rcBounds.Left + nSlopeIndex;
+          nRight = rcBounds.Left + nWidth - nSlopeIndex - 1;
 
           for ( int nHeightIndex = nSlopeIndex; nHeightIndex < nHeight - nSlopeIndex - 1; nHeightIndex++ )
           {
-            pV = pVectorsArray + ( nHeightIndex + nTop * nMapHeight );
+            pV = pVectorsArray + ( rcBounds.Top + nHeightIndex + nTop * nMapHeight );
             pV->x = fSlope;
             pV->y = 0.0f;
             pV->z = fScaleFactor;
             pV->t = fElevation;
 
-            pV = pVectorsArray + ( nHeightIndex + nRight * nMapHeight );
+            pV = pVectorsArray + ( rcBounds.Top + nHeightIndex + nRight * nMapHeight );
             pV->x = -fSlope;
             pV->y = 0.0f;
             pV->z = fScaleFactor;
@@ -125,7 +125,7 @@ namespace Xceed.Chart.GraphicsCore
         for ( int nWidthIndex = nSlopeArea; nWidthIndex < nWidth - nSlopeArea; nWidthIndex++ )
           for ( int nHeightIndex = nSlopeArea; nHeightIndex < nHeight - nSlopeArea; nHeightIndex++ )
           {
-            pV = pVectorsArray + ( nHeightIndex + nWidthIndex * nMapHeight );
+            pV = pVectorsArray + ( rcBounds.Top + nHeightIndex + ( rcBounds.Left + nWidthIndex ) * nMapHeight );
             pV->x = 0.0f;
             pV->y = 0.0f;
             pV->z = 1.0f;
