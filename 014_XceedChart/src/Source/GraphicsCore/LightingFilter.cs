@@ -514,7 +514,7 @@ namespace Xceed.Chart.GraphicsCore
 
               // Specular normal factor
               fNormalFactor = fNormalX * halfVector.x + fNormalY * halfVector.y + fPadding * halfVector.z;
-              if( fNormalFactor != 0.0f )
+              if( fNormalFactor > 0.0f )
               {
                 fNormalFactor = (float)System.Math.Pow( fNormalFactor / fLen, this.m_fSnininess );
                 fVal += fNormalFactor * fSpecularR;
@@ -681,7 +681,7 @@ namespace Xceed.Chart.GraphicsCore
 
               // The half vector and the normal normalized
               fLightFact = fNormalX * halfVector.x + fNormalY * halfVector.y + fPadding * halfVector.z;
-              if( fLightFact != 0.0f )
+              if( fLightFact > 0.0f )
               {
                 fLightFact = (float)System.Math.Pow( fLightFact / fLen, m_fSnininess );
                 fVal += fLightFact * fSpecularR;
