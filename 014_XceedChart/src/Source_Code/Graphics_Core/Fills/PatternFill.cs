@@ -32,7 +32,7 @@ namespace Xceed.Chart.GraphicsCore
         SVGElement.AddShapeRenderingAttribute(ref svg, SVGShapeRendering.crispEdges);
         SVGElement.AddStrokeLineCapAttribute(ref svg, SVGStrokeLinecap.butt);
         SVGElement.AddDimensionsAttributes(ref svg, 0, 0, 8, 8);
-        SVGPatternElement.AddViewBoxAttribute(ref svg, "4, 4, 12, 12");
+        SVGPatternElement.AddViewBoxAttribute(ref svg, "0, 0, 8, 8");
         SVGPatternElement.AddPatternUnitsAttribute(ref svg, SVGPatternUnits.userSpaceOnUse);
         SVGPatternElement.AddPatternContentUnitsAttribute(ref svg, SVGPatternContentUnits.userSpaceOnUse);
         SVGElement.CloseOpenTag(ref svg);
