@@ -906,9 +906,9 @@ namespace Xceed.Chart.GraphicsCore
       {
         values[ i ] = 0;
       }
-      values[ 4 ] = color.R;
-      values[ 9 ] = color.G;
-      values[ 14 ] = color.B;
+      values[ 4 ] = ( (float)color.R ) / 255;
+      values[ 9 ] = ( (float)color.G ) / 255;
+      values[ 14 ] = ( (float)color.B ) / 255;
       values[ 18 ] = ( (float)color.A ) / 255;
       values[ 19 ] = 1 - ( (float)color.A ) / 255;
 
