@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Text;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
@@ -291,6 +292,9 @@ namespace Xceed.Chart.Graphics2D
 		internal SharedDefSVG GetSharedSVGFillStyleFromFillEffect(FillEffectBase fe)
 		{
 			SharedObjectCollection styleStore = m_Device.m_SharedStylesSVG;
+			FillType sizeFillType = fe.GetFillType();
+			m_Size = sizeFillType.GetBestSize();
+			sizeFillType.Dispose();
 			SharedDefSVG fillStyle = (SharedDefSVG)styleStore.GetObjectFromFastKey(
 				fe.m_nFastKey);
 
@@ -677,7 +681,7 @@ namespace Xceed.Chart.Graphics2D
 
 			if(color.A != 255)
 			{
-				m_Attributes["fill-opacity"] = ((float)color.A/255).ToString();
+				m_Attributes["fill-opacity"] = ((float)color.A/255).ToString(CultureInfo.InvariantCulture);
 			}
 
 			m_bStyleValid = true;
@@ -710,7 +714,7 @@ namespace Xceed.Chart.Graphics2D
 				m_Attributes.Clear();
 
 				m_Attributes["font-family"] = font.FontFamily.Name;
-				m_Attributes["font-size"] = font.SizeInPoints.ToString() + "pt";
+				m_Attributes["font-size"] = font.SizeInPoints.ToString(CultureInfo.InvariantCulture) + "pt";
 				m_Attributes["stroke-width"] = "0px";
 
 				if(font.Bold)
@@ -922,7 +926,7 @@ namespace Xceed.Chart.Graphics2D
 
 				if(lp.m_Color.A != 255)
 				{
-					attributes["stroke-opacity"] = ((float)lp.m_Color.A/255).ToString();
+					attributes["stroke-opacity"] = ((float)lp.m_Color.A/255).ToString(CultureInfo.InvariantCulture);
 				}
 
 				attributes["stroke-width"] = lp.m_nWidth.ToString() + "px";
