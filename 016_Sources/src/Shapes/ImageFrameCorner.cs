@@ -179,6 +179,13 @@ namespace Xceed.Chart.Graphics2D.Shapes
 
       float fDiameter = 2 * fRadius;
 
+      if( bInner )
+      {
+        float fStart = m_nType == ImageFrameCornerType.LeftTop ? 90 : m_nType == ImageFrameCornerType.RightTop ? 180 : m_nType == ImageFrameCornerType.RightBottom ? 270 : 0;
+        path.AddArc( ptCorner.X - fRadius, ptCorner.Y - fRadius, fDiameter, fDiameter, fStart, -90 );
+        return;
+      }
+
       switch( m_nType )
       {
         case ImageFrameCornerType.LeftTop:
