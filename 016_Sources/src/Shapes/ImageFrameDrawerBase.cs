@@ -186,7 +186,7 @@ namespace Xceed.Chart.Graphics2D.Shapes
       m_RightBottomCorner.m_VertCorner = m_RightTopCorner;
 
       m_LeftBottomCorner.m_HorzCorner = m_RightBottomCorner;
-      m_LeftBottomCorner.m_VertCorner = m_RightTopCorner;
+      m_LeftBottomCorner.m_VertCorner = m_LeftTopCorner;
 
       m_LeftTopCorner.m_fTopEdgePercent = m_ImageFrameProperties.m_fOuterEdgePercent;
       m_LeftTopCorner.m_fBottomEdgePercent = m_ImageFrameProperties.m_fInnerEdgePercent;
