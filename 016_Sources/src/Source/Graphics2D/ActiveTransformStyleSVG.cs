@@ -50,7 +50,7 @@ namespace Xceed.Chart.Graphics2D
 			string sMatrix = "matrix(";
 			foreach ( float fValue in m_CurrentMatrix.Elements )
 			{
-				sMatrix += fValue.ToString();
+				sMatrix += fValue.ToString( System.Globalization.CultureInfo.InvariantCulture );
 				sMatrix += " ";
 			}
 			sMatrix += ")";
