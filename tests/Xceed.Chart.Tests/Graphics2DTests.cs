@@ -194,6 +194,38 @@ namespace Xceed.Chart.Tests
 			Assert.Contains("#0000FF", svg.ToUpperInvariant());
 		}
 
+		// SVG numbers are written with a decimal point whatever the culture
+		[Fact]
+		public void SVG_WritesDecimalPoints_UnderACommaCulture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				SceneDevice device = new SceneDevice();
+				device.Scene = delegate(GraphicsDeviceGDI d)
+				{
+					d.Ellipse.m_nOrientation = ShapeOrientation.Deg0;
+					Draw(d, d.Ellipse, new RectangleF(10, 10, 41, 41), Color.FromArgb(128, Color.Red), null);
+					Draw(d, d.Diamond, new RectangleF(60.5f, 10, 40, 40), Color.Blue, null);
+				};
+				string svg = device.RenderSVGDocument(new Size(200, 200), new SVGRenderSettings());
+
+				XmlDocument doc = new XmlDocument();
+				doc.XmlResolver = null;
+				doc.LoadXml(svg.Substring(svg.IndexOf("<svg")));
+				Assert.Equal("20.5", ((XmlElement)doc.GetElementsByTagName("ellipse")[0]).GetAttribute("rx"));
+				string points = ((XmlElement)doc.GetElementsByTagName("polygon")[0]).GetAttribute("points");
+				Assert.Contains("60.5", points);
+				Assert.DoesNotContain(",", points);
+				Assert.Contains("0.5019608", svg);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		[Fact]
 		public void ImageMap_HitTestsAndWritesHTMLMap()
 		{

@@ -5,6 +5,7 @@ using System.Drawing.Text;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.Text;
+using System.Globalization;
 
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Utilities;
@@ -30,28 +31,28 @@ namespace Xceed.Chart.Graphics2D
 			float x = rcRect.Left + a;
 			float y = rcRect.Top + b;
 
-			m_sSVG.Append( "<ellipse cx = '" + x.ToString() );
-			m_sSVG.Append( "' cy = '" + y.ToString() );
-			m_sSVG.Append( "' rx = '" + a.ToString() );
-			m_sSVG.Append( "' ry = '" + b.ToString() );
+			m_sSVG.Append( "<ellipse cx = '" + x.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' cy = '" + y.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' rx = '" + a.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' ry = '" + b.ToString( CultureInfo.InvariantCulture ) );
 			m_sSVG.Append( "' />\r\n" );
 		}
 
 		public void DrawLine( float fX1, float fY1, float fX2, float fY2 )
 		{
-			m_sSVG.Append( "<line x1 = '" + fX1.ToString() );
-			m_sSVG.Append( "' y1 = '" + fY1.ToString() );
-			m_sSVG.Append( "' x2 = '" + fX2.ToString() );
-			m_sSVG.Append( "' y2 = '" + fY2.ToString() );
+			m_sSVG.Append( "<line x1 = '" + fX1.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' y1 = '" + fY1.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' x2 = '" + fX2.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' y2 = '" + fY2.ToString( CultureInfo.InvariantCulture ) );
 			m_sSVG.Append( "' />\r\n" );
 		}
 
 		public void DrawLine( PointF ptStart, PointF ptEnd )
 		{
-			m_sSVG.Append( "<line x1 = '" + ptStart.X.ToString() );
-			m_sSVG.Append( "' y1 = '" + ptStart.Y.ToString() );
-			m_sSVG.Append( "' x2 = '" + ptEnd.X.ToString() );
-			m_sSVG.Append( "' y2 = '" + ptEnd.Y.ToString() );
+			m_sSVG.Append( "<line x1 = '" + ptStart.X.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' y1 = '" + ptStart.Y.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' x2 = '" + ptEnd.X.ToString( CultureInfo.InvariantCulture ) );
+			m_sSVG.Append( "' y2 = '" + ptEnd.Y.ToString( CultureInfo.InvariantCulture ) );
 			m_sSVG.Append( "' />\r\n" );
 		}
 
@@ -77,8 +78,8 @@ namespace Xceed.Chart.Graphics2D
 
 			for ( int i = 0; i < arrPoints.Length; i++ )
 			{
-				m_sSVG.Append( arrPoints[ i ].X.ToString() + " " +
-					arrPoints[ i ].Y.ToString() + " " );
+				m_sSVG.Append( arrPoints[ i ].X.ToString( CultureInfo.InvariantCulture ) + " " +
+					arrPoints[ i ].Y.ToString( CultureInfo.InvariantCulture ) + " " );
 			}
 
 			m_sSVG.Append( "' />\r\n" );
@@ -106,20 +107,20 @@ namespace Xceed.Chart.Graphics2D
 				switch ( pathPointType )
 				{
 					case PathPointType.Start:
-						m_sSVG.Append( "M " + arrPoints[i].X.ToString() + " " + arrPoints[i].Y.ToString() );
+						m_sSVG.Append( "M " + arrPoints[i].X.ToString( CultureInfo.InvariantCulture ) + " " + arrPoints[i].Y.ToString( CultureInfo.InvariantCulture ) );
 						break;
 
 					case PathPointType.Line:
-						m_sSVG.Append( "L " + arrPoints[i].X.ToString() + " " + arrPoints[i].Y.ToString() );
+						m_sSVG.Append( "L " + arrPoints[i].X.ToString( CultureInfo.InvariantCulture ) + " " + arrPoints[i].Y.ToString( CultureInfo.InvariantCulture ) );
 						break;
 
 					case PathPointType.Bezier:
-						m_sSVG.Append( "C " + arrPoints[ i ].X.ToString() + " " +
-							arrPoints[ i ].Y.ToString() + " " +
-							arrPoints[ i + 1 ].X.ToString() + " " +
-							arrPoints[ i + 1 ].Y.ToString() + " " +
-							arrPoints[ i + 2 ].X.ToString() + " " +
-							arrPoints[ i + 2 ].Y.ToString() );
+						m_sSVG.Append( "C " + arrPoints[ i ].X.ToString( CultureInfo.InvariantCulture ) + " " +
+							arrPoints[ i ].Y.ToString( CultureInfo.InvariantCulture ) + " " +
+							arrPoints[ i + 1 ].X.ToString( CultureInfo.InvariantCulture ) + " " +
+							arrPoints[ i + 1 ].Y.ToString( CultureInfo.InvariantCulture ) + " " +
+							arrPoints[ i + 2 ].X.ToString( CultureInfo.InvariantCulture ) + " " +
+							arrPoints[ i + 2 ].Y.ToString( CultureInfo.InvariantCulture ) );
 						i += 2;
 						break;
 				}
@@ -135,7 +136,7 @@ namespace Xceed.Chart.Graphics2D
 
 		public void DrawRectangle( float fX, float fY, float fWidth, float fHeight )
 		{
-			m_sSVG.AppendFormat(
+			m_sSVG.AppendFormat( CultureInfo.InvariantCulture,
 				"<rect x = '{0}' y = '{1}' width = '{2}' height = '{3}'/>\r\n",
 				fX,
 				fY,
@@ -145,7 +146,7 @@ namespace Xceed.Chart.Graphics2D
 
 		public void DrawRectangle( RectangleF rect )
 		{
-			m_sSVG.AppendFormat(
+			m_sSVG.AppendFormat( CultureInfo.InvariantCulture,
 				"<rect x = '{0}' y = '{1}' width = '{2}' height = '{3}'/>\r\n",
 				rect.Left,
 				rect.Top,
@@ -182,8 +183,8 @@ namespace Xceed.Chart.Graphics2D
 			}
 
 			sTextAnchor = 
-				"x = '" + ptPoint.X.ToString() +
-				"' y = '" + ptPoint.Y.ToString() + "' ";
+				"x = '" + ptPoint.X.ToString( CultureInfo.InvariantCulture ) +
+				"' y = '" + ptPoint.Y.ToString( CultureInfo.InvariantCulture ) + "' ";
 
 			StringAlignment alignment = stringFormat.Alignment;
 
@@ -213,7 +214,7 @@ namespace Xceed.Chart.Graphics2D
 				sText.IndexOf( '&', 0, sText.Length ) != -1 )
 			{
 				m_sSVG.Append( "<![CDATA[" );
-				m_sSVG.Append( sText );
+				m_sSVG.Append( sText.Replace( "]]>", "]]]]><![CDATA[>" ) );
 				m_sSVG.Append( "]]>\r\n" );
 			}
 			else
