@@ -66,7 +66,7 @@ namespace Xceed.Chart.Graphics2D.Shapes
       string[] arr = ParseCommas(sValue);
       if (arr.Length != 2)
         return new SizeF(0, 0);
-      return new SizeF(float.Parse(arr[0]), float.Parse(arr[1]));
+      return new SizeF(float.Parse(arr[0], CultureInfo.InvariantCulture), float.Parse(arr[1], CultureInfo.InvariantCulture));
     }
 
     protected PointF ConvertStringToPoint(string sValue)
@@ -74,7 +74,7 @@ namespace Xceed.Chart.Graphics2D.Shapes
       string[] arr = ParseCommas(sValue);
       if (arr.Length != 2)
         return new PointF(0, 0);
-      return new PointF(float.Parse(arr[0]), float.Parse(arr[1]));
+      return new PointF(float.Parse(arr[0], CultureInfo.InvariantCulture), float.Parse(arr[1], CultureInfo.InvariantCulture));
     }
 
     protected int ConvertStringToTypeValue(Type type, string sValue)
@@ -268,7 +268,7 @@ namespace Xceed.Chart.Graphics2D.Shapes
         }
         case "size":
         {
-          fFontSize = float.Parse(attribute.Value);
+          fFontSize = float.Parse(attribute.Value, CultureInfo.InvariantCulture);
           break;
         }
         default:
