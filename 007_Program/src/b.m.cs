@@ -1,7 +1,7 @@
 using System;
 
 // The other half of class b (b.cs): b.m(id) gives the text of a string id. The obfuscator's encrypted
-// string table is not in the repository; the ids that AppEncrypt (_webm.cs) uses stand here in plain
+// string table is not in the repository; the ids that AppEncrypt (MitaVios.cs) uses stand here in plain
 // text, as its twin ralbeMex.AppEncryption spells them out.
 static partial class b
 {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace cbpClient.Tests
 {
-	// The form helpers of 007 (WinFormFunctions, ComboFunctions in _webm.cs) on controls of a shown form.
+	// The form helpers of 007 (WinFormFunctions, ComboFunctions in MitaVios.cs) on controls of a shown form.
 	public class FormFunctionsTests
 	{
 		[Fact]
