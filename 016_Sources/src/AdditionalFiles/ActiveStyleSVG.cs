@@ -308,7 +308,6 @@ namespace Xceed.Chart.Graphics2D
 				{
 					FillType fillType = fe.GetFillType();
 
-					m_Size = fillType.GetBestSize();
 					fillStyle = new SharedDefSVG();
 					fe.m_nFastKey = styleStore.AddObject(sSlowKey, fillStyle);
 
