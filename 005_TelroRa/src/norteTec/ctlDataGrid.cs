@@ -824,7 +824,6 @@ namespace norteTec
                             I = I + item.CashIn;
                             O = O + item.CashOut;
                             M = M + item.MinutesPlayed;
-                            R = R + item.WinLoss_HourRate;
 
                             DataRow dr1 = e.Grid.DataRows.AddNew();
                             ((CellRow)dr1).Cells[CONST_ID].Value = UserGameId;
